@@ -1,0 +1,200 @@
+using BLL;
+using MySqlDAL;
+using System;
+using System.Drawing;
+using System.IO;
+using System.Web;
+using System.Web.Services;
+
+namespace seldeRel
+{
+    [WebService(Namespace = "http://tempuri.org/")]
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [System.ComponentModel.ToolboxItem(false)]
+    [System.Web.Script.Services.ScriptService]
+    public class UploadService : System.Web.Services.WebService
+    {
+
+        [WebMethod]
+        public string UploadFile(byte[] content, string fileName,string DirName)
+        {
+            int index = fileName.LastIndexOf(".");
+            if (index == 0)
+            {
+                return "Error:没有扩展名";
+            }
+            if ((index + 1) == fileName.Length)
+            {
+                return "Error:没有文件名";
+            }
+            try
+            {
+                string uploadRoot = Server.MapPath("~/UploadFile");
+                string root = Server.MapPath("~/UploadFile/" + DirName);
+                if (!IsInsideFolder(uploadRoot, root))
+                {
+                    return "Error:文件路径无效";
+                }
+                string serverfilepath = Path.Combine(root, fileName);
+                if (!IsInsideFolder(root, serverfilepath))
+                {
+                    return "Error:文件路径无效";
+                }
+                if (!Directory.Exists(root))
+                {
+                    Directory.CreateDirectory(root);
+                }
+                if (File.Exists(serverfilepath))
+                {
+                    return "Error:该文件已存在";
+                }
+                File.WriteAllBytes(serverfilepath, content);
+                int index2 = root.LastIndexOf("UploadFile");
+                string webroot = root.Substring(index2 + 10);
+                return "成功" + webroot;
+            }
+            catch (Exception ex)
+            {
+                return "失败：" + ex.Message;
+            }
+        }
+        [WebMethod]
+        public byte[] DownloadFile(string fileName)
+        {
+            byte[] resultData;
+            int index = fileName.LastIndexOf(".");
+            if (index == 0)
+            {
+                resultData = System.Text.Encoding.UTF8.GetBytes("Error:没有扩展名");
+                return resultData;
+            }
+            if ((index + 1) == fileName.Length)
+            {
+                resultData = System.Text.Encoding.UTF8.GetBytes("Error:没有文件名");
+                return resultData;
+            }
+            try
+            {
+                string root = Server.MapPath("~/UploadFile");
+                if (!Directory.Exists(root))
+                {
+                    resultData = System.Text.Encoding.UTF8.GetBytes("Error:附件目录不存在");
+                    return resultData;
+                }
+                string serverfilepath = root + fileName;
+                if (!IsInsideFolder(root, serverfilepath))
+                {
+                    resultData = System.Text.Encoding.UTF8.GetBytes("Error:文件路径无效");
+                    return resultData;
+                }
+                if (File.Exists(serverfilepath))
+                {
+                    FileStream stream = File.OpenRead(serverfilepath);
+                    byte[] pdfBytes = new byte[stream.Length];
+                    stream.Read(pdfBytes, 0, pdfBytes.Length);
+                    stream.Close();
+                    return pdfBytes;
+                }
+            }
+            catch (Exception ex)
+            {
+                resultData = System.Text.Encoding.UTF8.GetBytes("Error:读取文件发生异常" + ex.Message);
+                return resultData;
+            }
+            resultData = System.Text.Encoding.UTF8.GetBytes("Error:找不到附件");
+            return resultData;
+        }
+
+        [WebMethod]
+        public string DeleteFile(string fileName)
+        {
+            int index = fileName.LastIndexOf(".");
+            if (index == 0)
+            {
+                return "Error:没有扩展名";
+            }
+            if ((index + 1) == fileName.Length)
+            {
+                return "Error:没有文件名";
+            }
+
+            try
+            {
+
+                string root = Server.MapPath("~/UploadFile");
+                if (!Directory.Exists(root))
+                {
+                    return "Error:附件目录不存在";
+                }
+                string serverfilepath = root + fileName;
+                if (!IsInsideFolder(root, serverfilepath))
+                {
+                    return "Error:文件路径无效";
+                }
+                if (File.Exists(serverfilepath))
+                {
+                    File.Delete(serverfilepath);
+                    return "";
+                }
+
+                return "找不到该附件:" + serverfilepath;
+            }
+            catch (Exception ex)
+            {
+                return "Error:删除文件发生异常:" + ex.Message;
+            }
+
+        }
+
+        [WebMethod]
+        public void WeChatXcxUpload()
+        {
+            try
+            {
+                var file = HttpContext.Current.Request.Files["FileName"];
+                var CustomerCode = HttpContext.Current.Request.Form["CustomerCode"];
+                var ClientNo = HttpContext.Current.Request.Form["ClientNo"];
+                var UserID = HttpContext.Current.Request.Form["UserID"];
+                var Imgindex = HttpContext.Current.Request.Form["imgindex"];
+                var Type = HttpContext.Current.Request.Form["Type"];
+                var relativepath = "/UploadFile/" + CustomerCode + "/" + Type + "/";
+                var filedir = Server.MapPath("~/" + relativepath);
+                if (!IsInsideFolder(Server.MapPath("~/UploadFile"), filedir))
+                {
+                    HttpContext.Current.Response.Write("Error:文件路径无效");
+                    return;
+                }
+                if (!(Directory.Exists(filedir)))
+                {
+                    Directory.CreateDirectory(filedir);
+                }
+                if (file != null)
+                {
+                    Bitmap sourceimg = (Bitmap)Image.FromStream(file.InputStream);  //图片的原大小
+                    relativepath = relativepath + ClientNo + "_" + UserID + "_" + Imgindex + "_" + file.FileName;
+                    var dir = HttpContext.Current.Server.MapPath("~");
+                    if (!IsInsideFolder(filedir, dir + relativepath))
+                    {
+                        HttpContext.Current.Response.Write("Error:文件路径无效");
+                        return;
+                    }
+                    System.Diagnostics.Debug.WriteLine("saving " + dir + relativepath);
+                    sourceimg.Save(dir + relativepath);  //将文件保存到服务器目录中，供页面调用
+                }
+                HttpContext.Current.Response.Write(relativepath); //返回图片URL
+            }
+            catch (Exception ex)
+            {
+                HttpContext.Current.Response.Write(ex.Message);
+            }
+        }
+
+        private static bool IsInsideFolder(string baseDir, string path)
+        {
+            char[] seps = { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar };
+            string basePath = Path.GetFullPath(baseDir).TrimEnd(seps) + Path.DirectorySeparatorChar;
+            string fullPath = Path.GetFullPath(path).TrimEnd(seps) + Path.DirectorySeparatorChar;
+            return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}
