@@ -1,0 +1,7 @@
+namespace MySqlDAL.ClassQueryModel
+{
+    public class ParentGoodsCategoryQueryModel
+    {
+        public string MenuType { get; set; }
+    }
+}

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/CustomerWebservice.asmx.cs" Class="seldeRel.CustomerWebservice" %>

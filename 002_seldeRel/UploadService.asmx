@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/UploadService.asmx.cs" Class="seldeRel.UploadService" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/ZenbeViaOpenWebservice.asmx.cs" Class="seldeRel.ZenbeViaOpenWebservice" %>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="src/seldeRel.asmx.cs" Class="seldeRel.seldeRel" %>
