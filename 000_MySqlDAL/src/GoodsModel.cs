@@ -37,11 +37,9 @@ namespace MySqlDAL.Model
         {
             ThirdCagegoryID = DataHelper.ToStringNew(dr["ThirdCagegoryID"]);
             ThirdCategoryName = DataHelper.ToStringNew(dr["ThirdCategoryName"]);
-            ImgUrl = DataHelper.ToStringNew(dr["ImgUrl"]);
         }
         public string ThirdCagegoryID { get; set; }
         public string ThirdCategoryName { get; set; }
-        public string ImgUrl { get; set; }
     }
 
     public class GoodsInfoModel

@@ -1,0 +1,28 @@
+-- 测试数据：每次测试前重新载入
+delete from ParentGoodsCategory; delete from GoodsCategory; delete from ThirdGoodsCategory; delete from Goods; delete from GoodsPrice;
+delete from ClientInfo; delete from ClientAccountNo; delete from ClientCommonGoods; delete from LabRelateInfo;
+delete from ParentGoodsCategoryCustomSort; delete from WarehouseOutTrueTicketDetail;
+
+insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode) values
+ ('K001', '城东饭店', 'A1', 'C0001'), ('K002', '无片区商家', '', 'C0001');
+insert into ClientAccountNo (AccountNo, ClientNo) values ('U001', 'K001'), ('U002', 'K002');
+
+-- P01蔬菜: 叶菜有启用商品，根茎只有停用商品; P02水果有启用商品; P03肉类只有停用商品; P04干货只在片区A2有价格
+insert into ParentGoodsCategory (ParentCagegoryID, ParentCagegoryName) values
+ ('P01', '蔬菜'), ('P02', '水果'), ('P03', '肉类'), ('P04', '干货');
+insert into GoodsCategory (CagegoryID, CategoryName, ParentCagegoryID) values
+ ('C01', '叶菜', 'P01'), ('C02', '根茎', 'P01'), ('C03', '苹果类', 'P02'), ('C04', '猪肉', 'P03'), ('C05', '菌菇', 'P04');
+insert into ThirdGoodsCategory (ThirdCagegoryID, ThirdCategoryName, CagegoryID) values
+ ('T01', '菠菜类', 'C01'), ('T02', '萝卜类', 'C02'), ('T03', '红富士', 'C03'), ('T04', '五花肉', 'C04'), ('T05', '木耳', 'C05');
+insert into Goods (SignID, GoodsCode, GoodsName, DictContent, ParentCagegoryName, ThirdCagegoryID, IsEnable) values
+ ('S01', 'G1001', '菠菜', '斤', '蔬菜', 'T01', '是'), ('S02', 'G1001', '菠菜', '箱', '蔬菜', 'T01', '是'),
+ ('S03', 'G1002', '白萝卜', '斤', '蔬菜', 'T02', '否'), ('S04', 'G0003', '红富士苹果', '斤', '水果', 'T03', '是'),
+ ('S05', 'G1004', '五花肉', '斤', '肉类', 'T04', '否'), ('S06', 'G1005', '黑木耳', '斤', '干货', 'T05', '是');
+insert into GoodsPrice (SignID, Area, Price) values
+ ('S01', 'A1', 3.50), ('S01', 'A2', 3.80), ('S02', 'A1', 30), ('S03', 'A1', 2), ('S04', 'A1', 8), ('S05', 'A1', 20), ('S06', 'A2', 15);
+insert into ClientCommonGoods (ClientNo, AccountNo, SignID) values ('K001', 'U001', 'S01'), ('K001', 'U001', 'S04');
+insert into LabRelateInfo (RelateMod, RelateID, LabType, LabName, CustomerCode, IsEnable) values
+ ('GoodsCode', 'G1001', '促销', '热销', 'C0001', '是'), ('GoodsCode', 'G1001', '促销', '停用标签', 'C0001', '否'),
+ ('GoodsCagegoryID', 'C01', '推荐', '当季', 'C0001', '是');
+insert into WarehouseOutTrueTicketDetail (TicketCode, GoodsCode, DictContent, OutQuantity) values
+ ('CK001', 'G1001', '斤', 10), ('CK002', 'G1001', '斤', 5);
