@@ -12,7 +12,7 @@ mkdir -p "$RUN/nginx"
 need=""
 for p in mono-fastcgi-server4 libmono-system-web-services4.0-cil libmono-system-web-extensions4.0-cil libmono-system-drawing4.0-cil \
          libmono-system-data4.0-cil libmono-system-transactions4.0-cil libgdiplus nginx-light mariadb-server redis-server; do
-  dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
+  dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "ok installed" || need="$need $p"
 done
 if [ -n "$need" ]; then
   apt-get update -qq
