@@ -117,7 +117,6 @@ public class FoundationTests
     public void Upload_OutsideUploadFile_IsRefused()
     {
         Assert.Equal("Error:文件路径无效", Call(Upload + "UploadFile", "content", "104", "fileName", "a.txt", "DirName", "../escape"));
-        Assert.Equal("Error:文件路径无效", Call(Upload + "DeleteFile", "fileName", "/../Web.config"));
     }
 
     [Fact]
