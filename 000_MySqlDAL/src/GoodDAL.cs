@@ -39,13 +39,13 @@ namespace MySqlDAL
         public DataTable GetGoodslistByCategoryName(string CategoryName, string userid, string area)
         {
             return Query(GoodsSql + "join ThirdGoodsCategory t on t.ThirdCagegoryID=g.ThirdCagegoryID join GoodsCategory c on c.CagegoryID=t.CagegoryID"
-                + " where c.CategoryName=@CategoryName and p.Area=@Area and g.IsEnable='是' order by g.GoodsCode",
+                + " where c.CategoryName=@CategoryName and p.Area=@Area and g.IsEnable='是' order by g.GoodsCode,g.SignID",
                 new Hashtable { { "CategoryName", CategoryName }, { "Area", area } });
         }
 
         public DataTable GetGoodslistByThirdCategoryName(string ThirdCagegoryID, string userid, string area)
         {
-            return Query(GoodsSql + "where g.ThirdCagegoryID=@ThirdCagegoryID and p.Area=@Area and g.IsEnable='是' order by g.GoodsCode",
+            return Query(GoodsSql + "where g.ThirdCagegoryID=@ThirdCagegoryID and p.Area=@Area and g.IsEnable='是' order by g.GoodsCode,g.SignID",
                 new Hashtable { { "ThirdCagegoryID", ThirdCagegoryID }, { "Area", area } });
         }
 
