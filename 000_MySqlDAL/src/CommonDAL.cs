@@ -66,11 +66,7 @@ namespace MySqlDAL
         public BathSqlModel CommonUpdate_ReturnBathSql(string TableName, Hashtable attribute, Hashtable parwhere, string DbName)
         {
             Hashtable pars = new Hashtable();
-            string set = string.Join(",", attribute.Keys.Cast<string>().Select(k =>
-            {
-                pars["s_" + k] = attribute[k];
-                return k + "=@s_" + k;
-            }));
+            string set = Assign(attribute, "s_", ",", pars);
             return new BathSqlModel { Sql = "update " + FullTableName(TableName, DbName) + " set " + set + Where(parwhere, pars), Pars = pars };
         }
 
@@ -115,10 +111,18 @@ namespace MySqlDAL
         private static string Where(Hashtable parwhere, Hashtable pars)
         {
             if (parwhere == null || parwhere.Count == 0) return "";
-            return " where " + string.Join(" and ", parwhere.Keys.Cast<string>().Select(k =>
+            return " where " + Assign(parwhere, "w_", " and ", pars);
+        }
+
+        /// <summary>
+        /// 列=@前缀列，用separator连接；值以带前缀的参数名放进pars
+        /// </summary>
+        private static string Assign(Hashtable values, string prefix, string separator, Hashtable pars)
+        {
+            return string.Join(separator, values.Keys.Cast<string>().Select(k =>
             {
-                pars["w_" + k] = parwhere[k];
-                return k + "=@w_" + k;
+                pars[prefix + k] = values[k];
+                return k + "=@" + prefix + k;
             }));
         }
 
