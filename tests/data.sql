@@ -2,10 +2,24 @@
 delete from ParentGoodsCategory; delete from GoodsCategory; delete from ThirdGoodsCategory; delete from Goods; delete from GoodsPrice;
 delete from ClientInfo; delete from ClientAccountNo; delete from ClientCommonGoods; delete from LabRelateInfo;
 delete from ParentGoodsCategoryCustomSort; delete from WarehouseOutTrueTicketDetail;
+delete from CustomerInfo; delete from SysUser; delete from UserArea; delete from CustomerArea; delete from TicketCodeSeq;
+delete from ClientStore; delete from WareHouseOrderTicket; delete from WareHouseOrderTicketDetail; delete from OrderHandRecord;
+delete from WarehouseOutTicket; delete from WarehouseOutTicketDetail; delete from PurchaseTicket; delete from PurchaseDetail;
+delete from ClientCharge;
 
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode) values
- ('K001', '城东饭店', 'A1', 'C0001'), ('K002', '无片区商家', '', 'C0001');
-insert into ClientAccountNo (AccountNo, ClientNo) values ('U001', 'K001'), ('U002', 'K002');
+insert into CustomerInfo (CustomerCode, CustomerName, DomainName) values ('C0001', '鲜达配送', 'local.test'), ('C0002', '二号公司', 'two.test');
+insert into CustomerArea (CustomerCode, Area) values ('C0001', 'A1'), ('C0001', 'A2');
+insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values
+ ('xs01', '123456', '销售甲', '销售', 'C0001'), ('cg01', '123456', '采购甲', '采购', 'C0001'),
+ ('kg01', '123456', '库管甲', '库管', 'C0001'), ('sj01', '123456', '司机甲', '司机', 'C0001'),
+ ('cw01', '123456', '财务甲', '财务', 'C0001');
+insert into UserArea (UserID, Area) values ('xs01', 'A1'), ('xs01', 'A2');
+insert into ClientStore (StoreNo, ClientNo, StoreName, Address, Area, AuditState) values
+ ('ST001', 'K001', '城东饭店总店', '东大街1号', 'A1', '已通过');
+
+insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, TelNo, Address, XsUserID, XsUserTrueName) values
+ ('K001', '城东饭店', 'A1', 'C0001', '13800000001', '东大街1号', 'xs01', '销售甲'), ('K002', '无片区商家', '', 'C0001', '', '', '', '');
+insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, StoreNo) values ('U001', 'K001', '123456', 'ST001'), ('U002', 'K002', '123456', '');
 
 -- P01蔬菜: 叶菜有启用商品，根茎只有停用商品; P02水果有启用商品; P03肉类只有停用商品; P04干货只在片区A2有价格
 insert into ParentGoodsCategory (ParentCagegoryID, ParentCagegoryName) values
@@ -26,3 +40,33 @@ insert into LabRelateInfo (RelateMod, RelateID, LabType, LabName, CustomerCode, 
  ('GoodsCagegoryID', 'C01', '推荐', '当季', 'C0001', '是');
 insert into WarehouseOutTrueTicketDetail (TicketCode, GoodsCode, DictContent, OutQuantity) values
  ('CK001', 'G1001', '斤', 10), ('CK002', 'G1001', '斤', 5);
+
+-- ==== A ====
+
+
+-- ==== C ====
+
+
+-- ==== B ====
+
+
+-- ==== D ====
+
+
+-- ==== G ====
+
+
+-- ==== E ====
+
+
+-- ==== H ====
+
+
+-- ==== R ====
+
+
+-- ==== I ====
+
+
+-- ==== W ====
+

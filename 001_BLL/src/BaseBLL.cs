@@ -35,6 +35,16 @@ namespace BLL
         }
 
         /// <summary>
+        /// 新单号：前缀（DD订货 PS配送 CG采购 RK入库 CK出库 TH退货…）+日期+当天流水号
+        /// </summary>
+        protected string NewTicketCode(string prefix)
+        {
+            DataTable dt = _CDAL.Query("insert into TicketCodeSeq (Prefix,CodeDate,Num) values (@Prefix,curdate(),last_insert_id(1)) on duplicate key update Num=last_insert_id(Num+1); select last_insert_id() as Num",
+                new Hashtable { { "Prefix", prefix } });
+            return prefix + DateTime.Now.ToString("yyyyMMdd") + DataHelper.ToInt(dt.Rows[0]["Num"]).ToString("0000");
+        }
+
+        /// <summary>
         /// 业务方法的统一应答：校验接口账号，执行work，异常时返回fail。
         /// work把结果放进md.result；业务失败时自己把md.isok设为fail并写msg。
         /// </summary>

@@ -2,6 +2,8 @@ using System.Text.Json;
 using System.Xml.Linq;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SiteTests;
 
 /// <summary>
