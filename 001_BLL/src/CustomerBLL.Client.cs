@@ -24,16 +24,6 @@ namespace BLL
             throw new NotImplementedException();
         }
 
-        public string GetOrderLimit(string username, string password, string ClientNo, string CurrentMoney)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string IsCanPlaceOrder(string username, string password, string json)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Get_ClientAccountStoreSingleInfo(string username, string password, string AccountNo)
         {
             throw new NotImplementedException();

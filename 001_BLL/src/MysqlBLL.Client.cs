@@ -69,11 +69,6 @@ namespace BLL
             throw new NotImplementedException();
         }
 
-        public string Get_Client_IsCanPutOrder(string username, string password, string ClientNo)
-        {
-            throw new NotImplementedException();
-        }
-
         public string Update_Clinent_LongitudeAndLatitude(string username, string password, string userid, string ClientNo, string LongitudeAndLatitude)
         {
             throw new NotImplementedException();
@@ -120,11 +115,6 @@ namespace BLL
         }
 
         public string ClientFq_Get(string username, string password, string CustomerCode, string StrWhere)
-        {
-            throw new NotImplementedException();
-        }
-
-        public string HandClientUserLastOrderThanPurchasingCycle(string username, string password)
         {
             throw new NotImplementedException();
         }

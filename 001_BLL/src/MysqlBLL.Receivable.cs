@@ -113,5 +113,15 @@ namespace BLL
         {
             throw new NotImplementedException();
         }
+
+        public string Get_Client_IsCanPutOrder(string username, string password, string ClientNo)
+        {
+            throw new NotImplementedException();
+        }
+
+        public string HandClientUserLastOrderThanPurchasingCycle(string username, string password)
+        {
+            throw new NotImplementedException();
+        }
     }
 }
