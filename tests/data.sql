@@ -69,4 +69,13 @@ insert into WarehouseOutTrueTicketDetail (TicketCode, GoodsCode, DictContent, Ou
 
 
 -- ==== W ====
+delete from WxMould; delete from WxMsgPush;
+insert into WxMould (CustomerCode, MouldName, MouldID) values ('C0001', '下单通知', 'TPL-ORDER'), ('C0001', '商家注册', 'TPL-REG'), ('C0001', '到货通知', 'TPL-GOODS');
+insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode, openid) values ('xsW1', '123456', '销售微', '销售', 'C0001', 'oW-xsW1');
+insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, XsUserID, XsUserTrueName) values ('KW01', '微信饭店', 'AW', 'C0001', 'xsW1', '销售微');
+insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, openid) values ('UW01', 'KW01', '123456', 'oW-UW01'), ('UW02', 'KW01', '123456', '');
+insert into Goods (SignID, GoodsCode, GoodsName, DictContent, ParentCagegoryName, ThirdCagegoryID, CustomerCode) values ('SW01', 'GW01', '微信白菜', '斤', '蔬菜', 'T01', 'C0001');
+insert into ClientCommonGoods (ClientNo, AccountNo, SignID) values ('KW01', 'UW01', 'SW01'), ('KW01', 'UW02', 'SW01');
+insert into WareHouseOrderTicket (TicketCode, ClientNo, ClientName, AccountNo, Area, TotalMoney, TotalServiceCharge, YeMoney, State, CustomerCode) values
+ ('DDW001', 'KW01', '微信饭店', 'UW01', 'AW', 100, 5, 10, '未审核', 'C0001'), ('DDW002', 'KW01', '微信饭店', 'UW01', 'AW', 50, 0, 0, '未审核', 'C0001');
 

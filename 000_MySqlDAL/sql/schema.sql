@@ -340,4 +340,22 @@ create table ClientCharge (
 
 
 -- ==== W 微信与支付 ====
+-- 公司的消息模板
+create table WxMould (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  MouldName varchar(50) not null,
+  MouldID varchar(100) not null
+);
+
+-- 消息推送记录
+create table WxMsgPush (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  openid varchar(100) not null default '',
+  MouldName varchar(50) not null default '',
+  Content varchar(2000) not null default '',
+  Result varchar(200) not null default '',
+  AddDate datetime not null default current_timestamp
+);
 

@@ -1,32 +1,77 @@
+using MySqlDAL;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
+using System.Collections;
+using System.Data;
 
 namespace BLL
 {
     public partial class MysqlBLL : BaseBLL
     {
+        /// <summary>
+        /// 支付成功后记录到订单（PayAttach为订单号）；已记录过的不再记录
+        /// </summary>
         public string Post_WareHouseOrderTicket_PayUpdate(string username, string password, string PayTransaction_id, decimal PayMoney, string PayTime, string PayAttach, string Paytrade_no)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                int n = _CDAL.Execute("update WareHouseOrderTicket set PayState='已支付',PayTransaction_id=@PayTransaction_id,PayMoney=@PayMoney,PayTime=@PayTime,Paytrade_no=@Paytrade_no,PayAttach=@PayAttach where TicketCode=@PayAttach and PayState<>'已支付'",
+                    new Hashtable { { "PayTransaction_id", PayTransaction_id }, { "PayMoney", PayMoney }, { "PayTime", PayTime }, { "Paytrade_no", Paytrade_no }, { "PayAttach", PayAttach } });
+                if (n == 0 && _CDAL.Query("select 1 from WareHouseOrderTicket where TicketCode=@TicketCode and PayState='已支付'", new Hashtable { { "TicketCode", PayAttach } }).Rows.Count == 0)
+                {
+                    md.isok = "fail";
+                    md.msg = "没有找到该订单";
+                    return;
+                }
+                md.msg = n == 0 ? "该订单已记录支付" : "";
+            });
         }
 
         public string Post_WareHouseOrderTicket_PayStateUpdate(string username, string password, string state, string orderTicket)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                if (_CDAL.Execute("update WareHouseOrderTicket set PayState=@PayState where TicketCode=@TicketCode", new Hashtable { { "PayState", state }, { "TicketCode", orderTicket } }) == 0)
+                {
+                    md.isok = "fail";
+                    md.msg = "没有找到该订单";
+                }
+            });
         }
 
         public string Get_WareHouseOrderTicket_ByPayTransaction_id(string username, string password, string PayTransaction_id)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                DataTable dt = _CDAL.Query("select * from WareHouseOrderTicket where PayTransaction_id=@PayTransaction_id and PayTransaction_id<>''", new Hashtable { { "PayTransaction_id", PayTransaction_id } });
+                if (dt.Rows.Count == 0)
+                {
+                    md.isok = "fail";
+                    md.msg = "没有找到该支付订单";
+                    return;
+                }
+                md.result = JArray.FromObject(dt)[0].ToString(Formatting.None);
+            });
         }
 
         public string Wx_GetMouldValue(string username, string password, string userid, string CustomerCode, string MouldName)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select MouldName,MouldID from WxMould where CustomerCode=@CustomerCode and MouldName=@MouldName",
+                new Hashtable { { "CustomerCode", CustomerCode }, { "MouldName", MouldName } })));
         }
 
+        /// <summary>
+        /// 记录一次消息推送（openid、MouldName、Content、Result）
+        /// </summary>
         public string Wx_MsgPush_Insert(string username, string password, string JsonData)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable ht = Tools.JsonToModel2Single<Hashtable>(JsonData);
+                _CDAL.Execute("insert into WxMsgPush (CustomerCode,openid,MouldName,Content,Result) values (@CustomerCode,@openid,@MouldName,@Content,@Result)",
+                    new Hashtable { { "CustomerCode", _CustomerCode }, { "openid", ht["openid"] }, { "MouldName", ht["MouldName"] }, { "Content", ht["Content"] }, { "Result", ht["Result"] } });
+            });
         }
     }
 }

@@ -69,7 +69,7 @@ namespace seldeRel
                     GraspPayData resp = new GraspPayData();
                     resp.FromJson(dic["resp_data"]);
                     var dict = resp.getDic(resp.GetValue("mer_priv").ToString());
-                    string aaa = new WxHelpBLL().QueryOrder(dict["CustomerCode"].ToString(), "YOUR_QUERY_PASSWORD", "", resp.GetValue("req_date").ToString(), dict["lsh"].ToString(), dict["TicketCode"].ToString(), "回调");
+                    string aaa = new WxHelpBLL().QueryOrder(dict["CustomerCode"].ToString(), System.Web.Configuration.WebConfigurationManager.AppSettings["InterfacePassword"], "", resp.GetValue("req_date").ToString(), dict["lsh"].ToString(), dict["TicketCode"].ToString(), "回调");
                     ReturnModel returnmodel = Tools.JsonToModel2Single<ReturnModel>(aaa);
                     Tools.WriteLog(aaa, "【汇付异步通知处理结果】");
                     if (returnmodel.isok == "ok")
