@@ -42,6 +42,27 @@ insert into WarehouseOutTrueTicketDetail (TicketCode, GoodsCode, DictContent, Ou
  ('CK001', 'G1001', '斤', 10), ('CK002', 'G1001', '斤', 5);
 
 -- ==== A ====
+delete from SystemParameter; delete from XcxInfo; delete from WxSetting; delete from SysMenu; delete from MobileMenu;
+delete from MobileMenuUserCommon; delete from UserLoginRecord; delete from QuestionInfo; delete from HtmlContent;
+delete from UserWxInfo; delete from CompanyWxPushMsgUser;
+-- 员工AU01（销售，固定openid），AU02（绑定测试）；商家KA01：UA01登录改密，UA02已锁定，UA03绑定解绑
+insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode, openid) values
+ ('AU01', '123456', '销售A', '销售', 'C0001', 'oA-AU01'), ('AU02', '123456', '采购A', '采购', 'C0001', '');
+insert into UserArea (UserID, Area) values ('AU01', 'AA'), ('AU01', 'AB');
+insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, XsUserID, XsUserTrueName) values ('KA01', 'A测试饭店', 'AA', 'C0001', 'AU01', '销售A');
+insert into ClientStore (StoreNo, ClientNo, StoreName, Area, AuditState) values ('STA01', 'KA01', 'A测试饭店总店', 'AA', '已通过');
+insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, IsLock, StoreNo, openid) values
+ ('UA01', 'KA01', '123456', '否', 'STA01', 'oA-UA01'), ('UA02', 'KA01', '123456', '是', 'STA01', ''), ('UA03', 'KA01', '123456', '否', 'STA01', '');
+insert into SystemParameter (CustomerCode, ParaType, ParaValue, Sort) values ('C0001', 'A客服电话', '400-100-0001', 1), ('C0001', 'A客服电话', '400-100-0002', 2);
+insert into XcxInfo (ID, CustomerCode, XcxName, AppID, AppSecret) values (1, 'C0001', '鲜达商城', 'wx00000000000000a1', 'localsecret');
+insert into SysMenu (MenuID, MenuName, Url, Role, Sort) values
+ ('AM01', 'A订单管理', '/order', '销售', 1), ('AM02', 'A商家管理', '/client', '销售', 2),
+ ('AM11', 'A我的订单', '/myorder', '主账号', 1), ('AM12', 'A常用商品', '/common', '主账号', 2);
+insert into MobileMenu (MenuID, MenuName, Url, Role, Sort) values
+ ('AP01', 'A下单', '/m/order', '销售', 1), ('AP02', 'A收款', '/m/charge', '销售', 2), ('AP03', 'A拜访', '/m/visit', '销售', 3);
+insert into QuestionInfo (CustomerCode, Question, Answer, Sort) values ('C0001', 'A几点前下单次日送达？', '晚上十点前', 1);
+insert into HtmlContent (CustomerCode, ModuleName, Sign, Title, Content) values ('C0001', 'A关于我们', 'about', '关于我们', '<p>A鲜达配送</p>');
+insert into CompanyWxPushMsgUser (CustomerCode, Type, UserID) values ('C0001', 'A新订单', 'AU01');
 
 
 -- ==== C ====

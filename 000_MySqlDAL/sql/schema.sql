@@ -313,6 +313,104 @@ create table ClientCharge (
 );
 
 -- ==== A 账号与设置 ====
+-- 系统参数：ParaType 参数类型，一个类型可有多个值
+create table SystemParameter (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ParaType varchar(50) not null,
+  ParaValue varchar(500) not null default '',
+  Sort int not null default 0
+);
+
+-- 小程序设置
+create table XcxInfo (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  XcxName varchar(100) not null default '',
+  AppID varchar(100) not null default '',
+  AppSecret varchar(100) not null default ''
+);
+
+-- 微信设置：每个域名和类型一行
+create table WxSetting (
+  ID int auto_increment primary key,
+  DomainName varchar(200) not null,
+  Type varchar(50) not null,
+  Token varchar(1000) not null default '',
+  OutTime varchar(50) not null default '',
+  unique key (DomainName, Type)
+);
+
+-- 菜单：Role 员工角色或商家账号类型（主账号/门店账号）
+create table SysMenu (
+  ID int auto_increment primary key,
+  MenuID varchar(50) not null,
+  MenuName varchar(100) not null,
+  Url varchar(500) not null default '',
+  Icon varchar(500) not null default '',
+  Role varchar(50) not null,
+  Sort int not null default 0
+);
+
+-- 手机主页菜单（按角色）与员工的常用菜单
+create table MobileMenu (
+  MenuID varchar(50) primary key,
+  MenuName varchar(100) not null,
+  Url varchar(500) not null default '',
+  Icon varchar(500) not null default '',
+  Role varchar(50) not null,
+  Sort int not null default 0
+);
+
+create table MobileMenuUserCommon (
+  ID int auto_increment primary key,
+  UserID varchar(50) not null,
+  MenuID varchar(50) not null
+);
+
+-- 登录记录
+create table UserLoginRecord (
+  ID int auto_increment primary key,
+  UserID varchar(50) not null,
+  Content varchar(1000) not null default '',
+  Type varchar(50) not null default '',
+  LoginTime datetime not null default current_timestamp
+);
+
+-- 常见问题
+create table QuestionInfo (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  Question varchar(500) not null,
+  Answer varchar(2000) not null default '',
+  Sort int not null default 0
+);
+
+-- 富文本单页
+create table HtmlContent (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ModuleName varchar(100) not null,
+  Sign varchar(100) not null,
+  Title varchar(200) not null default '',
+  Content text not null
+);
+
+-- 账号的微信资料
+create table UserWxInfo (
+  UserID varchar(50) primary key,
+  NickName varchar(100) not null default '',
+  AvatarUrl varchar(500) not null default '',
+  UpdateDate datetime not null default current_timestamp
+);
+
+-- 按消息类型接收推送的员工
+create table CompanyWxPushMsgUser (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  Type varchar(50) not null,
+  UserID varchar(50) not null
+);
 
 
 -- ==== C 商家与门店 ====
