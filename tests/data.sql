@@ -45,14 +45,15 @@ insert into WarehouseOutTrueTicketDetail (TicketCode, GoodsCode, DictContent, Ou
 delete from SystemParameter; delete from XcxInfo; delete from WxSetting; delete from SysMenu; delete from MobileMenu;
 delete from MobileMenuUserCommon; delete from UserLoginRecord; delete from QuestionInfo; delete from HtmlContent;
 delete from UserWxInfo; delete from CompanyWxPushMsgUser;
--- 员工AU01（销售，固定openid），AU02（绑定测试）；商家KA01：UA01登录改密，UA02已锁定，UA03绑定解绑
+-- 员工AU01（销售，固定openid），AU02（绑定测试）；商家KA01：UA01登录，UA02已锁定，UA03绑定解绑，UA04改密
 insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode, openid) values
  ('AU01', '123456', '销售A', '销售', 'C0001', 'oA-AU01'), ('AU02', '123456', '采购A', '采购', 'C0001', '');
 insert into UserArea (UserID, Area) values ('AU01', 'AA'), ('AU01', 'AB');
 insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, XsUserID, XsUserTrueName) values ('KA01', 'A测试饭店', 'AA', 'C0001', 'AU01', '销售A');
 insert into ClientStore (StoreNo, ClientNo, StoreName, Area, AuditState) values ('STA01', 'KA01', 'A测试饭店总店', 'AA', '已通过');
 insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, IsLock, StoreNo, openid) values
- ('UA01', 'KA01', '123456', '否', 'STA01', 'oA-UA01'), ('UA02', 'KA01', '123456', '是', 'STA01', ''), ('UA03', 'KA01', '123456', '否', 'STA01', '');
+ ('UA01', 'KA01', '123456', '否', 'STA01', 'oA-UA01'), ('UA02', 'KA01', '123456', '是', 'STA01', ''), ('UA03', 'KA01', '123456', '否', 'STA01', ''),
+ ('UA04', 'KA01', '123456', '否', 'STA01', '');
 insert into SystemParameter (CustomerCode, ParaType, ParaValue, Sort) values ('C0001', 'A客服电话', '400-100-0001', 1), ('C0001', 'A客服电话', '400-100-0002', 2);
 insert into XcxInfo (ID, CustomerCode, XcxName, AppID, AppSecret) values (1, 'C0001', '鲜达商城', 'wx00000000000000a1', 'localsecret');
 insert into SysMenu (MenuID, MenuName, Url, Role, Sort) values
