@@ -124,8 +124,11 @@ namespace BLL
 
         public string UNI_LoginVisAll(string username, string password, string loginJson)
         {
-            Hashtable ht = (string.IsNullOrEmpty(loginJson) ? null : Tools.JsonToModel2Single<Hashtable>(loginJson)) ?? new Hashtable();
-            return LoginVisAll(username, password, DataHelper.ToStringNew(ht["userid"]), DataHelper.ToStringNew(ht["userPwd"]), DataHelper.ToStringNew(ht["DominName"]));
+            return Answer(username, password, md =>
+            {
+                Hashtable ht = (string.IsNullOrEmpty(loginJson) ? null : Tools.JsonToModel2Single<Hashtable>(loginJson)) ?? new Hashtable();
+                Login(md, "", "UserID=@UserID", new Hashtable { { "UserID", DataHelper.ToStringNew(ht["userid"]) }, { "DomainName", ht["DominName"] } }, DataHelper.ToStringNew(ht["userPwd"]));
+            });
         }
 
         public string Get_menu_byUserID(string username, string password, string userid)
