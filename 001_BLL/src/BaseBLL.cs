@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Configuration;
 using System.Data;
+using System.Linq;
 
 namespace BLL
 {
@@ -69,6 +70,19 @@ namespace BLL
                 md.isok = "fail";
             }
             return Tools.ModelToJson<ReturnModel>(md);
+        }
+
+        /// <summary>单行结果：没有行时fail并给msg</summary>
+        protected static void One(ReturnModel md, DataTable dt, string msg)
+        {
+            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = msg; return; }
+            md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
+        }
+
+        /// <summary>更新没有改到行时fail并给msg</summary>
+        protected static void Changed(ReturnModel md, int rows, string msg)
+        {
+            if (rows == 0) { md.isok = "fail"; md.msg = msg; }
         }
     }
 }

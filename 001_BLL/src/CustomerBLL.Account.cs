@@ -19,7 +19,7 @@ namespace BLL
 
         public string GetClientResponsiblePersonNameOpenid(string username, string password, string ClientNo)
         {
-            return Answer(username, password, md => MysqlBLL.One(md, _CDAL.Query("select c.ClientNo,u.UserID,u.TrueName,u.openid,u.unionid from ClientInfo c join SysUser u on u.UserID=c.XsUserID where c.ClientNo=@ClientNo",
+            return Answer(username, password, md => One(md, _CDAL.Query("select c.ClientNo,u.UserID,u.TrueName,u.openid,u.unionid from ClientInfo c join SysUser u on u.UserID=c.XsUserID where c.ClientNo=@ClientNo",
                 new Hashtable { { "ClientNo", ClientNo } }), "该商家没有销售负责人"));
         }
 
@@ -30,13 +30,13 @@ namespace BLL
 
         public string UpdateClientAccountInfo(string username, string password, string UserID, string NewPassword, string OldPassword)
         {
-            return Answer(username, password, md => MysqlBLL.Changed(md, _CDAL.Execute("update ClientAccountNo set LoginPassword=@NewPassword where AccountNo=@AccountNo and LoginPassword=@OldPassword",
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update ClientAccountNo set LoginPassword=@NewPassword where AccountNo=@AccountNo and LoginPassword=@OldPassword",
                 new Hashtable { { "AccountNo", UserID }, { "NewPassword", NewPassword }, { "OldPassword", OldPassword } }), "原密码错误"));
         }
 
         public string RelieveWxOpenid(string username, string password, string UserID, string LoginPassword)
         {
-            return Answer(username, password, md => MysqlBLL.Changed(md, _CDAL.Execute("update ClientAccountNo set openid='',unionid='' where AccountNo=@AccountNo and LoginPassword=@LoginPassword",
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update ClientAccountNo set openid='',unionid='' where AccountNo=@AccountNo and LoginPassword=@LoginPassword",
                 new Hashtable { { "AccountNo", UserID }, { "LoginPassword", LoginPassword } }), "账号或密码错误"));
         }
 
@@ -48,7 +48,7 @@ namespace BLL
                 Hashtable ht = (string.IsNullOrEmpty(data) ? null : Tools.JsonToModel2Single<Hashtable>(data)) ?? new Hashtable();
                 Hashtable pars = new Hashtable { { "UserID", userid }, { "NickName", DataHelper.ToStringNew(ht["NickName"]) }, { "AvatarUrl", DataHelper.ToStringNew(ht["AvatarUrl"]) } };
                 if (type == "查询")
-                    MysqlBLL.One(md, _CDAL.Query("select UserID,NickName,AvatarUrl,UpdateDate from UserWxInfo where UserID=@UserID", pars), "没有微信信息");
+                    One(md, _CDAL.Query("select UserID,NickName,AvatarUrl,UpdateDate from UserWxInfo where UserID=@UserID", pars), "没有微信信息");
                 else if (type == "修改")
                     _CDAL.Execute("insert into UserWxInfo (UserID,NickName,AvatarUrl) values (@UserID,@NickName,@AvatarUrl) on duplicate key update NickName=@NickName,AvatarUrl=@AvatarUrl,UpdateDate=now()", pars);
                 else if (type == "删除")
@@ -64,7 +64,7 @@ namespace BLL
 
         public string Post_SysUser_BindOpenid(string username, string password, string openid, string userid, string DominName)
         {
-            return Answer(username, password, md => MysqlBLL.Changed(md, _CDAL.Execute("update ClientAccountNo set openid=@openid where AccountNo=@AccountNo",
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update ClientAccountNo set openid=@openid where AccountNo=@AccountNo",
                 new Hashtable { { "openid", openid }, { "AccountNo", userid } }), "账号不存在"));
         }
 
@@ -76,7 +76,7 @@ namespace BLL
 
         public string GetHtmlContent(string username, string password, string Userid, string ModuleName, string Sign)
         {
-            return Answer(username, password, md => MysqlBLL.One(md, _CDAL.Query("select ModuleName,Sign,Title,Content from HtmlContent where CustomerCode=@CustomerCode and ModuleName=@ModuleName and Sign=@Sign",
+            return Answer(username, password, md => One(md, _CDAL.Query("select ModuleName,Sign,Title,Content from HtmlContent where CustomerCode=@CustomerCode and ModuleName=@ModuleName and Sign=@Sign",
                 new Hashtable { { "CustomerCode", _CustomerCode }, { "ModuleName", ModuleName }, { "Sign", Sign } }), "没有该页面内容"));
         }
 

@@ -190,18 +190,5 @@ namespace BLL
         {
             return _CDAL.Execute("update SysUser " + string.Format(setWhere, "UserID"), pars) + _CDAL.Execute("update ClientAccountNo " + string.Format(setWhere, "AccountNo"), pars);
         }
-
-        /// <summary>单行结果：没有行时fail并给msg</summary>
-        internal static void One(ReturnModel md, DataTable dt, string msg)
-        {
-            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = msg; return; }
-            md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
-        }
-
-        /// <summary>更新没有改到行时fail并给msg</summary>
-        internal static void Changed(ReturnModel md, int rows, string msg)
-        {
-            if (rows == 0) { md.isok = "fail"; md.msg = msg; }
-        }
     }
 }
