@@ -249,7 +249,9 @@ namespace BLL
         private static string[] Openids(string answer)
         {
             ReturnModel md = Tools.JsonToModel2Single<ReturnModel>(answer);
-            return md.isok != "ok" ? new string[0] : JArray.Parse(md.result).Select(x => x.Value<string>("openid")).Where(x => !string.IsNullOrEmpty(x)).ToArray();
+            if (md.isok != "ok") return new string[0];
+            JToken result = JToken.Parse(md.result);
+            return (result is JArray ? result : new JArray(result)).Select(x => x.Value<string>("openid")).Where(x => !string.IsNullOrEmpty(x)).ToArray();
         }
 
         /// <summary>
