@@ -316,6 +316,51 @@ create table ClientCharge (
 
 
 -- ==== C 商家与门店 ====
+-- 商家门头照片
+create table ClientPicture (
+  ID int auto_increment primary key,
+  ClientNo varchar(50) not null,
+  Url varchar(500) not null,
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 商家入驻申请：CheckState 待审核/已通过/未通过；通过后ClientNo为新商家
+create table ClientApply (
+  ID int auto_increment primary key,
+  openid varchar(100) not null default '',
+  unionid varchar(100) not null default '',
+  ClientName varchar(200) not null,
+  LinkMan varchar(50) not null default '',
+  TelNo varchar(50) not null,
+  Address varchar(500) not null default '',
+  Area varchar(50) not null default '',
+  CustomerCode varchar(50) not null,
+  CheckState varchar(10) not null default '待审核',
+  CheckNote varchar(500) not null default '',
+  CheckUser varchar(50) not null default '',
+  CheckDate datetime null,
+  ClientNo varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 商家废弃申请：State 未处理/同意/不同意
+create table ClientFqApply (
+  ID int auto_increment primary key,
+  ClientNo varchar(50) not null,
+  ClientName varchar(200) not null default '',
+  Reason varchar(500) not null default '',
+  UserID varchar(50) not null default '',
+  State varchar(10) not null default '未处理',
+  HandUserID varchar(50) not null default '',
+  HandNote varchar(500) not null default '',
+  HandDate datetime null,
+  CustomerCode varchar(50) not null,
+  AddDate datetime not null default current_timestamp
+);
+
+-- also A's
+create table CompanyWxPushMsgUser (ID int auto_increment primary key, CustomerCode varchar(50) not null, Type varchar(50) not null, UserID varchar(50) not null);
 
 
 -- ==== B 商品 ====
