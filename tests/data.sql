@@ -67,7 +67,7 @@ insert into CompanyWxPushMsgUser (CustomerCode, Type, UserID) values ('C0001', '
 
 
 -- ==== C ====
-delete from ClientPicture; delete from ClientApply; delete from ClientFqApply; delete from CompanyWxPushMsgUser where UserID like 'xsC%';
+delete from ClientPicture; delete from ClientApply; delete from ClientFqApply;
 insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values ('xsC1', '123456', '销售丙', '销售', 'C0001'), ('xsC2', '123456', '销售丁', '销售', 'C0001');
 insert into UserArea (UserID, Area) values ('xsC1', 'AC1'), ('xsC1', 'AC2');
 insert into CompanyWxPushMsgUser (CustomerCode, Type, UserID) values ('C0001', '商家注册', 'xsC2');

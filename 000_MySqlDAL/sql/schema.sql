@@ -457,8 +457,6 @@ create table ClientFqApply (
   AddDate datetime not null default current_timestamp
 );
 
--- also A's
-create table CompanyWxPushMsgUser (ID int auto_increment primary key, CustomerCode varchar(50) not null, Type varchar(50) not null, UserID varchar(50) not null);
 
 
 -- ==== B 商品 ====

@@ -72,17 +72,23 @@ namespace BLL
             return Tools.ModelToJson<ReturnModel>(md);
         }
 
+        protected static void Fail(ReturnModel md, string msg)
+        {
+            md.isok = "fail";
+            md.msg = msg;
+        }
+
         /// <summary>单行结果：没有行时fail并给msg</summary>
         protected static void One(ReturnModel md, DataTable dt, string msg)
         {
-            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = msg; return; }
+            if (dt.Rows.Count == 0) { Fail(md, msg); return; }
             md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
         }
 
         /// <summary>更新没有改到行时fail并给msg</summary>
         protected static void Changed(ReturnModel md, int rows, string msg)
         {
-            if (rows == 0) { md.isok = "fail"; md.msg = msg; }
+            if (rows == 0) Fail(md, msg);
         }
     }
 }

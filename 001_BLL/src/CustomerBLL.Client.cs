@@ -11,14 +11,14 @@ namespace BLL
     {
         public string Get_Client_AddressByAccount(string username, string password, string accountNo)
         {
-            return Answer(username, password, md => MysqlBLL.OneRowC(md, _CDAL.Query("select a.AccountNo,c.ClientNo,c.ClientName,c.TelNo,c.Address,a.StoreNo,ifnull(s.StoreName,'') as StoreName,ifnull(s.Address,'') as StoreAddress" +
+            return Answer(username, password, md => One(md, _CDAL.Query("select a.AccountNo,c.ClientNo,c.ClientName,c.TelNo,c.Address,a.StoreNo,ifnull(s.StoreName,'') as StoreName,ifnull(s.Address,'') as StoreAddress" +
                 " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@AccountNo", new Hashtable { { "AccountNo", accountNo } }), "没有找到该账号"));
         }
 
         /// <summary>按openid、申请ID或unionid找最近的申请</summary>
         public string Get_ClientApplayInfo(string username, string password, string openidOrID, string UnionID)
         {
-            return Answer(username, password, md => MysqlBLL.OneRowC(md, _CDAL.Query("select * from ClientApply where @Key<>'' and (openid=@Key or ID=@Key) or @UnionID<>'' and unionid=@UnionID order by ID desc limit 1",
+            return Answer(username, password, md => One(md, _CDAL.Query("select * from ClientApply where @Key<>'' and (openid=@Key or ID=@Key) or @UnionID<>'' and unionid=@UnionID order by ID desc limit 1",
                 new Hashtable { { "Key", openidOrID ?? "" }, { "UnionID", UnionID ?? "" } }), "没有找到申请信息"));
         }
 
@@ -45,7 +45,7 @@ namespace BLL
 
         public string Get_ClientAccountStoreSingleInfo(string username, string password, string AccountNo)
         {
-            return Answer(username, password, md => MysqlBLL.OneRowC(md, _CDAL.Query("select a.AccountNo,a.AccountType,a.ClientNo,c.ClientName,s.StoreNo,s.StoreName,s.Area,s.Address" +
+            return Answer(username, password, md => One(md, _CDAL.Query("select a.AccountNo,a.AccountType,a.ClientNo,c.ClientName,s.StoreNo,s.StoreName,s.Area,s.Address" +
                 " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@AccountNo", new Hashtable { { "AccountNo", AccountNo } }), "该账号没有门店"));
         }
 
@@ -65,14 +65,14 @@ namespace BLL
                 q["UserID"] = UserID;
                 q["StoreNo"] = NewTicketCode("MD");
                 if ((string)q["StoreName"] == "" || _CDAL.Execute("insert into ClientStore (StoreNo,ClientNo,StoreName,Address,Area,AuditState) select @StoreNo,c.ClientNo,@StoreName,@Address,if(@Area='',c.Area,@Area),'待审核'" +
-                    " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo where a.AccountNo=@UserID and a.AccountType='主账号'", q) == 0) { MysqlBLL.FailC(md, "门店名称为空，或不是商家主账号"); return; }
+                    " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo where a.AccountNo=@UserID and a.AccountType='主账号'", q) == 0) { Fail(md, "门店名称为空，或不是商家主账号"); return; }
                 md.result = Tools.ModelToJson(q["StoreNo"]);
             });
         }
 
         public string Get_ClientStoreDetail(string username, string password, string Userid, string StoreNo)
         {
-            return Answer(username, password, md => MysqlBLL.OneRowC(md, _CDAL.Query("select s.* from ClientStore s join ClientAccountNo a on a.ClientNo=s.ClientNo where a.AccountNo=@UserID and s.StoreNo=@StoreNo",
+            return Answer(username, password, md => One(md, _CDAL.Query("select s.* from ClientStore s join ClientAccountNo a on a.ClientNo=s.ClientNo where a.AccountNo=@UserID and s.StoreNo=@StoreNo",
                 new Hashtable { { "UserID", Userid }, { "StoreNo", StoreNo } }), "没有找到该门店"));
         }
 
@@ -81,10 +81,10 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                if (MysqlBLL.LoginTakenC(_CDAL, AddUserID)) { MysqlBLL.FailC(md, "登录账号为空或已存在"); return; }
+                if (MysqlBLL.LoginTakenC(_CDAL, AddUserID)) { Fail(md, "登录账号为空或已存在"); return; }
                 DataTable dt = _CDAL.Query("select s.ClientNo from ClientStore s join ClientAccountNo a on a.ClientNo=s.ClientNo where s.StoreNo=@StoreNo and a.AccountNo=@UserID and a.AccountType='主账号'",
                     new Hashtable { { "StoreNo", StoreNo }, { "UserID", UserID } });
-                if (dt.Rows.Count == 0) { MysqlBLL.FailC(md, "没有找到该商家的门店"); return; }
+                if (dt.Rows.Count == 0) { Fail(md, "没有找到该商家的门店"); return; }
                 BathSqlModel b = MysqlBLL.AccountInsertSql(AddUserID, dt.Rows[0][0], StoreNo, "门店账号", AddPassword ?? "", "", "");
                 _CDAL.Execute(b.Sql, b.Pars);
             });
@@ -106,7 +106,7 @@ namespace BLL
                 string sql = "update ClientAccountNo x join ClientAccountNo m on m.ClientNo=x.ClientNo and m.AccountNo=@UserID and m.AccountType='主账号'" +
                     (Type == "门店" ? " join ClientStore s on s.ClientNo=x.ClientNo and s.StoreNo=@aimStoreNo and s.AuditState='已通过'" : "") + " set " + set + " where x.AccountNo=@AccountNo";
                 if (set == null || _CDAL.Execute(sql, new Hashtable { { "UserID", UserID }, { "AccountNo", AccountNo }, { "NewPassword", NewPassword ?? "" }, { "aimStoreNo", aimStoreNo ?? "" } }) == 0)
-                    MysqlBLL.FailC(md, "没有找到本商家的该账号或门店，或类型不是密码/门店/锁定/解锁");
+                    Fail(md, "没有找到本商家的该账号或门店，或类型不是密码/门店/锁定/解锁");
             });
         }
     }

@@ -15,19 +15,6 @@ namespace BLL
         /// <summary>账号列表的查询，后接条件</summary>
         internal const string ClientAccountSql = "select a.AccountNo,a.ClientNo,c.ClientName,c.TelNo,a.AccountType,a.StoreNo,ifnull(s.StoreName,'') as StoreName,a.IsLock,a.openid,a.AddDate from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where ";
 
-        internal static void FailC(ReturnModel md, string msg)
-        {
-            md.isok = "fail";
-            md.msg = msg;
-        }
-
-        /// <summary>单行应答：第一行为JSON对象，没有行时fail</summary>
-        internal static void OneRowC(ReturnModel md, DataTable dt, string msg)
-        {
-            if (dt.Rows.Count == 0) FailC(md, msg);
-            else md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
-        }
-
         /// <summary>新账号的插入语句</summary>
         internal static BathSqlModel AccountInsertSql(object accountNo, object clientNo, object storeNo, string type, object pwd, object openid, object unionid)
         {
@@ -64,7 +51,7 @@ namespace BLL
             Hashtable where = new Hashtable { { key, set[key] } };
             set.Remove(key);
             BathSqlModel b = _CDAL.CommonUpdate_ReturnBathSql(table, set, where, "");
-            if (set.Count == 0 || _CDAL.Execute(b.Sql, b.Pars) == 0) FailC(md, msg);
+            if (set.Count == 0 || _CDAL.Execute(b.Sql, b.Pars) == 0) Fail(md, msg);
         }
 
         /// <summary>json对象中的这些键，缺的为空串</summary>
@@ -111,14 +98,14 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable ht = Tools.JsonToModel2Single<Hashtable>(jsonData);
-                if (LoginTakenC(_CDAL, ht["TelNo"])) { FailC(md, "电话为空或已是登录账号"); return; }
+                if (LoginTakenC(_CDAL, ht["TelNo"])) { Fail(md, "电话为空或已是登录账号"); return; }
                 string clientNo = NewTicketCode("KH");
                 ht["ClientNo"] = clientNo;
                 ht["CustomerCode"] = _CustomerCode;
                 ht["XsUserID"] = userid;
                 ht["XsUserTrueName"] = TrueNameC(userid);
                 var list = new List<BathSqlModel> { _CDAL.CommonInsert_ReturnBathSql("ClientInfo", ht, ""), AccountInsertSql(ht["TelNo"], clientNo, "", "主账号", "123456", "", "") };
-                if (!_CDAL.CommonTranBathSqlPar(list)) { FailC(md, "商家保存失败"); return; }
+                if (!_CDAL.CommonTranBathSqlPar(list)) { Fail(md, "商家保存失败"); return; }
                 md.result = Tools.ModelToJson(clientNo);
             });
         }
@@ -148,7 +135,7 @@ namespace BLL
 
         public string Get_ClientInfo_Single(string username, string password, string clientno)
         {
-            return Answer(username, password, md => OneRowC(md, _CDAL.Query("select * from ClientInfo where ClientNo=@ClientNo", new Hashtable { { "ClientNo", clientno } }), "没有找到该商家"));
+            return Answer(username, password, md => One(md, _CDAL.Query("select * from ClientInfo where ClientNo=@ClientNo", new Hashtable { { "ClientNo", clientno } }), "没有找到该商家"));
         }
 
         public string Post_ClientInfo_Update(string username, string password, string jsonData, string userid)
@@ -161,7 +148,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 if (_CDAL.Execute("insert into ClientPicture (ClientNo,Url,AddUser) select ClientNo,@Url,@UserID from ClientInfo where ClientNo=@ClientNo",
-                    new Hashtable { { "ClientNo", ClientNo }, { "Url", Url }, { "UserID", userid } }) == 0) FailC(md, "没有找到该商家");
+                    new Hashtable { { "ClientNo", ClientNo }, { "Url", Url }, { "UserID", userid } }) == 0) Fail(md, "没有找到该商家");
             });
         }
 
@@ -182,7 +169,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 if ((state != "是" && state != "否") || _CDAL.Execute("update ClientAccountNo set IsLock=@IsLock where ClientNo=@ClientNo and AccountNo=@AccountNo",
-                    new Hashtable { { "IsLock", state }, { "ClientNo", ClientNo }, { "AccountNo", TelNo } }) == 0) FailC(md, "没有找到该账号，或状态不是是/否");
+                    new Hashtable { { "IsLock", state }, { "ClientNo", ClientNo }, { "AccountNo", TelNo } }) == 0) Fail(md, "没有找到该账号，或状态不是是/否");
             });
         }
 
@@ -190,7 +177,7 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                if (_CDAL.Execute("update ClientInfo set LongitudeAndLatitude=@L where ClientNo=@ClientNo", new Hashtable { { "L", LongitudeAndLatitude }, { "ClientNo", ClientNo } }) == 0) FailC(md, "没有找到该商家");
+                if (_CDAL.Execute("update ClientInfo set LongitudeAndLatitude=@L where ClientNo=@ClientNo", new Hashtable { { "L", LongitudeAndLatitude }, { "ClientNo", ClientNo } }) == 0) Fail(md, "没有找到该商家");
             });
         }
 
@@ -206,7 +193,7 @@ namespace BLL
             {
                 string set = type == "密码" ? "LoginPassword='123456'" : type == "微信" ? "openid='',unionid=''" : null;
                 if (set == null || _CDAL.Execute("update ClientAccountNo set " + set + " where AccountNo=@AccountNo", new Hashtable { { "AccountNo", AccountNo } }) == 0)
-                    FailC(md, "没有找到该账号，或类型不是密码/微信");
+                    Fail(md, "没有找到该账号，或类型不是密码/微信");
             });
         }
 
@@ -217,12 +204,12 @@ namespace BLL
             {
                 Hashtable pars = new Hashtable { { "ClientNo", ClientNo }, { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
                 DataTable dt = _CDAL.Query("select * from ClientInfo c where ClientNo=@ClientNo and CustomerCode=@CustomerCode and not exists (select 1 from ClientStore s where s.ClientNo=c.ClientNo)", pars);
-                if (dt.Rows.Count == 0) { FailC(md, "没有找到该商家，或已有门店"); return; }
+                if (dt.Rows.Count == 0) { Fail(md, "没有找到该商家，或已有门店"); return; }
                 DataRow r = dt.Rows[0];
                 pars["StoreNo"] = NewTicketCode("MD");
                 var list = new List<BathSqlModel> { StoreInsertSql((string)pars["StoreNo"], ClientNo, r["ClientName"], r["Address"], r["Area"]),
                     new BathSqlModel { Sql = "update ClientAccountNo set StoreNo=@StoreNo where ClientNo=@ClientNo and StoreNo=''", Pars = pars } };
-                if (!_CDAL.CommonTranBathSqlPar(list)) { FailC(md, "门店保存失败"); return; }
+                if (!_CDAL.CommonTranBathSqlPar(list)) { Fail(md, "门店保存失败"); return; }
                 md.result = Tools.ModelToJson(pars["StoreNo"]);
             });
         }
@@ -257,13 +244,13 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 DataTable dt = _CDAL.Query("select * from ClientApply where ID=@ID and CheckState='待审核'", new Hashtable { { "ID", ID } });
-                if (dt.Rows.Count == 0 || (CheckState != "已通过" && CheckState != "未通过")) { FailC(md, "没有待审核的该申请，或审核结果不是已通过/未通过"); return; }
+                if (dt.Rows.Count == 0 || (CheckState != "已通过" && CheckState != "未通过")) { Fail(md, "没有待审核的该申请，或审核结果不是已通过/未通过"); return; }
                 DataRow r = dt.Rows[0];
                 var list = new List<BathSqlModel>();
                 string clientNo = "";
                 if (CheckState == "已通过")
                 {
-                    if (LoginTakenC(_CDAL, r["TelNo"])) { FailC(md, "该电话已是登录账号"); return; }
+                    if (LoginTakenC(_CDAL, r["TelNo"])) { Fail(md, "该电话已是登录账号"); return; }
                     clientNo = NewTicketCode("KH");
                     string storeNo = NewTicketCode("MD");
                     list.Add(_CDAL.CommonInsert_ReturnBathSql("ClientInfo", new Hashtable { { "ClientNo", clientNo }, { "ClientName", r["ClientName"] }, { "Area", r["Area"] }, { "CustomerCode", r["CustomerCode"] },
@@ -276,7 +263,7 @@ namespace BLL
                     Sql = "update ClientApply set CheckState=@CheckState,CheckNote=@CheckNote,CheckUser=@UserID,CheckDate=now(),ClientNo=@ClientNo where ID=@ID",
                     Pars = new Hashtable { { "CheckState", CheckState }, { "CheckNote", CheckNote ?? "" }, { "UserID", userid }, { "ClientNo", clientNo }, { "ID", ID } }
                 });
-                if (!_CDAL.CommonTranBathSqlPar(list)) { FailC(md, "审核保存失败"); return; }
+                if (!_CDAL.CommonTranBathSqlPar(list)) { Fail(md, "审核保存失败"); return; }
                 md.result = Tools.ModelToJson(clientNo);
             });
         }
@@ -289,7 +276,7 @@ namespace BLL
                 Hashtable q = ClientJsonC(jsonData, "ClientNo", "Reason", "UserID");
                 DataTable dt = _CDAL.Query("insert into ClientFqApply (ClientNo,ClientName,Reason,UserID,CustomerCode) select ClientNo,ClientName,@Reason,@UserID,CustomerCode from ClientInfo c" +
                     " where ClientNo=@ClientNo and State='正常' and not exists (select 1 from ClientFqApply f where f.ClientNo=c.ClientNo and f.State='未处理'); select row_count() as n, last_insert_id() as ID", q);
-                if (DataHelper.ToInt(dt.Rows[0]["n"]) == 0) FailC(md, "没有找到该正常商家，或已有未处理的废弃申请");
+                if (DataHelper.ToInt(dt.Rows[0]["n"]) == 0) Fail(md, "没有找到该正常商家，或已有未处理的废弃申请");
                 else md.result = Tools.ModelToJson(dt.Rows[0]["ID"]);
             });
         }
@@ -302,11 +289,11 @@ namespace BLL
                 Hashtable q = ClientJsonC(jsonData, "ID", "State", "HandNote", "UserID");
                 string state = DataHelper.ToStringNew(q["State"]);
                 DataTable dt = _CDAL.Query("select ClientNo from ClientFqApply where ID=@ID and State='未处理'", q);
-                if (dt.Rows.Count == 0 || (state != "同意" && state != "不同意")) { FailC(md, "没有未处理的该申请，或结果不是同意/不同意"); return; }
+                if (dt.Rows.Count == 0 || (state != "同意" && state != "不同意")) { Fail(md, "没有未处理的该申请，或结果不是同意/不同意"); return; }
                 q["ClientNo"] = dt.Rows[0]["ClientNo"];
                 string sql = "update ClientFqApply set State=@State,HandUserID=@UserID,HandNote=@HandNote,HandDate=now() where ID=@ID;";
                 if (state == "同意") sql += "update ClientInfo set State='废弃' where ClientNo=@ClientNo; update ClientAccountNo set IsLock='是' where ClientNo=@ClientNo;";
-                if (!_CDAL.CommonTranBathSqlPar(new List<BathSqlModel> { new BathSqlModel { Sql = sql, Pars = q } })) FailC(md, "处理保存失败");
+                if (!_CDAL.CommonTranBathSqlPar(new List<BathSqlModel> { new BathSqlModel { Sql = sql, Pars = q } })) Fail(md, "处理保存失败");
             });
         }
 
@@ -323,7 +310,7 @@ namespace BLL
             {
                 string sql = "select s.*,c.ClientName from ClientStore s join ClientInfo c on c.ClientNo=s.ClientNo where c.CustomerCode=@CustomerCode and ";
                 Hashtable pars = new Hashtable { { "CustomerCode", _CustomerCode }, { "ID", ID ?? "" } };
-                if (Type == "1") OneRowC(md, _CDAL.Query(sql + "s.StoreNo=@ID", pars), "没有找到该门店");
+                if (Type == "1") One(md, _CDAL.Query(sql + "s.StoreNo=@ID", pars), "没有找到该门店");
                 else md.result = Tools.ModelToJson(_CDAL.Query(sql + "s.AuditState=if(@ID='','待审核',@ID) order by s.StoreNo", pars));
             });
         }
@@ -334,7 +321,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 if ((AuditResult != "已通过" && AuditResult != "未通过") || _CDAL.Execute("update ClientStore set AuditState=@AuditState,AuditNote=@AuditNote where StoreNo=@StoreNo and AuditState='待审核'",
-                    new Hashtable { { "AuditState", AuditResult }, { "AuditNote", AuditNote ?? "" }, { "StoreNo", ID } }) == 0) FailC(md, "没有待审核的该门店，或结果不是已通过/未通过");
+                    new Hashtable { { "AuditState", AuditResult }, { "AuditNote", AuditNote ?? "" }, { "StoreNo", ID } }) == 0) Fail(md, "没有待审核的该门店，或结果不是已通过/未通过");
             });
         }
 
