@@ -107,7 +107,10 @@ insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, StoreNo, Accoun
 -- ==== W ====
 delete from WxMould; delete from WxMsgPush;
 insert into WxMould (CustomerCode, MouldName, MouldID) values ('C0001', '下单通知', 'TPL-ORDER'), ('C0001', '商家注册', 'TPL-REG'), ('C0001', '到货通知', 'TPL-GOODS');
-insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode, openid) values ('xsW1', '123456', '销售微', '销售', 'C0001', 'oW-xsW1');
+insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode, openid) values
+ ('xsW1', '123456', '销售微', '销售', 'C0001', 'oW-xsW1'), ('xsW2', '123456', '二号销售', '销售', 'C0002', 'oW-xsW2'), ('xsW3', '123456', '二号销售乙', '销售', 'C0002', '');
+insert into CompanyWxPushMsgUser (CustomerCode, Type, UserID) values ('C0002', '商家注册', 'xsW2'), ('C0002', '商家注册', 'xsW3');
+insert into ClientApply (ID, openid, ClientName, TelNo, CustomerCode) values (900, 'oW-apply', '微信申请饭店', '13900009000', 'C0002');
 insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, XsUserID, XsUserTrueName) values ('KW01', '微信饭店', 'AW', 'C0001', 'xsW1', '销售微');
 insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, openid) values ('UW01', 'KW01', '123456', 'oW-UW01'), ('UW02', 'KW01', '123456', '');
 insert into Goods (SignID, GoodsCode, GoodsName, DictContent, ParentCagegoryName, ThirdCagegoryID, CustomerCode) values ('SW01', 'GW01', '微信白菜', '斤', '蔬菜', 'T01', 'C0001');

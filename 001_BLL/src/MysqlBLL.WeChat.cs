@@ -1,6 +1,4 @@
 using MySqlDAL;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections;
 using System.Data;
@@ -20,8 +18,7 @@ namespace BLL
                     new Hashtable { { "PayTransaction_id", PayTransaction_id }, { "PayMoney", PayMoney }, { "PayTime", PayTime }, { "Paytrade_no", Paytrade_no }, { "PayAttach", PayAttach } });
                 if (n == 0 && _CDAL.Query("select 1 from WareHouseOrderTicket where TicketCode=@TicketCode and PayState='已支付'", new Hashtable { { "TicketCode", PayAttach } }).Rows.Count == 0)
                 {
-                    md.isok = "fail";
-                    md.msg = "没有找到该订单";
+                    Fail(md, "没有找到该订单");
                     return;
                 }
                 md.msg = n == 0 ? "该订单已记录支付" : "";
@@ -30,29 +27,14 @@ namespace BLL
 
         public string Post_WareHouseOrderTicket_PayStateUpdate(string username, string password, string state, string orderTicket)
         {
-            return Answer(username, password, md =>
-            {
-                if (_CDAL.Execute("update WareHouseOrderTicket set PayState=@PayState where TicketCode=@TicketCode", new Hashtable { { "PayState", state }, { "TicketCode", orderTicket } }) == 0)
-                {
-                    md.isok = "fail";
-                    md.msg = "没有找到该订单";
-                }
-            });
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update WareHouseOrderTicket set PayState=@PayState where TicketCode=@TicketCode",
+                new Hashtable { { "PayState", state }, { "TicketCode", orderTicket } }), "没有找到该订单"));
         }
 
         public string Get_WareHouseOrderTicket_ByPayTransaction_id(string username, string password, string PayTransaction_id)
         {
-            return Answer(username, password, md =>
-            {
-                DataTable dt = _CDAL.Query("select * from WareHouseOrderTicket where PayTransaction_id=@PayTransaction_id and PayTransaction_id<>''", new Hashtable { { "PayTransaction_id", PayTransaction_id } });
-                if (dt.Rows.Count == 0)
-                {
-                    md.isok = "fail";
-                    md.msg = "没有找到该支付订单";
-                    return;
-                }
-                md.result = JArray.FromObject(dt)[0].ToString(Formatting.None);
-            });
+            return Answer(username, password, md => One(md, _CDAL.Query("select * from WareHouseOrderTicket where PayTransaction_id=@PayTransaction_id and PayTransaction_id<>''",
+                new Hashtable { { "PayTransaction_id", PayTransaction_id } }), "没有找到该支付订单"));
         }
 
         public string Wx_GetMouldValue(string username, string password, string userid, string CustomerCode, string MouldName)

@@ -54,8 +54,7 @@ namespace BLL
                 }
                 catch (Exception)
                 {
-                    md.isok = "fail";
-                    md.msg = "手机号解密失败";
+                    Fail(md, "手机号解密失败");
                 }
             });
         }
@@ -72,8 +71,7 @@ namespace BLL
                 DataTable dt = _CDAL.Query("select TicketCode,ClientNo,ClientName,TotalMoney,State,AddDate from WareHouseOrderTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", TicketCode } });
                 if (dt.Rows.Count == 0)
                 {
-                    md.isok = "fail";
-                    md.msg = "没有找到该订单";
+                    Fail(md, "没有找到该订单");
                     return;
                 }
                 string ClientNo = dt.Rows[0]["ClientNo"].ToString();
@@ -91,16 +89,14 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                DataTable dt = _CDAL.Query("select ID,ClientName,TelNo from ClientApply where ID=@ID", new Hashtable { { "ID", ID } });
+                DataTable dt = _CDAL.Query("select ID,ClientName,TelNo,openid from ClientApply where ID=@ID", new Hashtable { { "ID", ID } });
                 if (dt.Rows.Count == 0)
                 {
-                    md.isok = "fail";
-                    md.msg = "没有找到该申请";
+                    Fail(md, "没有找到该申请");
                     return;
                 }
-                DataTable users = _CDAL.Query("select u.openid from CompanyWxPushMsgUser p join SysUser u on u.UserID=p.UserID where p.CustomerCode=@CustomerCode and p.Type='商家注册' and u.openid<>''",
-                    new Hashtable { { "CustomerCode", _CustomerCode } });
-                md.result = SendMsg(username, password, users.AsEnumerable().Select(r => r["openid"].ToString()), "商家注册", JObject.FromObject(JArray.FromObject(dt)[0]));
+                md.result = SendMsg(username, password, Openids(new CustomerBLL().Get_ClientApplySendMsg_AimUser(username, password, dt.Rows[0]["openid"].ToString())),
+                    "商家注册", JObject.FromObject(JArray.FromObject(dt)[0]));
             });
         }
 
@@ -111,8 +107,7 @@ namespace BLL
                 DataTable dt = _CDAL.Query("select TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as PayMoney,PayState from WareHouseOrderTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", TicketCode } });
                 if (dt.Rows.Count == 0 || dt.Rows[0]["PayState"].ToString() == "已支付")
                 {
-                    md.isok = "fail";
-                    md.msg = dt.Rows.Count == 0 ? "没有找到该订单" : "该订单已支付";
+                    Fail(md, dt.Rows.Count == 0 ? "没有找到该订单" : "该订单已支付");
                     return;
                 }
                 string lsh = NewTicketCode("ZF"), reqDate = DateTime.Now.ToString("yyyyMMdd");
@@ -124,8 +119,7 @@ namespace BLL
                 });
                 if (resp.Value<string>("resp_code") != "00000000")
                 {
-                    md.isok = "fail";
-                    md.msg = resp.Value<string>("resp_desc");
+                    Fail(md, resp.Value<string>("resp_desc"));
                     return;
                 }
                 _CDAL.Execute("update WareHouseOrderTicket set PayReqDate=@PayReqDate,PayReqSeqID=@PayReqSeqID where TicketCode=@TicketCode",
@@ -141,8 +135,7 @@ namespace BLL
                 JObject resp = HfPay("/v2/trade/payment/scanpay/query", new JObject { { "org_req_date", org_req_date }, { "org_req_seq_id", org_req_seq_id } });
                 if (resp.Value<string>("trans_stat") != "S")
                 {
-                    md.isok = "fail";
-                    md.msg = "订单未支付：" + (resp.Value<string>("resp_desc") ?? resp.Value<string>("trans_stat"));
+                    Fail(md, "订单未支付：" + (resp.Value<string>("resp_desc") ?? resp.Value<string>("trans_stat")));
                     return;
                 }
                 ReturnModel pay = Tools.JsonToModel2Single<ReturnModel>(new MysqlBLL().Post_WareHouseOrderTicket_PayUpdate(username, password, resp.Value<string>("hf_seq_id"),
@@ -239,8 +232,7 @@ namespace BLL
             JObject r = WxJson(path + "&appid=" + Uri.EscapeDataString(x["AppID"].ToString()) + "&secret=" + Uri.EscapeDataString(x["AppSecret"].ToString()), null);
             if (r["openid"] == null)
             {
-                md.isok = "fail";
-                md.msg = "获取openid失败：" + r["errmsg"];
+                Fail(md, "获取openid失败：" + r["errmsg"]);
                 return;
             }
             md.result = r.ToString(Formatting.None);
@@ -280,8 +272,7 @@ namespace BLL
         {
             if (data.Length > 0 && data[0] == '{')
             {
-                md.isok = "fail";
-                md.msg = "微信接口返回错误：" + JObject.Parse(Encoding.UTF8.GetString(data))["errmsg"];
+                Fail(md, "微信接口返回错误：" + JObject.Parse(Encoding.UTF8.GetString(data))["errmsg"]);
                 return;
             }
             string root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UploadFile", dir);

@@ -49,6 +49,7 @@ public class WeChatTests
         Assert.Equal(["oW-UW01", "oW-xsW1"], Values(sent, "openid"));
         var last = StubCall("/sent").AsArray().Last();
         Assert.Equal(("oW-xsW1", "TPL-ORDER", "DDW001"), (last["touser"].ToString(), last["template_id"].ToString(), last["data"]["TicketCode"].ToString()));
+        Assert.Equal(["oW-xsW2"], Values(Result(Staff + "SendMsgWx_AfterClientRegister", "ID", "900"), "openid"));
         Assert.Equal("fail", Answer(Staff + "SendMsgWx_AfterPurchaseGoods", "TicketCode", "NOPE", "Userid", "", "type", "", "orderType", "").GetProperty("isok").GetString());
         Assert.Equal("ok", Answer(Staff + "Wx_MsgPush_Insert", "JsonData", "{\"openid\":\"oW-UW01\",\"MouldName\":\"手动\",\"Content\":\"x\",\"Result\":\"ok\"}").GetProperty("isok").GetString());
     }
