@@ -20,6 +20,7 @@ if [ -n "$need" ]; then
 fi
 
 dotnet build "$SITE/seldeRel.csproj" -nologo -v q
+dotnet build "$ROOT/stubs/WxPayStub/WxPayStub.csproj" -nologo -v q
 
 # MariaDB: its own data folder; the database is made from the schema when it is not there
 [ -d "$RUN/mysql/mysql" ] || mysql_install_db --user=root --datadir="$RUN/mysql" >/dev/null
@@ -37,6 +38,11 @@ fi
 
 redis-cli -h 127.0.0.1 -p 6379 ping >/dev/null 2>&1 ||
   redis-server --port 6379 --bind 127.0.0.1 --save '' --daemonize yes --dir "$RUN" --logfile "$RUN/redis.log"
+
+# the stand-in for the WeChat API and the payment gateway (stubs/), started anew
+[ -f "$RUN/stub.pid" ] && kill "$(cat "$RUN/stub.pid")" 2>/dev/null
+setsid dotnet "$ROOT/stubs/WxPayStub/bin/Debug/net10.0/WxPayStub.dll" 8070 >"$RUN/stub.log" 2>&1 < /dev/null &
+echo $! > "$RUN/stub.pid"
 
 # the site: fastcgi-mono-server4 behind nginx, started anew so that it loads this build
 [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null && sleep 1
@@ -82,5 +88,5 @@ echo "site: $URL"
 if [ "${1:-start}" = test ]; then
   $SQL seldeRel < "$ROOT/tests/data.sql"
   redis-cli -h 127.0.0.1 -p 6379 flushall >/dev/null
-  SITE_URL=$URL dotnet test "$ROOT/tests/SiteTests/SiteTests.csproj" -nologo
+  SITE_URL=$URL STUB_URL=http://127.0.0.1:8070 dotnet test "$ROOT/tests/SiteTests/SiteTests.csproj" -nologo
 fi
