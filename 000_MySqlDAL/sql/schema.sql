@@ -331,6 +331,121 @@ create table ClientCharge (
 
 
 -- ==== H 库房 ====
+-- 入库单：State 未审核/已审核/作废；SourceTicketCode 生成它的采购单
+create table WarehouseInTrueTicket (
+  TicketCode varchar(50) primary key,
+  TicketType varchar(20) not null default '手工入库',
+  SourceTicketCode varchar(50) not null default '',
+  TotalMoney decimal(18,2) not null default 0,
+  State varchar(10) not null default '未审核',
+  Note varchar(500) not null default '',
+  AddUser varchar(50) not null default '',
+  AddUserName varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  AuditUser varchar(50) not null default '',
+  AuditDate datetime null,
+  CustomerCode varchar(50) not null default '',
+  key (SourceTicketCode)
+);
+
+create table WarehouseInTrueTicketDetail (
+  ID int auto_increment primary key,
+  TicketCode varchar(50) not null,
+  SignID varchar(50) not null,
+  GoodsCode varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  DictContent varchar(50) not null default '',
+  InQuantity decimal(18,2) not null default 0,
+  Price decimal(18,2) not null default 0,
+  Money decimal(18,2) not null default 0,
+  key (TicketCode)
+);
+
+-- 出库单：同入库单，另有商家；SourceTicketCode 生成它的配送单
+create table WarehouseOutTrueTicket (
+  TicketCode varchar(50) primary key,
+  TicketType varchar(20) not null default '手工出库',
+  SourceTicketCode varchar(50) not null default '',
+  ClientNo varchar(50) not null default '',
+  ClientName varchar(200) not null default '',
+  TotalMoney decimal(18,2) not null default 0,
+  State varchar(10) not null default '未审核',
+  Note varchar(500) not null default '',
+  AddUser varchar(50) not null default '',
+  AddUserName varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  AuditUser varchar(50) not null default '',
+  AuditDate datetime null,
+  CustomerCode varchar(50) not null default '',
+  key (SourceTicketCode)
+);
+
+alter table WarehouseOutTrueTicketDetail add column SignID varchar(50) not null default '',
+  add column GoodsName varchar(200) not null default '', add column Price decimal(18,2) not null default 0,
+  add column Money decimal(18,2) not null default 0, add key (TicketCode);
+
+-- 库位；商品库位 GoodsID 即商品规格 SignID
+create table StoreHouseLocation (
+  ID int auto_increment primary key,
+  StoreHouseName varchar(100) not null default '',
+  LocationName varchar(100) not null,
+  CustomerCode varchar(50) not null default ''
+);
+
+create table GoodsLocation (
+  ID int auto_increment primary key,
+  GoodsID varchar(50) not null,
+  StoreHouseLocationID int not null,
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  unique key (GoodsID, StoreHouseLocationID)
+);
+
+-- 盘点单：State 盘点中/已复核；明细 FirstNum 初盘数量，ReviewNum 复盘数量
+create table StockTaking (
+  TicketCode varchar(50) primary key,
+  State varchar(10) not null default '盘点中',
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  ReviewUser varchar(50) not null default '',
+  ReviewDate datetime null,
+  CustomerCode varchar(50) not null default ''
+);
+
+create table StockTakingDetail (
+  ID int auto_increment primary key,
+  TicketCode varchar(50) not null,
+  SignID varchar(50) not null,
+  FirstNum decimal(18,2) null,
+  FirstUser varchar(50) not null default '',
+  ReviewNum decimal(18,2) null,
+  ReviewUser varchar(50) not null default '',
+  key (TicketCode)
+);
+
+-- 商家寄存货物：OrderType 存货/取货；State 正常/作废
+create table ClientStockTicket (
+  SysTicketCode varchar(50) primary key,
+  OrderType varchar(10) not null,
+  ClientNo varchar(50) not null,
+  ClientName varchar(200) not null default '',
+  State varchar(10) not null default '正常',
+  Note varchar(500) not null default '',
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  key (ClientNo)
+);
+
+create table ClientStockTicketDetail (
+  ID int auto_increment primary key,
+  SysTicketCode varchar(50) not null,
+  SignID varchar(50) not null,
+  GoodsCode varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  DictContent varchar(50) not null default '',
+  Quantity decimal(18,2) not null default 0,
+  key (SysTicketCode)
+);
 
 
 -- ==== R 应收与退货 ====
