@@ -75,7 +75,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable pars = new Hashtable();
-                md.result = Tools.ModelToJson(_CDAL.Query("select * from (" + WhStockSql + ") s" + WhStockWhere(json, pars) + " order by s.GoodsCode,s.SignID", pars));
+                md.result = Tools.ModelToJson(_CDAL.Query("select * from (" + WhStockSql + ") s" + WhStockWhere(json, pars, false) + " order by s.GoodsCode,s.SignID", pars));
             });
         }
 
@@ -230,7 +230,7 @@ namespace BLL
             {
                 Hashtable pars = new Hashtable();
                 md.result = Tools.ModelToJson(_CDAL.Query("select l.ID StoreHouseLocationID,l.StoreHouseName,l.LocationName,s.* from StoreHouseLocation l join GoodsLocation gl on gl.StoreHouseLocationID=l.ID join ("
-                    + WhStockSql + ") s on s.SignID=gl.GoodsID" + WhStockWhere(json, pars) + " order by l.ID,s.GoodsCode,s.SignID", pars));
+                    + WhStockSql + ") s on s.SignID=gl.GoodsID" + WhStockWhere(json, pars, true) + " order by l.ID,s.GoodsCode,s.SignID", pars));
             });
         }
 
@@ -240,13 +240,13 @@ namespace BLL
             + " left join (select d.SignID,sum(d.OutQuantity) Qty from WarehouseOutTrueTicketDetail d join WarehouseOutTrueTicket t on t.TicketCode=d.TicketCode where t.State='已审核' group by d.SignID) o on o.SignID=g.SignID";
 
         /// <summary>库存查询条件：商品名称（模糊）、一级类名称、库位</summary>
-        private static string WhStockWhere(string json, Hashtable pars)
+        private static string WhStockWhere(string json, Hashtable pars, bool store)
         {
             Hashtable q = Tools.JsonToModel2Single<Hashtable>(json ?? "") ?? new Hashtable();
             pars["GoodsName"] = DataHelper.ToStringNew(q["GoodsName"]);
             pars["Category"] = DataHelper.ToStringNew(q["ParentCagegoryName"]);
             string where = " where (@GoodsName='' or s.GoodsName like concat('%',@GoodsName,'%')) and (@Category='' or s.ParentCagegoryName=@Category)";
-            if (DataHelper.ToStringNew(q["StoreHouseLocationID"]) != "")
+            if (store && DataHelper.ToStringNew(q["StoreHouseLocationID"]) != "")
             {
                 pars["Loc"] = DataHelper.ToStringNew(q["StoreHouseLocationID"]);
                 where += " and l.ID=@Loc";
