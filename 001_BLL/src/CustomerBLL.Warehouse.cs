@@ -102,7 +102,7 @@ namespace BLL
                 if (_CDAL.Query(sql, pars).Rows.Count == 0) { md.isok = "fail"; md.msg = update ? "没有找到可修改的取货单" : "没有找到该商家"; return; }
                 var goods = Tools.JsonToModel2<Hashtable>(GoodsJson).GroupBy(x => DataHelper.ToStringNew(x["SignID"]))
                     .Select(g => new { SignID = g.Key, Quantity = g.Sum(x => MysqlBLL.WhNum(x["Quantity"])) }).Where(x => x.Quantity > 0).ToList();
-                if (goods.Count == 0) { md.isok = "fail"; md.msg = "请填写货物数量"; return; }
+                if (goods.Count == 0 || !MysqlBLL.WhGoodsExist(goods.Select(x => x.SignID).ToList())) { md.isok = "fail"; md.msg = "请填写货物数量，商品须存在"; return; }
                 if (type == "取货")
                 {
                     var has = ClientStock(client, update ? code : "").AsEnumerable().ToDictionary(r => DataHelper.ToStringNew(r["SignID"]), r => MysqlBLL.WhNum(r["Quantity"]));

@@ -259,6 +259,12 @@ namespace BLL
             return Type == "初盘" ? "First" : Type == "复盘" ? "Review" : null;
         }
 
+        /// <summary>所列商品规格是否都存在</summary>
+        internal static bool WhGoodsExist(List<string> signs)
+        {
+            return DataHelper.ToInt(new CommonDAL().Query("select count(*) n from Goods where find_in_set(SignID,@List)", new Hashtable { { "List", string.Join(",", signs) } }).Rows[0]["n"]) == signs.Distinct().Count();
+        }
+
         internal static decimal WhNum(object o)
         {
             decimal d;
@@ -355,19 +361,19 @@ namespace BLL
                 }
                 string t = WhTable(kind) + "Detail", q = kind + "Quantity";
                 list.Add(new BathSqlModel { Sql = "delete from " + t + " where TicketCode=@TicketCode", Pars = new Hashtable { { "TicketCode", code } } });
-                int lines = 0;
+                var signs = new List<string>();
                 foreach (Hashtable ht in Tools.JsonToModel2<Hashtable>(detailjson))
                 {
                     decimal n = WhNum(ht[q]), p = WhNum(ht["Price"]);
                     if (n <= 0) continue;
-                    lines++;
+                    signs.Add(DataHelper.ToStringNew(ht["SignID"]));
                     list.Add(new BathSqlModel
                     {
                         Sql = "insert into " + t + " (TicketCode,SignID,GoodsCode,GoodsName,DictContent," + q + ",Price,Money) select @TicketCode,SignID,GoodsCode,GoodsName,DictContent,@Num,@Price,@Num*@Price from Goods where SignID=@SignID",
                         Pars = new Hashtable { { "TicketCode", code }, { "SignID", DataHelper.ToStringNew(ht["SignID"]) }, { "Num", n }, { "Price", p } }
                     });
                 }
-                if (lines == 0) { md.isok = "fail"; md.msg = "请填写明细数量"; return; }
+                if (signs.Count == 0 || !WhGoodsExist(signs)) { md.isok = "fail"; md.msg = "请填写明细数量，商品须存在"; return; }
                 list.Add(WhTotalSql(kind, code));
                 if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "单据保存失败"; return; }
                 md.result = code;
