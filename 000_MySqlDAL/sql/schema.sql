@@ -435,6 +435,129 @@ create table CompanyWxPushMsgUser (
 
 
 -- ==== I 首页与统计 ====
+-- 首页轮播图、公告及阅读登记（每个账号每条公告一行）
+create table PhoneHomeBanner (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ImgUrl varchar(500) not null default '',
+  LinkUrl varchar(500) not null default '',
+  Sort int not null default 0
+);
+
+create table PhomeMainEditHtml (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  Title varchar(200) not null default '',
+  Content text not null,
+  IsEnable varchar(2) not null default '是',
+  AddDate datetime not null default current_timestamp
+);
+
+create table PhomeMainEditHtmlReadlyTable (
+  ID int auto_increment primary key,
+  MainEditID int not null,
+  Userid varchar(50) not null,
+  ReadDate datetime not null default current_timestamp,
+  unique key (MainEditID, Userid)
+);
+
+-- 首页活动主题的商品
+create table PhoneHomeActivity (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ActivityTheme varchar(100) not null,
+  SignID varchar(50) not null,
+  Sort int not null default 0
+);
+
+-- 商家端首页模板：ModuleJson 模板内容
+create table PhomeModule (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ModuleNo varchar(50) not null,
+  ModuleJson text not null
+);
+
+-- 销售拜访：Type 拜访/回访
+create table ClientVisit (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ClientNo varchar(50) not null,
+  ClientName varchar(200) not null default '',
+  Type varchar(20) not null default '拜访',
+  UserID varchar(50) not null,
+  TrueName varchar(50) not null default '',
+  Content varchar(2000) not null default '',
+  Address varchar(500) not null default '',
+  PicUrl varchar(1000) not null default '',
+  VisitDate datetime not null default current_timestamp
+);
+
+-- 意见建议：每个用户每种类型一行
+create table UserLikeTable (
+  ID int auto_increment primary key,
+  UserType varchar(20) not null,
+  Userid varchar(50) not null,
+  UseridName varchar(50) not null default '',
+  LikeType varchar(50) not null,
+  UserLike varchar(2000) not null default '',
+  UpdateDate datetime not null default current_timestamp,
+  unique key (UserType, Userid, LikeType)
+);
+
+-- 商家新品需求：State 未处理/已处理；员工的处理意见在明细
+create table ClientNewGoodsApply (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  ClientNo varchar(50) not null,
+  ClientName varchar(200) not null default '',
+  Userid varchar(50) not null default '',
+  Type varchar(50) not null default '',
+  GoodsName varchar(200) not null default '',
+  Content varchar(2000) not null default '',
+  PicUrl varchar(1000) not null default '',
+  State varchar(10) not null default '未处理',
+  AddDate datetime not null default current_timestamp
+);
+
+create table ClientNewGoodsApplyDetail (
+  ID int auto_increment primary key,
+  ApplyID int not null,
+  UserID varchar(50) not null,
+  Content varchar(2000) not null default '',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 竞争者（市场）价格
+create table GoodsCompetitor (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  GoodsCode varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  Competitor varchar(200) not null default '',
+  Price decimal(18,2) not null default 0,
+  UserID varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 员工提交的新品：State 待审核/已通过/未通过
+create table NewGoodsApply (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  Userid varchar(50) not null,
+  GoodsName varchar(200) not null,
+  DictContent varchar(50) not null default '',
+  Price decimal(18,2) not null default 0,
+  Des varchar(2000) not null default '',
+  State varchar(10) not null default '待审核',
+  AddDate datetime not null default current_timestamp
+);
+
+create table NewGoodsApplyPicture (
+  ID int auto_increment primary key,
+  ApplyID int not null,
+  PicUrl varchar(500) not null
+);
 
 
 -- ==== W 微信与支付 ====
