@@ -165,7 +165,12 @@ create table WarehouseOutTrueTicketDetail (
   TicketCode varchar(50) not null,
   GoodsCode varchar(50) not null,
   DictContent varchar(50) not null default '',
-  OutQuantity decimal(18,2) not null default 0
+  OutQuantity decimal(18,2) not null default 0,
+  SignID varchar(50) not null default '',
+  GoodsName varchar(200) not null default '',
+  Price decimal(18,2) not null default 0,
+  Money decimal(18,2) not null default 0,
+  key (TicketCode)
 );
 
 -- 分类关系视图：片区内每个商品价格行连同它的三级分类
@@ -520,10 +525,6 @@ create table WarehouseOutTrueTicket (
   CustomerCode varchar(50) not null default '',
   key (SourceTicketCode)
 );
-
-alter table WarehouseOutTrueTicketDetail add column SignID varchar(50) not null default '',
-  add column GoodsName varchar(200) not null default '', add column Price decimal(18,2) not null default 0,
-  add column Money decimal(18,2) not null default 0, add key (TicketCode);
 
 -- 库位；商品库位 GoodsID 即商品规格 SignID
 create table StoreHouseLocation (
