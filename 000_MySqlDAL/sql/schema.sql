@@ -319,6 +319,53 @@ create table ClientCharge (
 
 
 -- ==== B 商品 ====
+-- 商品图片：IsCover 是/否，每个商品编码只一张封面
+create table GoodsPicture (
+  ID int auto_increment primary key,
+  GoodsCode varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  PicUrl varchar(500) not null,
+  IsCover varchar(2) not null default '否',
+  Sort int not null default 0,
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  key (GoodsCode)
+);
+
+-- 商家账号的搜索词：每个词一行，ID大的较新
+create table SearchHistory (
+  ID int auto_increment primary key,
+  AccountNo varchar(50) not null,
+  KeyWord varchar(100) not null,
+  AddDate datetime not null default current_timestamp,
+  key (AccountNo)
+);
+
+-- 字典：DictType 产地/规格…
+create table GoodsDict (
+  ID int auto_increment primary key,
+  DictType varchar(50) not null,
+  DictContent varchar(100) not null,
+  Sort int not null default 0
+);
+
+-- 滞销商品下架记录：State 预下架/已下架
+create table GoodsBanRecord (
+  ID int auto_increment primary key,
+  SignID varchar(50) not null,
+  GoodsCode varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  DictContent varchar(50) not null default '',
+  State varchar(10) not null default '预下架',
+  AddUserID varchar(50) not null default '',
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  HandUser varchar(50) not null default '',
+  HandDate datetime null
+);
+
+-- 商品图片数量
+alter table Goods add column PictureNum int not null default 0;
 
 
 -- ==== D 订单 ====
