@@ -322,6 +322,71 @@ create table ClientCharge (
 
 
 -- ==== D 订单 ====
+-- 商家余额流水：Money 正为充值/退回，负为订单抵用
+create table ClientCapital (
+  ID int auto_increment primary key,
+  ClientNo varchar(50) not null,
+  TicketCode varchar(50) not null default '',
+  Money decimal(18,2) not null,
+  Note varchar(200) not null default '',
+  AddDate datetime not null default current_timestamp,
+  key (ClientNo)
+);
+
+-- 优惠券种类：满MinOrderMoney减CouponMoney
+create table CouponAnnounce (
+  CouponID varchar(50) primary key,
+  CouponName varchar(100) not null,
+  CouponMoney decimal(18,2) not null,
+  MinOrderMoney decimal(18,2) not null default 0,
+  BeginDate date not null,
+  EndDate date not null,
+  CustomerCode varchar(50) not null default ''
+);
+
+-- 优惠券发放：UseState 未使用/已使用/作废；TicketCode 使用的订单
+create table CouponAnnounceGrant (
+  ID int auto_increment primary key,
+  CouponID varchar(50) not null,
+  ClientNo varchar(50) not null,
+  UserID varchar(50) not null default '',
+  TrueName varchar(50) not null default '',
+  GrantDate datetime not null default current_timestamp,
+  UseState varchar(10) not null default '未使用',
+  TicketCode varchar(50) not null default '',
+  UseDate datetime null,
+  FqUserID varchar(50) not null default '',
+  Note varchar(500) not null default '',
+  key (ClientNo)
+);
+
+-- 配送费规则：片区内订单金额[BeginMoney,EndMoney)的配送费
+create table ServiceStandardInf (
+  ID int auto_increment primary key,
+  Area varchar(50) not null,
+  BeginMoney decimal(18,2) not null,
+  EndMoney decimal(18,2) not null,
+  Fee decimal(18,2) not null
+);
+
+-- 购物车：每个账号每个规格一行
+create table ClientPurchaseCarTable (
+  AccountNo varchar(50) not null,
+  SignID varchar(50) not null,
+  Quantity decimal(18,2) not null,
+  AddDate datetime not null default current_timestamp,
+  primary key (AccountNo, SignID)
+);
+
+-- 商家自记的采购金额
+create table ClientMoneyRecord (
+  ID int auto_increment primary key,
+  AccountNo varchar(50) not null,
+  TicketCodeDate date not null,
+  CustomerName varchar(200) not null,
+  allMoney decimal(18,2) not null,
+  AddDate datetime not null default current_timestamp
+);
 
 
 -- ==== G 订单处理与配送 ====

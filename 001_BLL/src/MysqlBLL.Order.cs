@@ -1,4 +1,10 @@
+using MySqlDAL;
+using MySqlDAL.CommonModel;
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 
 namespace BLL
 {
@@ -6,87 +12,306 @@ namespace BLL
     {
         public string Get_CouponAnnounce_List(string username, string password, string userid)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query("select * from CouponAnnounce where CustomerCode=@CustomerCode order by BeginDate desc,CouponID",
+                    new Hashtable { { "CustomerCode", _CustomerCode } }));
+            });
         }
 
         public string Post_GrantCouponAnnounce(string username, string password, string UserID, string TrueName, string CouponID, string ClientNoList)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "CouponID", CouponID }, { "UserID", UserID }, { "TrueName", TrueName }, { "List", ClientNoList }, { "CustomerCode", _CustomerCode } };
+                int clients = DataHelper.ToInt(_CDAL.Query("select count(*) from ClientInfo where find_in_set(ClientNo,@List) and CustomerCode=@CustomerCode", p).Rows[0][0]);
+                if (_CDAL.Query("select 1 from CouponAnnounce where CouponID=@CouponID and CustomerCode=@CustomerCode", p).Rows.Count == 0
+                    || clients == 0 || clients != ClientNoList.Split(',').Distinct().Count())
+                {
+                    md.isok = "fail"; md.msg = "优惠券或商家不存在"; return;
+                }
+                _CDAL.Execute("insert into CouponAnnounceGrant (CouponID,ClientNo,UserID,TrueName) select @CouponID,ClientNo,@UserID,@TrueName from ClientInfo where find_in_set(ClientNo,@List) and CustomerCode=@CustomerCode", p);
+            });
         }
 
         public string Get_CouponAnnounceGrant_List(string username, string password, string clientNo, string Type, string BeginDate, string EndDate, string area, string leadUserID, int PageRows, int PageSize)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable();
+                string w = "CouponAnnounceGrant g join CouponAnnounce a on a.CouponID=g.CouponID join ClientInfo c on c.ClientNo=g.ClientNo where c.CustomerCode=@CC"
+                    + OrderCond(p, "g.ClientNo=@ClientNo", "ClientNo", clientNo) + OrderCond(p, "g.UseState=@Type", "Type", Type)
+                    + OrderCond(p, "g.GrantDate>=@BeginDate", "BeginDate", BeginDate) + OrderCond(p, "g.GrantDate<@EndDate+interval 1 day", "EndDate", EndDate)
+                    + OrderCond(p, "c.Area=@Area", "Area", area) + OrderCond(p, "c.XsUserID=@Lead", "Lead", leadUserID);
+                p["CC"] = _CustomerCode;
+                md.result = OrderPaged("g.*,a.CouponName,a.CouponMoney,a.MinOrderMoney,a.BeginDate,a.EndDate,c.ClientName,c.Area", w, "g.ID desc", p, PageRows, PageSize);
+            });
         }
 
         public string Post_CouponAnnounceGrantFq(string username, string password, string ID, string UserID, string Note)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                if (_CDAL.Execute("update CouponAnnounceGrant set UseState='作废',FqUserID=@UserID,Note=@Note where ID=@ID and UseState='未使用'",
+                    new Hashtable { { "ID", ID }, { "UserID", UserID }, { "Note", Note } }) == 0)
+                {
+                    md.isok = "fail"; md.msg = "优惠券不存在或已使用、已作废";
+                }
+            });
         }
 
         public string Post_UploadOrder(string username, string password, string ClientNo, string ClientName, string StoreNo, string des, string userid, string json, string TotalServiceCharge)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => PlaceOrder(md, ClientNo, StoreNo ?? "", "", "", "", des, userid, json, TotalServiceCharge, "", ""));
         }
 
         public string Get_WareHouseOrderTicket_List(string username, string password, string userid, string TCid, string TCBegindate, string TCEndDate, string TCpx)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "UserID", userid } };
+                string w = OrderCond(p, "(o.TicketCode like @Word or o.ClientNo like @Word or o.ClientName like @Word)", "Word", string.IsNullOrEmpty(TCid) ? "" : "%" + TCid + "%")
+                    + OrderCond(p, "o.AddDate>=@BeginDate", "BeginDate", TCBegindate) + OrderCond(p, "o.AddDate<@EndDate+interval 1 day", "EndDate", TCEndDate);
+                md.result = Tools.ModelToJson(_CDAL.Query("select o.* from WareHouseOrderTicket o where o.Area in (select Area from UserArea where UserID=@UserID)"
+                    + w + " order by o.AddDate " + (TCpx == "asc" ? "asc" : "desc") + ",o.TicketCode", p));
+            });
         }
 
         public string Get_WareHouseOrderTicket_List_New(string username, string password, string XsUserTrueName, string Area, string ClientNo, string BeginDate, string EndDate, string OrderType, int PageRow, int PageSize, string GoodsName)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable q = new Hashtable { { "ClientNo", ClientNo }, { "Area", Area }, { "State", OrderType }, { "BeginDate", BeginDate }, { "EndDate", EndDate }, { "GoodsName", GoodsName }, { "XsUserTrueName", XsUserTrueName } };
+                md.result = OrderPaged(q, PageRow, PageSize);
+            });
         }
 
         public string Get_WareHouseOrderTicket_ByTicketCode(string username, string password, string ticketcode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => OrderRow(md, "select * from WareHouseOrderTicket where TicketCode=@T", ticketcode));
         }
 
         public string Get_WareHouseOrderTicketDetail_ByTicketCode(string username, string password, string ticketcode)
         {
-            throw new NotImplementedException();
+            return Get_WareHouseOrderTicketDetailByTicketCode(username, password, Tools.ModelToJson(new Hashtable { { "TicketCode", ticketcode } }));
         }
 
         public string Post_WareHouseOrderTicket_UpdateState(string username, string password, string ticketcode, string state)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                List<BathSqlModel> list = new List<BathSqlModel>();
+                foreach (string code in ticketcode.Split(',').Where(x => x != ""))
+                {
+                    string now = OrderState(code);
+                    if (state == "作废" ? now != "未审核" && now != "已审核" : state != "已审核" || now != "未审核")
+                    {
+                        md.isok = "fail"; md.msg = "订单" + code + "当前" + (now ?? "不存在") + "，不能" + state; return;
+                    }
+                    if (state == "作废") list.AddRange(OrderRevoke(code, "订单作废退回"));
+                    list.Add(new BathSqlModel { Sql = "update WareHouseOrderTicket set State=@State where TicketCode=@T", Pars = new Hashtable { { "State", state }, { "T", code } } });
+                }
+                if (list.Count == 0 || !_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "修改订单状态失败"; }
+            });
         }
 
         public string Get_WareHouseOrderTicket_ByTicketCode_ToGetFee(string username, string password, string ticketcode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => OrderRow(md, "select o.*,ifnull((select Fee from ServiceStandardInf s where s.Area=o.Area and o.TotalMoney>=s.BeginMoney and o.TotalMoney<s.EndMoney limit 1),0) as ServiceFee from WareHouseOrderTicket o where TicketCode=@T", ticketcode));
         }
 
         public string Get_WareHouseOrderTicketDetailByTicketCode(string username, string password, string QueryJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson);
+                Hashtable p = new Hashtable { { "T", q["TicketCode"] } };
+                md.result = Tools.ModelToJson(_CDAL.Query("select d.*,g.ImgUrl from WareHouseOrderTicketDetail d left join Goods g on g.SignID=d.SignID where d.TicketCode=@T"
+                    + OrderCond(p, "d.GoodsName like @GoodsName", "GoodsName", q["GoodsName"] == null ? "" : "%" + q["GoodsName"] + "%") + " order by d.ID", p));
+            });
         }
 
         public string Get_GoodsDetail_list_OrderUpdate(string username, string password, string ParentCagegoryName, string ticketcode, string userid)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query("select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,p.Price,ifnull(d.Quantity,0) as Quantity from WareHouseOrderTicket o"
+                    + " join GoodsPrice p on p.Area=o.Area join Goods g on g.SignID=p.SignID and g.IsEnable='是'"
+                    + " left join WareHouseOrderTicketDetail d on d.TicketCode=o.TicketCode and d.SignID=g.SignID"
+                    + " where o.TicketCode=@T and (@P='' or g.ParentCagegoryName=@P) order by g.GoodsCode,g.SignID",
+                    new Hashtable { { "T", ticketcode }, { "P", ParentCagegoryName ?? "" } }));
+            });
         }
 
         public string Get_clientInfo_ByTicketCode(string username, string password, string ticketcode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => OrderRow(md, "select c.*,o.StoreNo,ifnull(s.StoreName,'') as StoreName,o.Address as OrderAddress from WareHouseOrderTicket o join ClientInfo c on c.ClientNo=o.ClientNo left join ClientStore s on s.StoreNo=o.StoreNo where o.TicketCode=@T", ticketcode));
         }
 
         public string Post_UploadOrder_OrderUpdate(string username, string password, string ticketCode, string des, string userid, string json, string TotalServiceCharge)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => PlaceOrder(md, null, null, ticketCode, null, null, des, userid, json, TotalServiceCharge, null, null));
         }
 
         public string Get_ServiceStandardInf_List(string username, string password, string userid, string ClientNo, string Number)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(ServiceRulesSql + " and @Money>=s.BeginMoney and @Money<s.EndMoney",
+                new Hashtable { { "ClientNo", ClientNo }, { "Money", Convert.ToDecimal(Number) } })));
         }
 
         public string Get_ServiceStandardInf_table(string username, string password, string userid, string ClientNo)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(ServiceRulesSql + " order by s.BeginMoney", new Hashtable { { "ClientNo", ClientNo } })));
+        }
+
+        private const string ServiceRulesSql = "select s.* from ServiceStandardInf s join ClientInfo c on c.Area=s.Area where c.ClientNo=@ClientNo";
+
+        /// <summary>值不为空时加条件（and sql）并放入参数</summary>
+        internal static string OrderCond(Hashtable p, string sql, string name, object value)
+        {
+            if (DataHelper.ToStringNew(value) == "") return "";
+            p[name] = value;
+            return " and " + sql;
+        }
+
+        /// <summary>第page页（从1起，0同1），size为0时不分页</summary>
+        internal static string OrderLimit(Hashtable p, int page, int size)
+        {
+            p["skip"] = (Math.Max(page, 1) - 1) * size;
+            p["size"] = size;
+            return size > 0 ? " limit @skip,@size" : "";
+        }
+
+        /// <summary>分页结果及总数：{"total":n,"rows":[...]}</summary>
+        internal string OrderPaged(string cols, string fromWhere, string order, Hashtable p, int page, int size)
+        {
+            object total = _CDAL.Query("select count(*) from " + fromWhere, p).Rows[0][0];
+            return Tools.ModelToJson(new { total, rows = _CDAL.Query("select " + cols + " from " + fromWhere + " order by " + order + OrderLimit(p, page, size), p) });
+        }
+
+        /// <summary>订货单分页列表，筛选键为列名（ClientNo AccountNo StoreNo Area State PayState XsUserTrueName BeginDate EndDate GoodsName），空值不筛选</summary>
+        internal string OrderPaged(Hashtable q, int page, int size)
+        {
+            Hashtable p = new Hashtable { { "CC", _CustomerCode } };
+            string w = "WareHouseOrderTicket o join ClientInfo c on c.ClientNo=o.ClientNo where o.CustomerCode=@CC";
+            foreach (string k in new[] { "ClientNo", "AccountNo", "StoreNo", "Area", "State", "PayState" }) w += OrderCond(p, "o." + k + "=@" + k, k, q[k]);
+            w += OrderCond(p, "c.XsUserTrueName=@XsUserTrueName", "XsUserTrueName", q["XsUserTrueName"])
+                + OrderCond(p, "o.AddDate>=@BeginDate", "BeginDate", q["BeginDate"]) + OrderCond(p, "o.AddDate<@EndDate+interval 1 day", "EndDate", q["EndDate"])
+                + OrderCond(p, "exists (select 1 from WareHouseOrderTicketDetail d where d.TicketCode=o.TicketCode and d.GoodsName like @GoodsName)", "GoodsName", q["GoodsName"] == null || q["GoodsName"].ToString() == "" ? "" : "%" + q["GoodsName"] + "%");
+            return OrderPaged("o.*,c.XsUserTrueName", w, "o.AddDate desc,o.TicketCode desc", p, page, size);
+        }
+
+        /// <summary>单行结果；没有时fail</summary>
+        internal void OrderRow(ReturnModel md, string sql, string ticketcode)
+        {
+            DataTable dt = _CDAL.Query(sql, new Hashtable { { "T", ticketcode } });
+            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "订单不存在"; return; }
+            md.result = Tools.ModelToJson(dt).TrimStart('[').TrimEnd(']');
+        }
+
+        /// <summary>订单状态；已生成配送单的算已处理；不存在为null</summary>
+        internal string OrderState(string code)
+        {
+            DataTable dt = _CDAL.Query("select if(exists(select 1 from WarehouseOutTicket w where w.OrderTicketCode=o.TicketCode),'已处理',State) from WareHouseOrderTicket o where TicketCode=@T",
+                new Hashtable { { "T", code } });
+            return dt.Rows.Count == 0 ? null : dt.Rows[0][0].ToString();
+        }
+
+        /// <summary>退回订单所用余额（记流水）和优惠券</summary>
+        internal static List<BathSqlModel> OrderRevoke(string code, string note)
+        {
+            Hashtable p = new Hashtable { { "T", code }, { "Note", note } };
+            return new[] {
+                "insert into ClientCapital (ClientNo,TicketCode,Money,Note) select ClientNo,TicketCode,YeMoney,@Note from WareHouseOrderTicket where TicketCode=@T and YeMoney>0",
+                "update CouponAnnounceGrant set UseState='未使用',TicketCode='',UseDate=null where TicketCode=@T and UseState='已使用'",
+                "update WareHouseOrderTicket set YeMoney=0,CouponMoney=0 where TicketCode=@T" }
+                .Select(s => new BathSqlModel { Sql = s, Pars = p }).ToList();
+        }
+
+        /// <summary>商家余额；给出订单号时加上该订单已用的余额（改单时可再用）</summary>
+        internal decimal ClientBalance(string clientNo, string ticketCode)
+        {
+            return Convert.ToDecimal(_CDAL.Query("select ifnull((select sum(Money) from ClientCapital where ClientNo=@C),0)+ifnull((select YeMoney from WareHouseOrderTicket where TicketCode=@T and ClientNo=@C),0)",
+                new Hashtable { { "C", clientNo }, { "T", ticketCode ?? "" } }).Rows[0][0]);
+        }
+
+        /// <summary>商家的优惠券（未作废），CanUse 是/否：在有效期、订单金额达到门槛、未使用或用于该订单</summary>
+        internal DataTable ClientCoupons(string clientNo, decimal money, string ticketCode)
+        {
+            return _CDAL.Query("select g.ID,g.CouponID,a.CouponName,a.CouponMoney,a.MinOrderMoney,a.BeginDate,a.EndDate,g.UseState,g.TicketCode,"
+                + "if(@Money>=a.MinOrderMoney and curdate() between a.BeginDate and a.EndDate and (g.UseState='未使用' or @T<>'' and g.TicketCode=@T),'是','否') as CanUse"
+                + " from CouponAnnounceGrant g join CouponAnnounce a on a.CouponID=g.CouponID where g.ClientNo=@C and g.UseState<>'作废' order by CanUse desc,g.ID",
+                new Hashtable { { "C", clientNo }, { "Money", money }, { "T", ticketCode ?? "" } });
+        }
+
+        /// <summary>
+        /// 下单（ticketCode为空）或改单（只在未审核时）：价格取订单片区的GoodsPrice，余额、优惠券校验后与订单同一事务记账。
+        /// 改单时yeMoney为null表示沿用原来的余额和优惠券。
+        /// </summary>
+        internal void PlaceOrder(ReturnModel md, string clientNo, string storeNo, string ticketCode, string accountNo, string address, string des, string userid, string json, string serviceCharge, string yeMoney, string zkjIDList)
+        {
+            bool isNew = string.IsNullOrEmpty(ticketCode);
+            DataTable dt = isNew
+                ? _CDAL.Query("select c.ClientNo,c.ClientName,c.Address,ifnull(s.StoreNo,'') as StoreNo,ifnull(s.Area,c.Area) as Area,0 as YeMoney,'' as Coupons from ClientInfo c"
+                    + " left join ClientStore s on s.ClientNo=c.ClientNo and s.StoreNo=if(@S='',(select StoreNo from ClientAccountNo where AccountNo=@U),@S) where c.ClientNo=@C",
+                    new Hashtable { { "C", clientNo }, { "S", storeNo }, { "U", accountNo } })
+                : _CDAL.Query("select ClientNo,Area,YeMoney,ifnull((select group_concat(ID) from CouponAnnounceGrant g where g.TicketCode=o.TicketCode and g.UseState='已使用'),'') as Coupons from WareHouseOrderTicket o where TicketCode=@T",
+                    new Hashtable { { "T", ticketCode } });
+            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = isNew ? "商家不存在" : "订单不存在"; return; }
+            DataRow o = dt.Rows[0];
+            string state = isNew ? "未审核" : OrderState(ticketCode);
+            if (state != "未审核") { md.isok = "fail"; md.msg = "订单" + state + "，不能修改"; return; }
+            clientNo = o["ClientNo"].ToString();
+            List<Hashtable> lines = new List<Hashtable>();
+            decimal total = 0;
+            foreach (Hashtable line in Tools.JsonToModel2<Hashtable>(json))
+            {
+                decimal q = Convert.ToDecimal(line["Quantity"]);
+                if (q <= 0) continue;
+                DataTable g = _CDAL.Query("select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,p.Price from Goods g join GoodsPrice p on p.SignID=g.SignID and p.Area=@Area where g.SignID=@SignID and g.IsEnable='是'",
+                    new Hashtable { { "SignID", line["SignID"] }, { "Area", o["Area"] } });
+                if (g.Rows.Count == 0) { md.isok = "fail"; md.msg = "商品" + line["SignID"] + "在该片区没有价格"; return; }
+                Hashtable d = new Hashtable();
+                foreach (DataColumn c in g.Columns) d[c.ColumnName] = g.Rows[0][c];
+                d["Quantity"] = q;
+                d["Money"] = Math.Round((decimal)d["Price"] * q, 2);
+                total += (decimal)d["Money"];
+                lines.Add(d);
+            }
+            if (lines.Count == 0) { md.isok = "fail"; md.msg = "订单没有商品"; return; }
+            decimal ye = yeMoney == null ? Convert.ToDecimal(o["YeMoney"]) : yeMoney == "" ? 0 : Convert.ToDecimal(yeMoney);
+            if (ye < 0 || ye > ClientBalance(clientNo, ticketCode)) { md.isok = "fail"; md.msg = "余额不足"; return; }
+            DataTable coupons = ClientCoupons(clientNo, total, ticketCode);
+            decimal couponMoney = 0;
+            List<string> ids = (zkjIDList ?? o["Coupons"].ToString()).Split(',').Where(x => x != "").Distinct().ToList();
+            foreach (string id in ids)
+            {
+                DataRow c = coupons.AsEnumerable().FirstOrDefault(r => r["ID"].ToString() == id && r["CanUse"].ToString() == "是");
+                if (c == null) { md.isok = "fail"; md.msg = "优惠券" + id + "不可用"; return; }
+                couponMoney += Convert.ToDecimal(c["CouponMoney"]);
+            }
+
+            string code = isNew ? NewTicketCode("DD") : ticketCode;
+            List<BathSqlModel> list = isNew ? new List<BathSqlModel>() : OrderRevoke(code, "改单退回");
+            Hashtable h = new Hashtable { { "des", des ?? "" }, { "TotalMoney", total }, { "TotalServiceCharge", string.IsNullOrEmpty(serviceCharge) ? 0 : Convert.ToDecimal(serviceCharge) }, { "YeMoney", ye }, { "CouponMoney", couponMoney } };
+            if (isNew)
+            {
+                foreach (string k in new[] { "ClientNo", "ClientName", "StoreNo", "Area" }) h[k] = o[k];
+                h["TicketCode"] = code; h["AccountNo"] = accountNo; h["Address"] = string.IsNullOrEmpty(address) ? o["Address"] : address;
+                h["AddUser"] = userid; h["CustomerCode"] = _CustomerCode; h["State"] = "未审核";
+                list.Add(_CDAL.CommonInsert_ReturnBathSql("WareHouseOrderTicket", h, ""));
+            }
+            else
+            {
+                list.Add(new BathSqlModel { Sql = "delete from WareHouseOrderTicketDetail where TicketCode=@T", Pars = new Hashtable { { "T", code } } });
+                list.Add(_CDAL.CommonUpdate_ReturnBathSql("WareHouseOrderTicket", h, new Hashtable { { "TicketCode", code } }, ""));
+            }
+            foreach (Hashtable d in lines) { d["TicketCode"] = code; list.Add(_CDAL.CommonInsert_ReturnBathSql("WareHouseOrderTicketDetail", d, "")); }
+            if (ye > 0) list.Add(_CDAL.CommonInsert_ReturnBathSql("ClientCapital", new Hashtable { { "ClientNo", clientNo }, { "TicketCode", code }, { "Money", -ye }, { "Note", "订单抵用" } }, ""));
+            foreach (string id in ids)
+                list.Add(new BathSqlModel { Sql = "update CouponAnnounceGrant set UseState='已使用',TicketCode=@T,UseDate=now() where ID=@ID", Pars = new Hashtable { { "T", code }, { "ID", id } } });
+            if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "保存订单失败"; return; }
+            md.result = Tools.ModelToJson(new { TicketCode = code, TotalMoney = total, YeMoney = ye, CouponMoney = couponMoney });
         }
     }
 }
