@@ -30,7 +30,7 @@ namespace BLL
                 {
                     md.isok = "fail"; md.msg = "优惠券或商家不存在"; return;
                 }
-                _CDAL.Execute("insert into CouponAnnounceGrant (CouponID,ClientNo,UserID,TrueName) select @CouponID,ClientNo,@UserID,@TrueName from ClientInfo where find_in_set(ClientNo,@List) and CustomerCode=@CustomerCode", p);
+                md.result = _CDAL.Execute("insert into CouponAnnounceGrant (CouponID,ClientNo,UserID,TrueName) select @CouponID,ClientNo,@UserID,@TrueName from ClientInfo where find_in_set(ClientNo,@List) and CustomerCode=@CustomerCode", p).ToString();
             });
         }
 
@@ -106,7 +106,7 @@ namespace BLL
                     string now = OrderState(code);
                     if (state == "作废" ? now != "未审核" && now != "已审核" : state != "已审核" || now != "未审核")
                     {
-                        md.isok = "fail"; md.msg = "订单" + code + "当前" + (now ?? "不存在") + "，不能" + state; return;
+                        md.isok = "fail"; md.msg = "订单" + code + "当前" + (now ?? "不存在") + "，不能改为" + state; return;
                     }
                     if (state == "作废") list.AddRange(OrderRevoke(code, "订单作废退回"));
                     list.Add(new BathSqlModel { Sql = "update WareHouseOrderTicket set State=@State where TicketCode=@T", Pars = new Hashtable { { "State", state }, { "T", code } } });
@@ -252,7 +252,7 @@ namespace BLL
         {
             bool isNew = string.IsNullOrEmpty(ticketCode);
             DataTable dt = isNew
-                ? _CDAL.Query("select c.ClientNo,c.ClientName,c.Address,ifnull(s.StoreNo,'') as StoreNo,ifnull(s.Area,c.Area) as Area,0 as YeMoney,'' as Coupons from ClientInfo c"
+                ? _CDAL.Query("select c.ClientNo,c.ClientName,ifnull(s.Address,c.Address) as Address,ifnull(s.StoreNo,'') as StoreNo,ifnull(s.Area,c.Area) as Area,0 as YeMoney,'' as Coupons from ClientInfo c"
                     + " left join ClientStore s on s.ClientNo=c.ClientNo and s.StoreNo=if(@S='',(select StoreNo from ClientAccountNo where AccountNo=@U),@S) where c.ClientNo=@C",
                     new Hashtable { { "C", clientNo }, { "S", storeNo }, { "U", accountNo } })
                 : _CDAL.Query("select ClientNo,Area,YeMoney,ifnull((select group_concat(ID) from CouponAnnounceGrant g where g.TicketCode=o.TicketCode and g.UseState='已使用'),'') as Coupons from WareHouseOrderTicket o where TicketCode=@T",
