@@ -23,14 +23,13 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable p = new Hashtable { { "CouponID", CouponID }, { "UserID", UserID }, { "TrueName", TrueName }, { "List", ClientNoList }, { "CustomerCode", _CustomerCode } };
-                int clients = DataHelper.ToInt(_CDAL.Query("select count(*) from ClientInfo where find_in_set(ClientNo,@List) and CustomerCode=@CustomerCode", p).Rows[0][0]);
-                if (_CDAL.Query("select 1 from CouponAnnounce where CouponID=@CouponID and CustomerCode=@CustomerCode", p).Rows.Count == 0
-                    || clients == 0 || clients != ClientNoList.Split(',').Distinct().Count())
+                Hashtable p = new Hashtable { { "CouponID", CouponID }, { "UserID", UserID }, { "TrueName", TrueName }, { "List", ClientNoList }, { "CC", _CustomerCode } };
+                const string from = " from ClientInfo c join CouponAnnounce a on a.CouponID=@CouponID and a.CustomerCode=c.CustomerCode where find_in_set(c.ClientNo,@List) and c.CustomerCode=@CC";
+                if (DataHelper.ToInt(_CDAL.Query("select count(*)" + from, p).Rows[0][0]) != ClientNoList.Split(',').Distinct().Count())
                 {
                     md.isok = "fail"; md.msg = "优惠券或商家不存在"; return;
                 }
-                md.result = _CDAL.Execute("insert into CouponAnnounceGrant (CouponID,ClientNo,UserID,TrueName) select @CouponID,ClientNo,@UserID,@TrueName from ClientInfo where find_in_set(ClientNo,@List) and CustomerCode=@CustomerCode", p).ToString();
+                md.result = _CDAL.Execute("insert into CouponAnnounceGrant (CouponID,ClientNo,UserID,TrueName) select @CouponID,c.ClientNo,@UserID,@TrueName" + from, p).ToString();
             });
         }
 
@@ -38,12 +37,10 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable p = new Hashtable();
+                Hashtable p = new Hashtable { { "CC", _CustomerCode } };
                 string w = "CouponAnnounceGrant g join CouponAnnounce a on a.CouponID=g.CouponID join ClientInfo c on c.ClientNo=g.ClientNo where c.CustomerCode=@CC"
-                    + OrderCond(p, "g.ClientNo=@ClientNo", "ClientNo", clientNo) + OrderCond(p, "g.UseState=@Type", "Type", Type)
-                    + OrderCond(p, "g.GrantDate>=@BeginDate", "BeginDate", BeginDate) + OrderCond(p, "g.GrantDate<@EndDate+interval 1 day", "EndDate", EndDate)
+                    + OrderCond(p, "g.ClientNo=@ClientNo", "ClientNo", clientNo) + OrderCond(p, "g.UseState=@Type", "Type", Type) + OrderDates(p, "g.GrantDate", BeginDate, EndDate)
                     + OrderCond(p, "c.Area=@Area", "Area", area) + OrderCond(p, "c.XsUserID=@Lead", "Lead", leadUserID);
-                p["CC"] = _CustomerCode;
                 md.result = OrderPaged("g.*,a.CouponName,a.CouponMoney,a.MinOrderMoney,a.BeginDate,a.EndDate,c.ClientName,c.Area", w, "g.ID desc", p, PageRows, PageSize);
             });
         }
@@ -70,8 +67,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable p = new Hashtable { { "UserID", userid } };
-                string w = OrderCond(p, "(o.TicketCode like @Word or o.ClientNo like @Word or o.ClientName like @Word)", "Word", string.IsNullOrEmpty(TCid) ? "" : "%" + TCid + "%")
-                    + OrderCond(p, "o.AddDate>=@BeginDate", "BeginDate", TCBegindate) + OrderCond(p, "o.AddDate<@EndDate+interval 1 day", "EndDate", TCEndDate);
+                string w = OrderCond(p, "(o.TicketCode like @Word or o.ClientNo like @Word or o.ClientName like @Word)", "Word", TCid) + OrderDates(p, "o.AddDate", TCBegindate, TCEndDate);
                 md.result = Tools.ModelToJson(_CDAL.Query("select o.* from WareHouseOrderTicket o where o.Area in (select Area from UserArea where UserID=@UserID)"
                     + w + " order by o.AddDate " + (TCpx == "asc" ? "asc" : "desc") + ",o.TicketCode", p));
             });
@@ -127,7 +123,7 @@ namespace BLL
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson);
                 Hashtable p = new Hashtable { { "T", q["TicketCode"] } };
                 md.result = Tools.ModelToJson(_CDAL.Query("select d.*,g.ImgUrl from WareHouseOrderTicketDetail d left join Goods g on g.SignID=d.SignID where d.TicketCode=@T"
-                    + OrderCond(p, "d.GoodsName like @GoodsName", "GoodsName", q["GoodsName"] == null ? "" : "%" + q["GoodsName"] + "%") + " order by d.ID", p));
+                    + OrderCond(p, "d.GoodsName like @GoodsName", "GoodsName", q["GoodsName"]) + " order by d.ID", p));
             });
         }
 
@@ -166,15 +162,21 @@ namespace BLL
 
         private const string ServiceRulesSql = "select s.* from ServiceStandardInf s join ClientInfo c on c.Area=s.Area where c.ClientNo=@ClientNo";
 
-        /// <summary>值不为空时加条件（and sql）并放入参数</summary>
+        /// <summary>值不为空时加条件 and sql（like 两边加%）</summary>
         internal static string OrderCond(Hashtable p, string sql, string name, object value)
         {
             if (DataHelper.ToStringNew(value) == "") return "";
-            p[name] = value;
+            p[name] = sql.Contains(" like ") ? "%" + value + "%" : value;
             return " and " + sql;
         }
 
-        /// <summary>第page页（从1起，0同1），size为0时不分页</summary>
+        /// <summary>日期列在[begin, end]之内（空不限）</summary>
+        internal static string OrderDates(Hashtable p, string col, object begin, object end)
+        {
+            return OrderCond(p, col + ">=@BeginDate", "BeginDate", begin) + OrderCond(p, col + "<@EndDate+interval 1 day", "EndDate", end);
+        }
+
+        /// <summary>第page页（从1起），size为0不分页</summary>
         internal static string OrderLimit(Hashtable p, int page, int size)
         {
             p["skip"] = (Math.Max(page, 1) - 1) * size;
@@ -189,19 +191,18 @@ namespace BLL
             return Tools.ModelToJson(new { total, rows = _CDAL.Query("select " + cols + " from " + fromWhere + " order by " + order + OrderLimit(p, page, size), p) });
         }
 
-        /// <summary>订货单分页列表，筛选键为列名（ClientNo AccountNo StoreNo Area State PayState XsUserTrueName BeginDate EndDate GoodsName），空值不筛选</summary>
+        /// <summary>订货单分页列表；q的键为列名及BeginDate EndDate GoodsName</summary>
         internal string OrderPaged(Hashtable q, int page, int size)
         {
             Hashtable p = new Hashtable { { "CC", _CustomerCode } };
             string w = "WareHouseOrderTicket o join ClientInfo c on c.ClientNo=o.ClientNo where o.CustomerCode=@CC";
             foreach (string k in new[] { "ClientNo", "AccountNo", "StoreNo", "Area", "State", "PayState" }) w += OrderCond(p, "o." + k + "=@" + k, k, q[k]);
             w += OrderCond(p, "c.XsUserTrueName=@XsUserTrueName", "XsUserTrueName", q["XsUserTrueName"])
-                + OrderCond(p, "o.AddDate>=@BeginDate", "BeginDate", q["BeginDate"]) + OrderCond(p, "o.AddDate<@EndDate+interval 1 day", "EndDate", q["EndDate"])
-                + OrderCond(p, "exists (select 1 from WareHouseOrderTicketDetail d where d.TicketCode=o.TicketCode and d.GoodsName like @GoodsName)", "GoodsName", q["GoodsName"] == null || q["GoodsName"].ToString() == "" ? "" : "%" + q["GoodsName"] + "%");
+                + OrderDates(p, "o.AddDate", q["BeginDate"], q["EndDate"])
+                + OrderCond(p, "exists (select 1 from WareHouseOrderTicketDetail d where d.TicketCode=o.TicketCode and d.GoodsName like @GoodsName)", "GoodsName", q["GoodsName"]);
             return OrderPaged("o.*,c.XsUserTrueName", w, "o.AddDate desc,o.TicketCode desc", p, page, size);
         }
 
-        /// <summary>单行结果；没有时fail</summary>
         internal void OrderRow(ReturnModel md, string sql, string ticketcode)
         {
             DataTable dt = _CDAL.Query(sql, new Hashtable { { "T", ticketcode } });
@@ -209,7 +210,7 @@ namespace BLL
             md.result = Tools.ModelToJson(dt).TrimStart('[').TrimEnd(']');
         }
 
-        /// <summary>订单状态；已生成配送单的算已处理；不存在为null</summary>
+        /// <summary>订单状态，有配送单的算已处理，没有订单为null</summary>
         internal string OrderState(string code)
         {
             DataTable dt = _CDAL.Query("select if(exists(select 1 from WarehouseOutTicket w where w.OrderTicketCode=o.TicketCode),'已处理',State) from WareHouseOrderTicket o where TicketCode=@T",
@@ -217,7 +218,7 @@ namespace BLL
             return dt.Rows.Count == 0 ? null : dt.Rows[0][0].ToString();
         }
 
-        /// <summary>退回订单所用余额（记流水）和优惠券</summary>
+        /// <summary>退回订单所用的余额（记流水）和优惠券</summary>
         internal static List<BathSqlModel> OrderRevoke(string code, string note)
         {
             Hashtable p = new Hashtable { { "T", code }, { "Note", note } };
@@ -228,14 +229,14 @@ namespace BLL
                 .Select(s => new BathSqlModel { Sql = s, Pars = p }).ToList();
         }
 
-        /// <summary>商家余额；给出订单号时加上该订单已用的余额（改单时可再用）</summary>
+        /// <summary>商家余额，加上该订单已用的余额</summary>
         internal decimal ClientBalance(string clientNo, string ticketCode)
         {
             return Convert.ToDecimal(_CDAL.Query("select ifnull((select sum(Money) from ClientCapital where ClientNo=@C),0)+ifnull((select YeMoney from WareHouseOrderTicket where TicketCode=@T and ClientNo=@C),0)",
                 new Hashtable { { "C", clientNo }, { "T", ticketCode ?? "" } }).Rows[0][0]);
         }
 
-        /// <summary>商家的优惠券（未作废），CanUse 是/否：在有效期、订单金额达到门槛、未使用或用于该订单</summary>
+        /// <summary>商家未作废的优惠券；CanUse：有效期内、达到门槛、未使用或用于该订单</summary>
         internal DataTable ClientCoupons(string clientNo, decimal money, string ticketCode)
         {
             return _CDAL.Query("select g.ID,g.CouponID,a.CouponName,a.CouponMoney,a.MinOrderMoney,a.BeginDate,a.EndDate,g.UseState,g.TicketCode,"
@@ -244,10 +245,7 @@ namespace BLL
                 new Hashtable { { "C", clientNo }, { "Money", money }, { "T", ticketCode ?? "" } });
         }
 
-        /// <summary>
-        /// 下单（ticketCode为空）或改单（只在未审核时）：价格取订单片区的GoodsPrice，余额、优惠券校验后与订单同一事务记账。
-        /// 改单时yeMoney为null表示沿用原来的余额和优惠券。
-        /// </summary>
+        /// <summary>下单（ticketCode空）或改单（未审核时）：价格取片区的GoodsPrice，余额和优惠券与订单同一事务；yeMoney为null沿用原来的</summary>
         internal void PlaceOrder(ReturnModel md, string clientNo, string storeNo, string ticketCode, string accountNo, string address, string des, string userid, string json, string serviceCharge, string yeMoney, string zkjIDList)
         {
             bool isNew = string.IsNullOrEmpty(ticketCode);

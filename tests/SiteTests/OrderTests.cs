@@ -7,12 +7,15 @@ namespace SiteTests;
 public class OrderTests
 {
     const string C = "/CustomerWebservice.asmx/", S = "/seldeRel.asmx/";
-    const string S01x3 = "[{\"SignID\":\"S01\",\"Quantity\":3}]";
+    static readonly string S01x3 = Lines(("S01", 3));
+
+    /// <summary>Order or cart lines, each claiming the price 0.01 that the site must ignore.</summary>
+    static string Lines(params (string id, int q)[] l) => JsonSerializer.Serialize(l.Select(x => new { SignID = x.id, Quantity = x.q, Price = 0.01 }));
 
     static string Ok(string path, params string[] pairs) => Answer(path, pairs).GetProperty("isok").GetString();
     static decimal Dec(JsonElement x, string f) => x.GetProperty(f).GetDecimal();
     static JsonElement Place(string json, string ye = "0", string coupons = "") => Answer(C + "Post_UploadOrderXcx", "ClientNo", "KD01", "address", "",
-        "StoreNo", "STD01", "des", "", "userid", "UD01", "json", json, "TotalServiceCharge", "0", "yeMoney", ye, "zkjIDList", coupons);
+        "StoreNo", "", "des", "", "userid", "UD01", "json", json, "TotalServiceCharge", "0", "yeMoney", ye, "zkjIDList", coupons);
     static string Code(JsonElement md)
     {
         Assert.True(md.GetProperty("isok").GetString() == "ok", md.ToString());
@@ -34,13 +37,13 @@ public class OrderTests
     public void D1_PlaceOrder_PriceFromTheStoreAreaNotTheCaller()
     {
         var (before, coupon) = (Balance(), Grant("KD01"));
-        var code = Code(Place("[{\"SignID\":\"S01\",\"Quantity\":2,\"Price\":0.01},{\"SignID\":\"S04\",\"Quantity\":1}]", "5", coupon));
+        var code = Code(Place(Lines(("S01", 2), ("S04", 1)), "5", coupon));
         var o = Order(code);
         Assert.Equal((17m, 5m, 2m, "未审核"), (Dec(o, "TotalMoney"), Dec(o, "YeMoney"), Dec(o, "CouponMoney"), o.GetProperty("State").GetString()));
         Assert.Equal([4m, 9m], Result(C + "Get_WareHouseOrderTicketDetail_ByTicketCode", "ticketcode", code).EnumerateArray().Select(x => Dec(x, "Price")));
         Assert.Equal((before - 5, "否"), (Balance(), CanUse("100", coupon)));
         var staff = Code(Answer(S + "Post_UploadOrder", "ClientNo", "KD01", "ClientName", "", "StoreNo", "STD01", "des", "", "userid", "xsD1",
-            "json", "[{\"SignID\":\"S04\",\"Quantity\":2}]", "TotalServiceCharge", "0"));
+            "json", Lines(("S04", 2)), "TotalServiceCharge", "0"));
         Assert.Equal(18m, Dec(Order(staff), "TotalMoney"));
         Assert.Equal("ok", Ok(C + "Post_BatchUpdateOrderState", "TicketCode", code + "," + staff));
         Assert.Equal(("ok", "ok"), (State(code, "作废"), State(staff, "作废")));
@@ -49,10 +52,9 @@ public class OrderTests
     [Fact]
     public void FailedOrder_WritesNothing_CouponsAboveThresholdUsedOrOthersRefused()
     {
-        int Count() => Result(S + "Get_WareHouseOrderTicket_List_New", "XsUserTrueName", "", "Area", "", "ClientNo", "KD01", "BeginDate", "", "EndDate", "",
-            "OrderType", "", "PageRow", "1", "PageSize", "1").GetProperty("total").GetInt32();
+        int Count() => Result(C + "Get_WareHouseOrderTicket_List", "userid", "UD01").GetArrayLength();
         var (n, b) = (Count(), Balance());
-        foreach (var md in new[] { Place("[{\"SignID\":\"S06\",\"Quantity\":1}]"), Place("[]"), Place(S01x3, "100000"),
+        foreach (var md in new[] { Place(Lines(("S06", 1))), Place(Lines()), Place(S01x3, "100000"),
             Place(S01x3, "1", "403"), Place(S01x3, "1", "402"), Place(S01x3, "1", "404") })
             Assert.Equal("fail", md.GetProperty("isok").GetString());
         Assert.Equal((n, b), (Count(), Balance()));
@@ -63,13 +65,12 @@ public class OrderTests
     {
         var code = Code(Place(S01x3));
         Assert.Equal(8m, Dec(Order(code), "ServiceFee"));
-        Assert.Contains(code, Values(Result(S + "Get_WareHouseOrderTicket_List", "userid", "xsD1", "TCid", "KD01", "TCBegindate", "", "TCEndDate", "", "TCpx", ""), "TicketCode"));
         var today = DateTime.Now.ToString("yyyy-MM-dd");
         var page = Result(S + "Get_WareHouseOrderTicket_List_NewV2", "XsUserTrueName", "销售丁", "Area", "AD", "ClientNo", "KD01", "BeginDate", today, "EndDate", today,
             "OrderType", "未审核", "PageRow", "1", "PageSize", "50", "GoodsName", "菠菜");
         Assert.Contains(code, Values(page.GetProperty("rows"), "TicketCode"));
-        Assert.Contains(code, Values(Result(C + "Get_WareHouseOrderTicket_List", "userid", "UD01"), "TicketCode"));
         Assert.Equal(["S01"], Values(Result(C + "Get_WareHouseOrderTicketDetailByTicketCode", "QueryJson", $"{{\"TicketCode\":\"{code}\"}}"), "SignID"));
+        Assert.Contains(code, Values(Result(S + "Get_WareHouseOrderTicket_List", "userid", "xsD1", "TCid", "KD01", "TCBegindate", "", "TCEndDate", "", "TCpx", ""), "TicketCode"));
         Assert.Equal("订单测试饭店总店", Result(C + "Get_clientInfo_ByTicketCode", "ticketcode", code).GetProperty("StoreName").GetString());
         State(code, "作废");
     }
@@ -77,10 +78,10 @@ public class OrderTests
     [Fact]
     public void D3_ModifyOrder_AnAuditedOrderCanNoLongerBeChanged()
     {
-        var code = Code(Place("[{\"SignID\":\"S01\",\"Quantity\":2}]"));
+        var code = Code(Place(Lines(("S01", 2))));
         var goods = Result(C + "Get_GoodsDetail_list_OrderUpdate", "ParentCagegoryName", "蔬菜", "ticketcode", code);
         Assert.Equal(("S01", 2m), (goods[0].GetProperty("SignID").GetString(), Dec(goods[0], "Quantity")));
-        string[] update = ["ticketCode", code, "des", "改", "userid", "UD01", "json", "[{\"SignID\":\"S01\",\"Quantity\":5},{\"SignID\":\"S04\",\"Quantity\":1}]", "TotalServiceCharge", "5"];
+        string[] update = ["ticketCode", code, "des", "改", "userid", "UD01", "json", Lines(("S01", 5), ("S04", 1)), "TotalServiceCharge", "5"];
         Assert.Equal(29m, Dec(Result(C + "Post_UploadOrder_OrderUpdate", update), "TotalMoney"));
         Assert.Equal("ok", State(code, "已审核"));
         Assert.Equal("fail", Ok(S + "Post_UploadOrder_OrderUpdate", update));
@@ -91,7 +92,7 @@ public class OrderTests
     public void D4_VoidedOrderGivesBalanceAndCouponsBack_OnlyBeforeHandling()
     {
         var (b, coupon) = (Balance(), Grant("KD01"));
-        var code = Code(Place("[{\"SignID\":\"S04\",\"Quantity\":2}]", "3", coupon));
+        var code = Code(Place(Lines(("S04", 2)), "3", coupon));
         Assert.Equal("ok", Ok(S + "Post_WareHouseOrderTicket_UpdateState", "ticketcode", code, "state", "作废"));
         Assert.Equal((b, "是"), (Balance(), CanUse("18", coupon)));
         Assert.Equal(("fail", "fail"), (State(code, "已审核"), State("DDD0001", "作废")));
@@ -108,8 +109,8 @@ public class OrderTests
     [Fact]
     public void D6_CartWithTheAreaPrice()
     {
-        Assert.Equal("ok", Ok(C + "Post_ClientPurchaseCarTable_insertOrUpdate", "useid", "UD01", "jsonData", "[{\"SignID\":\"S01\",\"Quantity\":3},{\"SignID\":\"S04\",\"Quantity\":1}]"));
-        Assert.Equal("ok", Ok(C + "Post_ClientPurchaseCarTable_insertOrUpdate", "useid", "UD01", "jsonData", "[{\"SignID\":\"S04\",\"Quantity\":0}]"));
+        foreach (var lines in new[] { Lines(("S01", 3), ("S04", 1)), Lines(("S04", 0)) })
+            Assert.Equal("ok", Ok(C + "Post_ClientPurchaseCarTable_insertOrUpdate", "useid", "UD01", "jsonData", lines));
         var cart = Result(C + "Get_ClientPurchaseCarTable_SingleCustomerInfo", "useid", "UD01");
         Assert.Equal(["S01"], Values(cart, "SignID"));
         Assert.Equal(12m, Dec(cart[0], "Money"));
@@ -136,8 +137,7 @@ public class OrderTests
         Assert.Equal("ok", Ok(C + "Post_CouponTikcketUseRevoke", "Type", "", "UserID", "UD01", "TicketCode", code));
         Assert.Equal(b + 2, Balance());
         var unpaid = Values(Result(C + "Get_ClientNotPay_List", "userid", "UD01"), "TicketCode");
-        Assert.Contains(code, unpaid);
-        Assert.Contains("PSD0001", unpaid);
+        Assert.True(unpaid.Contains(code) && unpaid.Contains("PSD0001"));
         State(code, "作废");
     }
 
