@@ -175,12 +175,12 @@ namespace BLL
         /// <summary>余额；给出订单号时含该订单已用的余额</summary>
         public string GetClientCapitalTotalMoney(string username, string password, string ClientNo, string TicketCode)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(new { TotalMoney = _OrderBLL.ClientBalance(ClientNo, TicketCode) }));
+            return Answer(username, password, md => md.result = Tools.ModelToJson(new { TotalMoney = _OrderBLL.OrderBalance(ClientNo, TicketCode) }));
         }
 
         public string GetCouponReceiveUseList(string username, string password, string ClientNo, decimal orderMoney, string TicketCode)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_OrderBLL.ClientCoupons(ClientNo, orderMoney, TicketCode)));
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_OrderBLL.OrderCoupons(ClientNo, orderMoney, TicketCode)));
         }
 
         /// <summary>退回订单所用的余额和优惠券（订单处理前）</summary>

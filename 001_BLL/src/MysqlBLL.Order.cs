@@ -230,14 +230,14 @@ namespace BLL
         }
 
         /// <summary>商家余额，加上该订单已用的余额</summary>
-        internal decimal ClientBalance(string clientNo, string ticketCode)
+        internal decimal OrderBalance(string clientNo, string ticketCode)
         {
             return Convert.ToDecimal(_CDAL.Query("select ifnull((select sum(Money) from ClientCapital where ClientNo=@C),0)+ifnull((select YeMoney from WareHouseOrderTicket where TicketCode=@T and ClientNo=@C),0)",
                 new Hashtable { { "C", clientNo }, { "T", ticketCode ?? "" } }).Rows[0][0]);
         }
 
         /// <summary>商家未作废的优惠券；CanUse：有效期内、达到门槛、未使用或用于该订单</summary>
-        internal DataTable ClientCoupons(string clientNo, decimal money, string ticketCode)
+        internal DataTable OrderCoupons(string clientNo, decimal money, string ticketCode)
         {
             return _CDAL.Query("select g.ID,g.CouponID,a.CouponName,a.CouponMoney,a.MinOrderMoney,a.BeginDate,a.EndDate,g.UseState,g.TicketCode,"
                 + "if(@Money>=a.MinOrderMoney and curdate() between a.BeginDate and a.EndDate and (g.UseState='未使用' or @T<>'' and g.TicketCode=@T),'是','否') as CanUse"
@@ -278,8 +278,8 @@ namespace BLL
             }
             if (lines.Count == 0) { md.isok = "fail"; md.msg = "订单没有商品"; return; }
             decimal ye = yeMoney == null ? Convert.ToDecimal(o["YeMoney"]) : yeMoney == "" ? 0 : Convert.ToDecimal(yeMoney);
-            if (ye < 0 || ye > ClientBalance(clientNo, ticketCode)) { md.isok = "fail"; md.msg = "余额不足"; return; }
-            DataTable coupons = ClientCoupons(clientNo, total, ticketCode);
+            if (ye < 0 || ye > OrderBalance(clientNo, ticketCode)) { md.isok = "fail"; md.msg = "余额不足"; return; }
+            DataTable coupons = OrderCoupons(clientNo, total, ticketCode);
             decimal couponMoney = 0;
             List<string> ids = (zkjIDList ?? o["Coupons"].ToString()).Split(',').Where(x => x != "").Distinct().ToList();
             foreach (string id in ids)
