@@ -328,6 +328,66 @@ create table ClientCharge (
 
 
 -- ==== E 采购 ====
+-- 供应商：公司内SupplierCode唯一
+create table Supplier (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  SupplierCode varchar(50) not null,
+  SupplierName varchar(200) not null,
+  Contacts varchar(50) not null default '',
+  TelNo varchar(50) not null default '',
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  unique key (CustomerCode, SupplierCode)
+);
+
+-- 供应商提货地址
+create table SupplierAddress (
+  ID int auto_increment primary key,
+  CustomerCode varchar(50) not null,
+  SupplierCode varchar(50) not null,
+  GoodsAddress varchar(500) not null
+);
+
+-- 采购申请单：State 未处理/已处理/作废
+create table PurchaseApply (
+  TicketCode varchar(50) primary key,
+  ApplyUserID varchar(50) not null default '',
+  ApplyUserName varchar(50) not null default '',
+  Note varchar(500) not null default '',
+  State varchar(10) not null default '未处理',
+  AddDate datetime not null default current_timestamp,
+  CancelUserID varchar(50) not null default '',
+  CustomerCode varchar(50) not null default ''
+);
+
+create table PurchaseApplyDetail (
+  ID int auto_increment primary key,
+  TicketCode varchar(50) not null,
+  SignID varchar(50) not null,
+  GoodsCode varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  DictContent varchar(50) not null default '',
+  Quantity decimal(18,2) not null default 0,
+  Note varchar(500) not null default '',
+  key (TicketCode)
+);
+
+-- 配送线路及其片区
+create table DeliveryLine (
+  ID int auto_increment primary key,
+  LineName varchar(100) not null,
+  CustomerCode varchar(50) not null
+);
+
+create table DeliveryLineArea (
+  ID int auto_increment primary key,
+  LineID int not null,
+  Area varchar(50) not null
+);
+
+-- 提货确认人
+alter table PurchaseDetail add column ConfirmPerson varchar(50) not null default '', add column ConfirmDate datetime null;
 
 
 -- ==== H 库房 ====
