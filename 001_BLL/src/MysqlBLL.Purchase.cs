@@ -80,12 +80,12 @@ namespace BLL
             });
         }
 
-        /// <summary>采购单（ID为采购单号）的明细</summary>
+        /// <summary>采购单（ID为采购单号）的明细，带单据总数量</summary>
         public string Get_PurchaseDetail_ById(string username, string password, string ID)
         {
             return Answer(username, password, md =>
             {
-                md.result = Tools.ModelToJson(_CDAL.Query("select * from PurchaseDetail where TicketCode=@TicketCode order by ID", new Hashtable { { "TicketCode", ID } }));
+                md.result = Tools.ModelToJson(_CDAL.Query("select d.*, t.TotalQuantity" + CgFrom + "where d.TicketCode=@TicketCode order by d.ID", new Hashtable { { "TicketCode", ID } }));
             });
         }
 
