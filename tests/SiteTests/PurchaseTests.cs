@@ -72,9 +72,9 @@ public class PurchaseTests
         string a = BuyCge001()[0];
         Call("ok", "Post_GetGoods_update", "ID", a, "TrueQuantity", "9.5", "ConfirmPerson", "库管甲");
         Assert.Equal("东门市场E:1:2", Of(R("Get_GoodsAddress_SpeedOfProgress", "userid", "cgE1", "CgType", "个人"), "GoodsAddress", "Confirmed", "Total"));
-        var at = R("Get_GoodsAddressV2", "userid", "cgE1", "GoodsAddress", "东门市场E", "CgType", "全部", "SupperName", "供应商E1");
+        var at = R("Get_GoodsAddressV2", "userid", "cgE1", "GoodsAddress", "东门市场E", "CgType", "个人", "SupperName", "供应商E1");
         Assert.Equal("SE01:9.50:库管甲,SE02::", Of(at, "SignID", "TrueQuantity", "ConfirmPerson"));
-        Assert.Equal(Of(at, "ID"), Of(R("Get_GoodsAddress", "userid", "cgE1", "GoodsAddress", "东门市场E", "CgType", "全部"), "ID"));
+        Assert.Equal(Of(at, "ID"), Of(R("Get_GoodsAddress", "userid", "cgE1", "GoodsAddress", "东门市场E", "CgType", "个人"), "ID"));
     }
 
     [Fact]
