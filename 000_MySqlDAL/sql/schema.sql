@@ -334,6 +334,87 @@ create table ClientCharge (
 
 
 -- ==== R 应收与退货 ====
+-- 还款记录：State 正常/作废；作废后应收款的PaidMoney减回
+create table ChargeRecord (
+  ID int auto_increment primary key,
+  TicketCode varchar(50) not null,
+  ClientNo varchar(50) not null,
+  TrueMoney decimal(18,2) not null default 0,
+  Accounttype varchar(20) not null default '现金',
+  description varchar(500) not null default '',
+  UserID varchar(50) not null default '',
+  yhUserName varchar(50) not null default '',
+  State varchar(10) not null default '正常',
+  AddDate datetime not null default current_timestamp,
+  DiscardUserID varchar(50) not null default '',
+  DiscardDate datetime null,
+  key (TicketCode)
+);
+
+-- 退货单：State 待接收(销售提交)/已接收(采购)/司机已收/库管已收/已确认(采购确认)/作废
+create table ReturnGoodsTicket (
+  TicketCode varchar(50) primary key,
+  PsTicketCode varchar(50) not null,
+  ClientNo varchar(50) not null,
+  ClientName varchar(200) not null default '',
+  Area varchar(50) not null default '',
+  XsUserID varchar(50) not null default '',
+  des varchar(500) not null default '',
+  State varchar(10) not null default '待接收',
+  TotalMoney decimal(18,2) not null default 0,
+  CgUserID varchar(50) not null default '',
+  PsUserID varchar(50) not null default '',
+  PsPic varchar(2000) not null default '',
+  KgUserID varchar(50) not null default '',
+  KgPic varchar(2000) not null default '',
+  ConUserID varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  ConfirmDate datetime null,
+  CustomerCode varchar(50) not null default '',
+  key (PsTicketCode)
+);
+
+-- 退货明细：DetailID 配送明细ID；各环节数量 Quantity销售 CgQuantity采购 PsQuantity司机 KgQuantity库管 ConQuantity确认
+create table ReturnGoodsTicketDetail (
+  ID int auto_increment primary key,
+  TicketCode varchar(50) not null,
+  DetailID int not null,
+  SignID varchar(50) not null,
+  GoodsName varchar(200) not null default '',
+  DictContent varchar(50) not null default '',
+  Price decimal(18,2) not null default 0,
+  Quantity decimal(18,2) not null default 0,
+  CgQuantity decimal(18,2) null,
+  PsQuantity decimal(18,2) null,
+  KgQuantity decimal(18,2) null,
+  ConQuantity decimal(18,2) null,
+  key (TicketCode),
+  key (DetailID)
+);
+
+-- 配送明细的可退数量：送达数量减未作废退货（确认后按确认数量）
+create view V_CanReturnGoods as
+select o.ID as DetailID, o.TicketCode, o.SignID, o.GoodsName, o.DictContent, o.Price, o.TrueQuantity,
+       ifnull(sum(case when r.State<>'作废' then ifnull(d.ConQuantity, d.Quantity) end), 0) as ReturnQuantity,
+       o.TrueQuantity - ifnull(sum(case when r.State<>'作废' then ifnull(d.ConQuantity, d.Quantity) end), 0) as CanReturnQuantity
+from WarehouseOutTicketDetail o
+join WarehouseOutTicket t on t.TicketCode = o.TicketCode and t.State = '已送达'
+left join ReturnGoodsTicketDetail d on d.DetailID = o.ID
+left join ReturnGoodsTicket r on r.TicketCode = d.TicketCode
+group by o.ID, o.TicketCode, o.SignID, o.GoodsName, o.DictContent, o.Price, o.TrueQuantity;
+
+-- 超过采购周期未下单的商家：每天每个商家一行
+create table ClientPurchasingCycleRecord (
+  ID int auto_increment primary key,
+  RecordDate date not null,
+  ClientNo varchar(50) not null,
+  ClientName varchar(200) not null default '',
+  Area varchar(50) not null default '',
+  XsUserID varchar(50) not null default '',
+  PurchasingCycle int not null default 0,
+  LastOrderDate datetime null,
+  unique key (RecordDate, ClientNo)
+);
 
 
 -- ==== I 首页与统计 ====

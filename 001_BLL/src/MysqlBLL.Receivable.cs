@@ -1,127 +1,371 @@
+using MySqlDAL;
+using MySqlDAL.CommonModel;
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
 
 namespace BLL
 {
     public partial class MysqlBLL : BaseBLL
     {
+        private const string ChargeColumns = "select c.TicketCode,c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.Money,c.PaidMoney,c.Money-c.PaidMoney as OweMoney,c.CwqrState,c.AddDate from ClientCharge c where c.CustomerCode=@CustomerCode";
+
+        /// <summary>欠款列表：Type 未还款/已还款；没有商家时为用户片区的；leaduser 负责销售（全部不限）</summary>
         public string Get_charged_byClienNo(string username, string password, string clientNo, string userid, string Type, string CurrentDate, string area, string leaduser)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode }, { "userid", userid } };
+                string sql = ChargeColumns + ChargeWhere(p, clientNo, Type, "", CurrentDate, area, leaduser, "")
+                    + (string.IsNullOrEmpty(clientNo) ? " and c.Area in (select Area from UserArea where UserID=@userid)" : "") + " order by c.AddDate,c.TicketCode";
+                md.result = Tools.ModelToJson(_CDAL.Query(sql, p));
+            });
         }
 
+        /// <summary>应收款分页：sortType 金额（欠款从多到少）或日期；PageRows 跳过的行数，PageSize 每页行数；答 Total 与 Rows</summary>
         public string Get_ClientChargeList_New(string username, string password, string clientNo, string Type, string BeginDate, string EndDate, string area, string leadUserID, string cwqrState, string sortType, int PageRows, int PageSize)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode }, { "skip", PageRows }, { "size", PageSize } };
+                string where = ChargeWhere(p, clientNo, Type, BeginDate, EndDate, area, leadUserID, cwqrState);
+                DataTable total = _CDAL.Query("select count(*) as Total, ifnull(sum(c.Money-c.PaidMoney),0) as OweMoney from ClientCharge c where c.CustomerCode=@CustomerCode" + where, p);
+                DataTable rows = _CDAL.Query(ChargeColumns + where + (sortType == "金额" ? " order by OweMoney desc" : " order by c.AddDate desc") + ",c.TicketCode limit @skip,@size", p);
+                md.result = Tools.ModelToJson(new Dictionary<string, object> { { "Total", total.Rows[0]["Total"] }, { "OweMoney", total.Rows[0]["OweMoney"] }, { "Rows", rows } });
+            });
         }
 
+        private static string ChargeWhere(Hashtable p, string clientNo, string Type, string BeginDate, string EndDate, string area, string lead, string cwqrState)
+        {
+            return Eq(p, "c.ClientNo", clientNo) + Eq(p, "c.Area", area) + Eq(p, "c.XsUserID", lead) + Eq(p, "c.CwqrState", cwqrState) + Range(p, "c.AddDate", BeginDate, EndDate)
+                + (Type == "已还款" ? " and c.PaidMoney>=c.Money" : Type == "未还款" ? " and c.PaidMoney<c.Money" : "");
+        }
+
+        /// <summary>值非空且不是“全部”时加 and 列=@参数</summary>
+        private static string Eq(Hashtable p, string col, object val)
+        {
+            string v = Convert.ToString(val);
+            if (string.IsNullOrEmpty(v) || v == "全部") return "";
+            string name = col.Replace(".", "_");
+            p[name] = v;
+            return " and " + col + "=@" + name;
+        }
+
+        private static string Range(Hashtable p, string col, string BeginDate, string EndDate)
+        {
+            string s = "";
+            if (!string.IsNullOrEmpty(BeginDate)) { p["BeginDate"] = BeginDate; s += " and date(" + col + ")>=@BeginDate"; }
+            if (!string.IsNullOrEmpty(EndDate)) { p["EndDate"] = EndDate; s += " and date(" + col + ")<=@EndDate"; }
+            return s;
+        }
+
+        /// <summary>应收款及其还款记录</summary>
         public string Get_charge_total_detail(string username, string password, string TicketCode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "TicketCode", TicketCode }, { "CustomerCode", _CustomerCode } };
+                DataTable dt = _CDAL.Query(ChargeColumns + " and c.TicketCode=@TicketCode", p);
+                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该应收款"; return; }
+                Dictionary<string, object> row = FirstRow(dt);
+                row["Records"] = _CDAL.Query("select ID,TrueMoney,Accounttype,description,UserID,yhUserName,State,AddDate from ChargeRecord where TicketCode=@TicketCode order by ID", p);
+                md.result = Tools.ModelToJson(row);
+            });
         }
 
+        /// <summary>应收款对应配送单的送达明细</summary>
         public string Get_charge_Detail_detail(string username, string password, string TicketCode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query("select ID,SignID,GoodsCode,GoodsName,DictContent,Price,TrueQuantity,Money from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
+                    new Hashtable { { "TicketCode", TicketCode } }));
+            });
         }
 
         public string Post_charge_insert(string username, string password, string TicketCode, string TrueMoney, string description, string Accounttype, string ClientNO, string UserID, string yhUserName)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => AddCharges(md, new List<Hashtable> { new Hashtable { { "TicketCode", TicketCode }, { "TrueMoney", TrueMoney }, { "Accounttype", Accounttype } } },
+                TicketCode, description, UserID, yhUserName));
         }
 
+        /// <summary>DetailJson：[{TrueMoney, Accounttype, TicketCode(空为本单)}]，一个事务</summary>
         public string Post_charge_insertNew(string username, string password, string TicketCode, string description, string ClientNO, string UserID, string yhUserName, string DetailJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => AddCharges(md, Tools.JsonToModel2<Hashtable>(DetailJson), TicketCode, description, UserID, yhUserName));
         }
 
+        /// <summary>还款：每单合计不超过所欠</summary>
+        private void AddCharges(ReturnModel md, List<Hashtable> items, string TicketCode, string description, string UserID, string yhUserName)
+        {
+            List<BathSqlModel> list = new List<BathSqlModel>();
+            foreach (var g in items.GroupBy(x => Convert.ToString(x["TicketCode"]) is string t && t != "" ? t : TicketCode))
+            {
+                DataTable dt = _CDAL.Query("select ClientNo,Money-PaidMoney as Owe from ClientCharge where TicketCode=@TicketCode", new Hashtable { { "TicketCode", g.Key } });
+                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到应收款" + g.Key; return; }
+                decimal sum = 0;
+                foreach (Hashtable x in g)
+                {
+                    decimal money = Num(x["TrueMoney"]);
+                    if (money <= 0) { md.isok = "fail"; md.msg = "还款金额须大于0"; return; }
+                    sum += money;
+                    list.Add(_CDAL.CommonInsert_ReturnBathSql("ChargeRecord", new Hashtable { { "TicketCode", g.Key }, { "ClientNo", dt.Rows[0]["ClientNo"] }, { "TrueMoney", money },
+                        { "Accounttype", Convert.ToString(x["Accounttype"]) is string a && a != "" ? a : "现金" }, { "description", description ?? "" }, { "UserID", UserID ?? "" }, { "yhUserName", yhUserName ?? "" } }, ""));
+                }
+                if (sum > (decimal)dt.Rows[0]["Owe"]) { md.isok = "fail"; md.msg = "还款金额超过欠款" + dt.Rows[0]["Owe"]; return; }
+                list.Add(new BathSqlModel { Sql = "update ClientCharge set PaidMoney=PaidMoney+@sum where TicketCode=@TicketCode", Pars = new Hashtable { { "sum", sum }, { "TicketCode", g.Key } } });
+            }
+            if (list.Count == 0 || !_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "还款保存失败"; }
+        }
+
+        private static decimal Num(object v)
+        {
+            decimal d;
+            return decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? d : 0;
+        }
+
+        private static Dictionary<string, object> FirstRow(DataTable dt)
+        {
+            return dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]);
+        }
+
+        /// <summary>作废还款，应收款重新欠这笔钱</summary>
         public string Post_charge_Discard(string username, string password, string ID, string userid)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "ID", ID }, { "userid", userid ?? "" } };
+                DataTable dt = _CDAL.Query("select State from ChargeRecord where ID=@ID", p);
+                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该还款"; return; }
+                if ((string)dt.Rows[0]["State"] == "作废") { md.isok = "fail"; md.msg = "该还款已作废"; return; }
+                if (!_CDAL.CommonTranBathSqlPar(new List<BathSqlModel> {
+                    new BathSqlModel { Sql = "update ClientCharge c join ChargeRecord r on r.TicketCode=c.TicketCode set c.PaidMoney=c.PaidMoney-r.TrueMoney where r.ID=@ID and r.State='正常'", Pars = p },
+                    new BathSqlModel { Sql = "update ChargeRecord set State='作废',DiscardUserID=@userid,DiscardDate=now() where ID=@ID", Pars = p } }))
+                { md.isok = "fail"; md.msg = "作废失败"; }
+            });
         }
 
+        /// <summary>按销售统计应收、已还、未还</summary>
         public string Get_charge_SinglePerson(string username, string password, string userid, string CustomerCode, string BeginDate, string EndDate)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
+                md.result = Tools.ModelToJson(_CDAL.Query("select c.XsUserID,ifnull(u.TrueName,'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney from ClientCharge c left join SysUser u on u.UserID=c.XsUserID where c.CustomerCode=@CustomerCode"
+                    + Range(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID,u.TrueName order by c.XsUserID", p));
+            });
         }
 
+        /// <summary>用户收到的钱，按账户类型（现金等）</summary>
+        public string Get_AccountMoney(string username, string password, string userid)
+        {
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query("select Accounttype,sum(TrueMoney) as Money from ChargeRecord where UserID=@UserID and State='正常' group by Accounttype order by Accounttype<>'现金',Accounttype",
+                    new Hashtable { { "UserID", userid } }));
+            });
+        }
+
+        private const string ReturnColumns = "select t.TicketCode,t.PsTicketCode,t.ClientNo,t.ClientName,t.Area,t.XsUserID,t.des,t.State,t.TotalMoney,t.AddDate,t.ConfirmDate from ReturnGoodsTicket t where 1=1";
+        private const string ReturnLineColumns = "select d.ID,d.TicketCode,d.DetailID,d.SignID,d.GoodsName,d.DictContent,d.Price,d.Quantity,d.CgQuantity,d.PsQuantity,d.KgQuantity,d.ConQuantity from ReturnGoodsTicketDetail d join ReturnGoodsTicket t on t.TicketCode=d.TicketCode where d.TicketCode=@TicketCode";
+
+        /// <summary>用户提交的退货单</summary>
         public string Get_ReturnGoods_ByUserid(string username, string password, string userid, string ver)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query(ReturnColumns + " and t.XsUserID=@userid order by t.AddDate desc,t.TicketCode desc", new Hashtable { { "userid", userid } }));
+            });
         }
 
         public string Get_ReturnGoodsDetail_ByTicketCode(string username, string password, string ticketcode, string userid)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query(ReturnLineColumns + " and t.XsUserID=@userid order by d.ID", new Hashtable { { "TicketCode", ticketcode }, { "userid", userid } }));
+            });
         }
 
+        /// <summary>配送单每行因退货减去的金额（确认数量×单价）</summary>
         public string Get_ReturnGoodsDetail_yh(string username, string password, string ticketcode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query("select o.ID as DetailID,o.SignID,o.GoodsName,o.DictContent,o.Price,ifnull(sum(d.ConQuantity),0) as ReturnQuantity,ifnull(sum(d.ConQuantity*d.Price),0) as yhMoney from WarehouseOutTicketDetail o left join ReturnGoodsTicketDetail d on d.DetailID=o.ID left join ReturnGoodsTicket t on t.TicketCode=d.TicketCode and t.State='已确认' where o.TicketCode=@TicketCode and (d.ID is null or t.TicketCode is not null) group by o.ID,o.SignID,o.GoodsName,o.DictContent,o.Price order by o.ID",
+                    new Hashtable { { "TicketCode", ticketcode } }));
+            });
         }
 
-        public string Get_AccountMoney(string username, string password, string userid)
-        {
-            throw new NotImplementedException();
-        }
-
+        /// <summary>还能退货的已送达配送单；QueryJson：ClientNo、Area、TicketCode、BeginDate、EndDate（送达日期）</summary>
         public string Get_PsReturnList(string username, string password, string QueryJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
+                md.result = Tools.ModelToJson(_CDAL.Query("select t.TicketCode,t.OrderTicketCode,t.ClientNo,t.ClientName,t.Area,t.TotalMoney,t.ServiceCharge,t.ConfirmDate from WarehouseOutTicket t where t.State='已送达' and t.TicketCode in (select TicketCode from V_CanReturnGoods where CanReturnQuantity>0)"
+                    + Eq(p, "t.ClientNo", q["ClientNo"]) + Eq(p, "t.Area", q["Area"]) + Eq(p, "t.TicketCode", q["TicketCode"]) + Range(p, "t.ConfirmDate", Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"]))
+                    + " order by t.ConfirmDate desc,t.TicketCode", p));
+            });
         }
 
         public string Get_CanReurntGoodsInfo(string username, string password, string psTicketCode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query("select * from V_CanReturnGoods where TicketCode=@TicketCode order by DetailID", new Hashtable { { "TicketCode", psTicketCode } }));
+            });
         }
 
+        /// <summary>销售提交退货：TotalJson {PsTicketCode, XsUserID, des}，DetailJson [{DetailID, Quantity}]，不超过可退数量</summary>
         public string Post_XS_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson);
+                Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(total["PsTicketCode"]) } };
+                DataTable ps = _CDAL.Query("select ClientNo,ClientName,Area,CustomerCode from WarehouseOutTicket where TicketCode=@TicketCode and State='已送达'", p);
+                if (ps.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到已送达的配送单"; return; }
+                Dictionary<string, DataRow> can = _CDAL.Query("select * from V_CanReturnGoods where TicketCode=@TicketCode", p).Rows.Cast<DataRow>().ToDictionary(r => Convert.ToString(r["DetailID"]));
+                string code = NewTicketCode("TH");
+                List<BathSqlModel> list = new List<BathSqlModel>();
+                foreach (Hashtable x in Tools.JsonToModel2<Hashtable>(DetailJson))
+                {
+                    DataRow r;
+                    decimal qty = Num(x["Quantity"]);
+                    if (!can.TryGetValue(Convert.ToString(x["DetailID"]), out r) || qty <= 0 || qty > (decimal)r["CanReturnQuantity"])
+                    { md.isok = "fail"; md.msg = "退货数量超过可退数量"; return; }
+                    list.Add(_CDAL.CommonInsert_ReturnBathSql("ReturnGoodsTicketDetail", new Hashtable { { "TicketCode", code }, { "DetailID", r["DetailID"] }, { "SignID", r["SignID"] },
+                        { "GoodsName", r["GoodsName"] }, { "DictContent", r["DictContent"] }, { "Price", r["Price"] }, { "Quantity", qty } }, ""));
+                }
+                if (list.Count == 0) { md.isok = "fail"; md.msg = "没有退货明细"; return; }
+                DataRow t = ps.Rows[0];
+                list.Add(_CDAL.CommonInsert_ReturnBathSql("ReturnGoodsTicket", new Hashtable { { "TicketCode", code }, { "PsTicketCode", p["TicketCode"] }, { "ClientNo", t["ClientNo"] }, { "ClientName", t["ClientName"] },
+                    { "Area", t["Area"] }, { "XsUserID", Convert.ToString(total["XsUserID"]) }, { "des", Convert.ToString(total["des"]) }, { "CustomerCode", t["CustomerCode"] } }, ""));
+                if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "退货单保存失败"; return; }
+                md.result = code;
+            });
         }
 
+        /// <summary>作废采购尚未接收的退货单：TotalJson {TicketCode}</summary>
         public string Post_XS_ReturnGoodsTovoid(string username, string password, string TotalJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(Tools.JsonToModel2Single<Hashtable>(TotalJson)["TicketCode"]) } };
+                if (_CDAL.Execute("update ReturnGoodsTicket set State='作废' where TicketCode=@TicketCode and State='待接收'", p) == 0)
+                { md.isok = "fail"; md.msg = "只能作废采购未接收的退货单"; }
+            });
         }
 
+        /// <summary>退货单列表；QueryJson：State、ClientNo、XsUserID、PsTicketCode、Area、BeginDate、EndDate</summary>
         public string Get_ReturnGoodsTicketList(string username, string password, string QueryJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
+                md.result = Tools.ModelToJson(_CDAL.Query(ReturnColumns + Eq(p, "t.State", q["State"]) + Eq(p, "t.ClientNo", q["ClientNo"]) + Eq(p, "t.XsUserID", q["XsUserID"])
+                    + Eq(p, "t.PsTicketCode", q["PsTicketCode"]) + Eq(p, "t.Area", q["Area"]) + Range(p, "t.AddDate", Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"]))
+                    + " order by t.AddDate desc,t.TicketCode desc", p));
+            });
         }
 
         public string Get_ReturnGoodsTicketDetail(string username, string password, string TicketCode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                md.result = Tools.ModelToJson(_CDAL.Query(ReturnLineColumns + " order by d.ID", new Hashtable { { "TicketCode", TicketCode } }));
+            });
         }
 
         public string Post_CgJs_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "待接收", "已接收", "CgQuantity", "CgUserID", null));
         }
 
         public string Post_Ps_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson, string DetailPic)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "已接收", "司机已收", "PsQuantity", "PsUserID", new Hashtable { { "PsPic", DetailPic ?? "" } }));
         }
 
         public string Post_Kg_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson, string DetailPic)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "司机已收", "库管已收", "KgQuantity", "KgUserID", new Hashtable { { "KgPic", DetailPic ?? "" } }));
         }
 
+        /// <summary>采购确认最终数量，应收款减去确认数量×单价</summary>
         public string Post_CgCon_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "库管已收", "已确认", "ConQuantity", "ConUserID", null));
         }
 
+        /// <summary>退货流程一步：TotalJson {TicketCode, UserID}，DetailJson [{ID, 本步数量列}]；只在上一步之后，数量不超过销售提交数量</summary>
+        private void ReturnStep(ReturnModel md, string TotalJson, string DetailJson, string fromState, string toState, string qtyColumn, string userColumn, Hashtable set)
+        {
+            Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson), p = new Hashtable { { "TicketCode", Convert.ToString(total["TicketCode"]) } };
+            DataTable t = _CDAL.Query("select State,PsTicketCode from ReturnGoodsTicket where TicketCode=@TicketCode", p);
+            if (t.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该退货单"; return; }
+            if ((string)t.Rows[0]["State"] != fromState) { md.isok = "fail"; md.msg = "退货单当前为" + t.Rows[0]["State"] + "，须先" + fromState; return; }
+            Dictionary<string, decimal> lines = _CDAL.Query("select ID,Quantity from ReturnGoodsTicketDetail where TicketCode=@TicketCode", p).Rows.Cast<DataRow>()
+                .ToDictionary(r => Convert.ToString(r["ID"]), r => (decimal)r["Quantity"]);
+            List<BathSqlModel> list = new List<BathSqlModel>();
+            foreach (Hashtable x in Tools.JsonToModel2<Hashtable>(DetailJson))
+            {
+                decimal max, qty = Num(x[qtyColumn]);
+                if (!lines.TryGetValue(Convert.ToString(x["ID"]), out max) || qty < 0 || qty > max) { md.isok = "fail"; md.msg = "退货数量有误"; return; }
+                list.Add(_CDAL.CommonUpdate_ReturnBathSql("ReturnGoodsTicketDetail", new Hashtable { { qtyColumn, qty } }, new Hashtable { { "ID", x["ID"] }, { "TicketCode", p["TicketCode"] } }, ""));
+            }
+            set = set ?? new Hashtable();
+            set["State"] = toState;
+            set[userColumn] = Convert.ToString(total["UserID"]);
+            list.Add(_CDAL.CommonUpdate_ReturnBathSql("ReturnGoodsTicket", set, new Hashtable { { "TicketCode", p["TicketCode"] }, { "State", fromState } }, ""));
+            if (toState == "已确认")
+            {
+                p["PsTicketCode"] = t.Rows[0]["PsTicketCode"];
+                const string money = "(select ifnull(sum(ifnull(ConQuantity,0)*Price),0) from ReturnGoodsTicketDetail where TicketCode=@TicketCode)";
+                list.Add(new BathSqlModel { Sql = "update ReturnGoodsTicket set TotalMoney=" + money + ",ConfirmDate=now() where TicketCode=@TicketCode", Pars = p });
+                list.Add(new BathSqlModel { Sql = "update ClientCharge set Money=Money-" + money + " where TicketCode=@PsTicketCode", Pars = p });
+            }
+            if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "退货保存失败"; }
+        }
+
+        /// <summary>商家能否下单</summary>
         public string Get_Client_IsCanPutOrder(string username, string password, string ClientNo)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => OrderLimitAnswer(md, ClientNo, "0", true));
         }
 
+        /// <summary>
+        /// 下单限制（CustomerBLL共用）：商家废弃、主账号锁定（checkState时）或欠款+本次金额超过欠款上限（0不限）则不能下单；
+        /// 答 {IsCan 是/否, Reason, OweMoney, OrderLimit}
+        /// </summary>
+        internal void OrderLimitAnswer(ReturnModel md, string ClientNo, object CurrentMoney, bool checkState)
+        {
+            DataTable dt = _CDAL.Query("select c.State,c.OrderLimit,(select ifnull(sum(Money-PaidMoney),0) from ClientCharge where ClientNo=c.ClientNo) as OweMoney,"
+                + "exists(select 1 from ClientAccountNo where ClientNo=c.ClientNo and AccountType='主账号' and IsLock='是') as IsLock from ClientInfo c where c.ClientNo=@ClientNo",
+                new Hashtable { { "ClientNo", ClientNo ?? "" } });
+            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该商家"; return; }
+            DataRow r = dt.Rows[0];
+            decimal owe = (decimal)r["OweMoney"], limit = (decimal)r["OrderLimit"];
+            string reason = checkState && (string)r["State"] == "废弃" ? "商家已废弃" : checkState && Convert.ToInt32(r["IsLock"]) == 1 ? "商家账号已锁定"
+                : limit > 0 && owe + Num(CurrentMoney) > limit ? "欠款超过下单额度" : "";
+            md.result = Tools.ModelToJson(new Dictionary<string, object> { { "IsCan", reason == "" ? "是" : "否" }, { "Reason", reason }, { "OweMoney", owe }, { "OrderLimit", limit } });
+        }
+
+        /// <summary>找出最后下单早于采购周期的商家，每天记一次并答出当天的记录</summary>
         public string HandClientUserLastOrderThanPurchasingCycle(string username, string password)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode } };
+                _CDAL.Execute("insert ignore into ClientPurchasingCycleRecord (RecordDate,ClientNo,ClientName,Area,XsUserID,PurchasingCycle,LastOrderDate) "
+                    + "select curdate(),c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.PurchasingCycle,max(o.AddDate) from ClientInfo c left join WareHouseOrderTicket o on o.ClientNo=c.ClientNo and o.State<>'作废' "
+                    + "where c.CustomerCode=@CustomerCode and c.State='正常' and c.PurchasingCycle>0 group by c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.PurchasingCycle,c.AddDate "
+                    + "having datediff(curdate(),ifnull(max(o.AddDate),c.AddDate))>c.PurchasingCycle", p);
+                md.result = Tools.ModelToJson(_CDAL.Query("select r.* from ClientPurchasingCycleRecord r join ClientInfo c on c.ClientNo=r.ClientNo where r.RecordDate=curdate() and c.CustomerCode=@CustomerCode order by r.ClientNo", p));
+            });
         }
     }
 }
