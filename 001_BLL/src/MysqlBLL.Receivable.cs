@@ -194,7 +194,7 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                md.result = Tools.ModelToJson(_CDAL.Query("select o.ID as DetailID,o.SignID,o.GoodsName,o.DictContent,o.Price,ifnull(sum(d.ConQuantity),0) as ReturnQuantity,ifnull(sum(d.ConQuantity*d.Price),0) as yhMoney from WarehouseOutTicketDetail o left join ReturnGoodsTicketDetail d on d.DetailID=o.ID left join ReturnGoodsTicket t on t.TicketCode=d.TicketCode and t.State='已确认' where o.TicketCode=@TicketCode and (d.ID is null or t.TicketCode is not null) group by o.ID,o.SignID,o.GoodsName,o.DictContent,o.Price order by o.ID",
+                md.result = Tools.ModelToJson(_CDAL.Query("select o.ID as DetailID,o.SignID,o.GoodsName,o.DictContent,o.Price,ifnull(sum(if(t.State='已确认',d.ConQuantity,0)),0) as ReturnQuantity,cast(ifnull(sum(if(t.State='已确认',d.ConQuantity*d.Price,0)),0) as decimal(18,2)) as yhMoney from WarehouseOutTicketDetail o left join ReturnGoodsTicketDetail d on d.DetailID=o.ID left join ReturnGoodsTicket t on t.TicketCode=d.TicketCode where o.TicketCode=@TicketCode group by o.ID,o.SignID,o.GoodsName,o.DictContent,o.Price order by o.ID",
                     new Hashtable { { "TicketCode", ticketcode } }));
             });
         }
