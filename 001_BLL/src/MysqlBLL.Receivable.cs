@@ -69,9 +69,9 @@ namespace BLL
             {
                 Hashtable p = new Hashtable { { "TicketCode", TicketCode }, { "CustomerCode", _CustomerCode } };
                 DataTable dt = _CDAL.Query(ChargeColumns + " and c.TicketCode=@TicketCode", p);
-                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该应收款"; return; }
+                if (dt.Rows.Count == 0) { Fail(md, "没有找到该应收款"); return; }
                 Dictionary<string, object> row = FirstRow(dt);
-                row["Records"] = _CDAL.Query("select ID,TrueMoney,Accounttype,description,UserID,yhUserName,State,AddDate from ChargeRecord where TicketCode=@TicketCode order by ID", p);
+                row["Records"] = _CDAL.Query("select * from ChargeRecord where TicketCode=@TicketCode order by ID", p);
                 md.result = Tools.ModelToJson(row);
             });
         }
@@ -81,7 +81,7 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                md.result = Tools.ModelToJson(_CDAL.Query("select ID,SignID,GoodsCode,GoodsName,DictContent,Price,TrueQuantity,Money from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
+                md.result = Tools.ModelToJson(_CDAL.Query("select * from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
                     new Hashtable { { "TicketCode", TicketCode } }));
             });
         }
@@ -105,20 +105,26 @@ namespace BLL
             foreach (var g in items.GroupBy(x => Convert.ToString(x["TicketCode"]) is string t && t != "" ? t : TicketCode))
             {
                 DataTable dt = _CDAL.Query("select ClientNo,Money-PaidMoney as Owe from ClientCharge where TicketCode=@TicketCode", new Hashtable { { "TicketCode", g.Key } });
-                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到应收款" + g.Key; return; }
+                if (dt.Rows.Count == 0) { Fail(md, "没有找到应收款" + g.Key); return; }
                 decimal sum = 0;
                 foreach (Hashtable x in g)
                 {
                     decimal money = Num(x["TrueMoney"]);
-                    if (money <= 0) { md.isok = "fail"; md.msg = "还款金额须大于0"; return; }
+                    if (money <= 0) { Fail(md, "还款金额须大于0"); return; }
                     sum += money;
                     list.Add(_CDAL.CommonInsert_ReturnBathSql("ChargeRecord", new Hashtable { { "TicketCode", g.Key }, { "ClientNo", dt.Rows[0]["ClientNo"] }, { "TrueMoney", money },
                         { "Accounttype", Convert.ToString(x["Accounttype"]) is string a && a != "" ? a : "现金" }, { "description", description ?? "" }, { "UserID", UserID ?? "" }, { "yhUserName", yhUserName ?? "" } }, ""));
                 }
-                if (sum > (decimal)dt.Rows[0]["Owe"]) { md.isok = "fail"; md.msg = "还款金额超过欠款" + dt.Rows[0]["Owe"]; return; }
+                if (sum > (decimal)dt.Rows[0]["Owe"]) { Fail(md, "还款金额超过欠款" + dt.Rows[0]["Owe"]); return; }
                 list.Add(new BathSqlModel { Sql = "update ClientCharge set PaidMoney=PaidMoney+@sum where TicketCode=@TicketCode", Pars = new Hashtable { { "sum", sum }, { "TicketCode", g.Key } } });
             }
-            if (list.Count == 0 || !_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "还款保存失败"; }
+            if (list.Count == 0 || !_CDAL.CommonTranBathSqlPar(list)) Fail(md, "还款保存失败");
+        }
+
+        private static void Fail(ReturnModel md, string msg)
+        {
+            md.isok = "fail";
+            md.msg = msg;
         }
 
         private static decimal Num(object v)
@@ -139,12 +145,12 @@ namespace BLL
             {
                 Hashtable p = new Hashtable { { "ID", ID }, { "userid", userid ?? "" } };
                 DataTable dt = _CDAL.Query("select State from ChargeRecord where ID=@ID", p);
-                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该还款"; return; }
-                if ((string)dt.Rows[0]["State"] == "作废") { md.isok = "fail"; md.msg = "该还款已作废"; return; }
+                if (dt.Rows.Count == 0) { Fail(md, "没有找到该还款"); return; }
+                if ((string)dt.Rows[0]["State"] == "作废") { Fail(md, "该还款已作废"); return; }
                 if (!_CDAL.CommonTranBathSqlPar(new List<BathSqlModel> {
                     new BathSqlModel { Sql = "update ClientCharge c join ChargeRecord r on r.TicketCode=c.TicketCode set c.PaidMoney=c.PaidMoney-r.TrueMoney where r.ID=@ID and r.State='正常'", Pars = p },
                     new BathSqlModel { Sql = "update ChargeRecord set State='作废',DiscardUserID=@userid,DiscardDate=now() where ID=@ID", Pars = p } }))
-                { md.isok = "fail"; md.msg = "作废失败"; }
+                    Fail(md, "作废失败");
             });
         }
 
@@ -169,8 +175,8 @@ namespace BLL
             });
         }
 
-        private const string ReturnColumns = "select t.TicketCode,t.PsTicketCode,t.ClientNo,t.ClientName,t.Area,t.XsUserID,t.des,t.State,t.TotalMoney,t.AddDate,t.ConfirmDate from ReturnGoodsTicket t where 1=1";
-        private const string ReturnLineColumns = "select d.ID,d.TicketCode,d.DetailID,d.SignID,d.GoodsName,d.DictContent,d.Price,d.Quantity,d.CgQuantity,d.PsQuantity,d.KgQuantity,d.ConQuantity from ReturnGoodsTicketDetail d join ReturnGoodsTicket t on t.TicketCode=d.TicketCode where d.TicketCode=@TicketCode";
+        private const string ReturnColumns = "select t.* from ReturnGoodsTicket t where 1=1";
+        private const string ReturnLineColumns = "select d.* from ReturnGoodsTicketDetail d join ReturnGoodsTicket t on t.TicketCode=d.TicketCode where d.TicketCode=@TicketCode";
 
         /// <summary>用户提交的退货单</summary>
         public string Get_ReturnGoods_ByUserid(string username, string password, string userid, string ver)
@@ -205,7 +211,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
-                md.result = Tools.ModelToJson(_CDAL.Query("select t.TicketCode,t.OrderTicketCode,t.ClientNo,t.ClientName,t.Area,t.TotalMoney,t.ServiceCharge,t.ConfirmDate from WarehouseOutTicket t where t.State='已送达' and t.TicketCode in (select TicketCode from V_CanReturnGoods where CanReturnQuantity>0)"
+                md.result = Tools.ModelToJson(_CDAL.Query("select t.* from WarehouseOutTicket t where t.State='已送达' and t.TicketCode in (select TicketCode from V_CanReturnGoods where CanReturnQuantity>0)"
                     + Eq(p, "t.ClientNo", q["ClientNo"]) + Eq(p, "t.Area", q["Area"]) + Eq(p, "t.TicketCode", q["TicketCode"]) + Range(p, "t.ConfirmDate", Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"]))
                     + " order by t.ConfirmDate desc,t.TicketCode", p));
             });
@@ -225,26 +231,20 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson);
-                Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(total["PsTicketCode"]) } };
-                DataTable ps = _CDAL.Query("select ClientNo,ClientName,Area,CustomerCode from WarehouseOutTicket where TicketCode=@TicketCode and State='已送达'", p);
-                if (ps.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到已送达的配送单"; return; }
-                Dictionary<string, DataRow> can = _CDAL.Query("select * from V_CanReturnGoods where TicketCode=@TicketCode", p).Rows.Cast<DataRow>().ToDictionary(r => Convert.ToString(r["DetailID"]));
+                Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(total["PsTicketCode"]) }, { "XsUserID", Convert.ToString(total["XsUserID"]) }, { "des", Convert.ToString(total["des"]) } };
+                Dictionary<string, object> can = _CDAL.Query("select DetailID,CanReturnQuantity from V_CanReturnGoods where TicketCode=@TicketCode", p).Rows.Cast<DataRow>()
+                    .ToDictionary(r => Convert.ToString(r[0]), r => r[1]);
+                List<Hashtable> lines = Tools.JsonToModel2<Hashtable>(DetailJson);
+                object max;
+                if (lines.Count == 0 || lines.Any(x => !can.TryGetValue(Convert.ToString(x["DetailID"]), out max) || Num(x["Quantity"]) <= 0 || Num(x["Quantity"]) > (decimal)max))
+                { Fail(md, "退货数量超过可退数量"); return; }
                 string code = NewTicketCode("TH");
-                List<BathSqlModel> list = new List<BathSqlModel>();
-                foreach (Hashtable x in Tools.JsonToModel2<Hashtable>(DetailJson))
-                {
-                    DataRow r;
-                    decimal qty = Num(x["Quantity"]);
-                    if (!can.TryGetValue(Convert.ToString(x["DetailID"]), out r) || qty <= 0 || qty > (decimal)r["CanReturnQuantity"])
-                    { md.isok = "fail"; md.msg = "退货数量超过可退数量"; return; }
-                    list.Add(_CDAL.CommonInsert_ReturnBathSql("ReturnGoodsTicketDetail", new Hashtable { { "TicketCode", code }, { "DetailID", r["DetailID"] }, { "SignID", r["SignID"] },
-                        { "GoodsName", r["GoodsName"] }, { "DictContent", r["DictContent"] }, { "Price", r["Price"] }, { "Quantity", qty } }, ""));
-                }
-                if (list.Count == 0) { md.isok = "fail"; md.msg = "没有退货明细"; return; }
-                DataRow t = ps.Rows[0];
-                list.Add(_CDAL.CommonInsert_ReturnBathSql("ReturnGoodsTicket", new Hashtable { { "TicketCode", code }, { "PsTicketCode", p["TicketCode"] }, { "ClientNo", t["ClientNo"] }, { "ClientName", t["ClientName"] },
-                    { "Area", t["Area"] }, { "XsUserID", Convert.ToString(total["XsUserID"]) }, { "des", Convert.ToString(total["des"]) }, { "CustomerCode", t["CustomerCode"] } }, ""));
-                if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "退货单保存失败"; return; }
+                p["code"] = code;
+                List<BathSqlModel> list = lines.Select(x => new BathSqlModel { Sql = "insert into ReturnGoodsTicketDetail (TicketCode,DetailID,SignID,GoodsName,DictContent,Price,Quantity) "
+                    + "select @code,ID,SignID,GoodsName,DictContent,Price,@Quantity from WarehouseOutTicketDetail where ID=@ID", Pars = new Hashtable { { "code", code }, { "ID", x["DetailID"] }, { "Quantity", Num(x["Quantity"]) } } }).ToList();
+                list.Add(new BathSqlModel { Sql = "insert into ReturnGoodsTicket (TicketCode,PsTicketCode,ClientNo,ClientName,Area,XsUserID,des,CustomerCode) "
+                    + "select @code,TicketCode,ClientNo,ClientName,Area,@XsUserID,@des,CustomerCode from WarehouseOutTicket where TicketCode=@TicketCode", Pars = p });
+                if (!_CDAL.CommonTranBathSqlPar(list)) { Fail(md, "退货单保存失败"); return; }
                 md.result = code;
             });
         }
@@ -256,7 +256,7 @@ namespace BLL
             {
                 Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(Tools.JsonToModel2Single<Hashtable>(TotalJson)["TicketCode"]) } };
                 if (_CDAL.Execute("update ReturnGoodsTicket set State='作废' where TicketCode=@TicketCode and State='待接收'", p) == 0)
-                { md.isok = "fail"; md.msg = "只能作废采购未接收的退货单"; }
+                    Fail(md, "只能作废采购未接收的退货单");
             });
         }
 
@@ -306,15 +306,15 @@ namespace BLL
         {
             Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson), p = new Hashtable { { "TicketCode", Convert.ToString(total["TicketCode"]) } };
             DataTable t = _CDAL.Query("select State,PsTicketCode from ReturnGoodsTicket where TicketCode=@TicketCode", p);
-            if (t.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该退货单"; return; }
-            if ((string)t.Rows[0]["State"] != fromState) { md.isok = "fail"; md.msg = "退货单当前为" + t.Rows[0]["State"] + "，须先" + fromState; return; }
+            if (t.Rows.Count == 0) { Fail(md, "没有找到该退货单"); return; }
+            if ((string)t.Rows[0]["State"] != fromState) { Fail(md, "退货单当前为" + t.Rows[0]["State"] + "，须先" + fromState); return; }
             Dictionary<string, decimal> lines = _CDAL.Query("select ID,Quantity from ReturnGoodsTicketDetail where TicketCode=@TicketCode", p).Rows.Cast<DataRow>()
                 .ToDictionary(r => Convert.ToString(r["ID"]), r => (decimal)r["Quantity"]);
             List<BathSqlModel> list = new List<BathSqlModel>();
             foreach (Hashtable x in Tools.JsonToModel2<Hashtable>(DetailJson))
             {
                 decimal max, qty = Num(x[qtyColumn]);
-                if (!lines.TryGetValue(Convert.ToString(x["ID"]), out max) || qty < 0 || qty > max) { md.isok = "fail"; md.msg = "退货数量有误"; return; }
+                if (!lines.TryGetValue(Convert.ToString(x["ID"]), out max) || qty < 0 || qty > max) { Fail(md, "退货数量有误"); return; }
                 list.Add(_CDAL.CommonUpdate_ReturnBathSql("ReturnGoodsTicketDetail", new Hashtable { { qtyColumn, qty } }, new Hashtable { { "ID", x["ID"] }, { "TicketCode", p["TicketCode"] } }, ""));
             }
             set = set ?? new Hashtable();
@@ -328,7 +328,7 @@ namespace BLL
                 list.Add(new BathSqlModel { Sql = "update ReturnGoodsTicket set TotalMoney=" + money + ",ConfirmDate=now() where TicketCode=@TicketCode", Pars = p });
                 list.Add(new BathSqlModel { Sql = "update ClientCharge set Money=Money-" + money + " where TicketCode=@PsTicketCode", Pars = p });
             }
-            if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "退货保存失败"; }
+            if (!_CDAL.CommonTranBathSqlPar(list)) Fail(md, "退货保存失败");
         }
 
         /// <summary>商家能否下单</summary>
@@ -346,7 +346,7 @@ namespace BLL
             DataTable dt = _CDAL.Query("select c.State,c.OrderLimit,(select ifnull(sum(Money-PaidMoney),0) from ClientCharge where ClientNo=c.ClientNo) as OweMoney,"
                 + "exists(select 1 from ClientAccountNo where ClientNo=c.ClientNo and AccountType='主账号' and IsLock='是') as IsLock from ClientInfo c where c.ClientNo=@ClientNo",
                 new Hashtable { { "ClientNo", ClientNo ?? "" } });
-            if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该商家"; return; }
+            if (dt.Rows.Count == 0) { Fail(md, "没有找到该商家"); return; }
             DataRow r = dt.Rows[0];
             decimal owe = (decimal)r["OweMoney"], limit = (decimal)r["OrderLimit"];
             string reason = checkState && (string)r["State"] == "废弃" ? "商家已废弃" : checkState && Convert.ToInt32(r["IsLock"]) == 1 ? "商家账号已锁定"
