@@ -11,7 +11,8 @@ namespace BLL
 {
     public partial class MysqlBLL : BaseBLL
     {
-        private const string ChargeColumns = "select c.TicketCode,c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.Money,c.PaidMoney,c.Money-c.PaidMoney as OweMoney,c.CwqrState,c.AddDate from ClientCharge c where c.CustomerCode=@CustomerCode";
+        private const string ChargeColumns = "select c.TicketCode,c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.Money,c.PaidMoney,c.Money-c.PaidMoney as OweMoney,c.CwqrState,c.AddDate" + ChargeFrom;
+        private const string ChargeFrom = " from ClientCharge c join ClientInfo k on k.ClientNo=c.ClientNo where k.CustomerCode=@CustomerCode";
 
         /// <summary>欠款列表：Type 未还款/已还款；没有商家时为用户片区的；leaduser 负责销售（全部不限）</summary>
         public string Get_charged_byClienNo(string username, string password, string clientNo, string userid, string Type, string CurrentDate, string area, string leaduser)
@@ -32,7 +33,7 @@ namespace BLL
             {
                 Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode }, { "skip", PageRows }, { "size", PageSize } };
                 string where = ChargeWhere(p, clientNo, Type, BeginDate, EndDate, area, leadUserID, cwqrState);
-                DataTable total = _CDAL.Query("select count(*) as Total, ifnull(sum(c.Money-c.PaidMoney),0) as OweMoney from ClientCharge c where c.CustomerCode=@CustomerCode" + where, p);
+                DataTable total = _CDAL.Query("select count(*) as Total, ifnull(sum(c.Money-c.PaidMoney),0) as OweMoney" + ChargeFrom + where, p);
                 DataTable rows = _CDAL.Query(ChargeColumns + where + (sortType == "金额" ? " order by OweMoney desc" : " order by c.AddDate desc") + ",c.TicketCode limit @skip,@size", p);
                 md.result = Tools.ModelToJson(new Dictionary<string, object> { { "Total", total.Rows[0]["Total"] }, { "OweMoney", total.Rows[0]["OweMoney"] }, { "Rows", rows } });
             });
@@ -160,7 +161,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable p = new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
-                md.result = Tools.ModelToJson(_CDAL.Query("select c.XsUserID,ifnull(u.TrueName,'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney from ClientCharge c left join SysUser u on u.UserID=c.XsUserID where c.CustomerCode=@CustomerCode"
+                md.result = Tools.ModelToJson(_CDAL.Query("select c.XsUserID,ifnull(u.TrueName,'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney from ClientCharge c join ClientInfo k on k.ClientNo=c.ClientNo left join SysUser u on u.UserID=c.XsUserID where k.CustomerCode=@CustomerCode"
                     + Range(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID,u.TrueName order by c.XsUserID", p));
             });
         }
