@@ -325,6 +325,67 @@ create table ClientCharge (
 
 
 -- ==== G 订单处理与配送 ====
+-- 过滤日期（不处理订单的日期）：State 正常/作废
+create table FilDateInfo (
+  ID int auto_increment primary key,
+  FilDate date not null,
+  AddUser varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp,
+  State varchar(10) not null default '正常',
+  CancelName varchar(50) not null default ''
+);
+
+-- HK核对行
+create table HkConfirm (
+  ID int auto_increment primary key,
+  Area varchar(50) not null default '',
+  ClientNo varchar(50) not null default '',
+  ClientName varchar(200) not null default '',
+  SignID varchar(50) not null default '',
+  GoodsCode varchar(50) not null default '',
+  GoodsName varchar(200) not null default '',
+  DictContent varchar(50) not null default '',
+  Quantity decimal(18,2) not null default 0,
+  TrueQuantity decimal(18,2) null,
+  ConfirmPerson varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 打印机连接记录
+create table UserConnectPrint (
+  ID int auto_increment primary key,
+  UserID varchar(50) not null,
+  ServiceId varchar(200) not null default '',
+  Name varchar(200) not null default '',
+  ClientNo varchar(50) not null default '',
+  TicketCode varchar(50) not null default '',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 打印次数统计
+create table TiketCodeRankInfo (
+  ClientNo varchar(50) primary key,
+  ClientName varchar(200) not null default '',
+  ClientArea varchar(50) not null default '',
+  Num int not null default 0,
+  UserID varchar(50) not null default '',
+  UserName varchar(50) not null default '',
+  UpdateDate datetime not null default current_timestamp on update current_timestamp
+);
+
+-- 打印队列：State 未打印/已打印
+create table PsPrintOrder (
+  ID int auto_increment primary key,
+  TicketCode varchar(50) not null unique,
+  UserID varchar(50) not null default '',
+  State varchar(10) not null default '未打印',
+  AddDate datetime not null default current_timestamp
+);
+
+-- 核对、装车、装包、打印
+alter table WarehouseOutTicket add column PlatNumber varchar(50) not null default '', add column IsPrint varchar(2) not null default '否';
+alter table WarehouseOutTicketDetail add column CkPerson varchar(50) not null default '', add column CarQuantity decimal(18,2) null,
+  add column ZcQuantity decimal(18,2) null, add column IsPack varchar(2) not null default '否';
 
 
 -- ==== E 采购 ====

@@ -1,32 +1,47 @@
-using System;
+using MySqlDAL;
+using System.Collections;
+using System.Data;
+using System.Linq;
 
 namespace BLL
 {
     public partial class CustomerBLL : BaseBLL
     {
+        private string OutTicketList(string where, Hashtable p)
+        {
+            return Tools.ModelToJson(_CDAL.Query("select * from WarehouseOutTicket where " + where + " order by DeliveryDate desc, TicketCode desc", p));
+        }
+
         public string Get_WarehouseOutTicket_List(string username, string password, string userid)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => md.result = OutTicketList("AccountNo=@AccountNo", new Hashtable { { "AccountNo", userid } }));
         }
 
         public string Get_WarehouseOutTicket_Total(string username, string password, string TicketCode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md =>
+            {
+                DataTable dt = _CDAL.Query("select * from WarehouseOutTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", TicketCode } });
+                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该配送单"; return; }
+                md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
+            });
         }
 
         public string Get_WarehouseOutTicket_Detail(string username, string password, string TicketCode)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select * from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
+                new Hashtable { { "TicketCode", TicketCode } })));
         }
 
         public string Get_WarehouseOutTicket_List_Today(string username, string password, string Userid, string beginDate, string endDate)
         {
-            throw new NotImplementedException();
+            return Answer(username, password, md => md.result = OutTicketList("AccountNo=@AccountNo and DeliveryDate between @Begin and @End",
+                new Hashtable { { "AccountNo", Userid }, { "Begin", beginDate }, { "End", endDate } }));
         }
 
         public string Get_WarehouseOutTicketDetail_List_Today(string username, string password, string TicketCode)
         {
-            throw new NotImplementedException();
+            return Get_WarehouseOutTicket_Detail(username, password, TicketCode);
         }
     }
 }
