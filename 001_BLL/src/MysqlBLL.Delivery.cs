@@ -1,6 +1,5 @@
 using MySqlDAL;
 using MySqlDAL.CommonModel;
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -99,6 +98,7 @@ namespace BLL
                 foreach (string c in new[] { "Area", "ClientNo", "ClientName", "SignID", "GoodsCode", "GoodsName", "DictContent", "Quantity" })
                     if (json.ContainsKey(c)) ht[c] = json[c];
                 string id = DataHelper.ToStringNew(json["ID"]);
+                if (ht.Count == 0) { md.isok = "fail"; md.msg = "没有要保存的内容"; return; }
                 if (id != "" && id != "0")
                 {
                     BathSqlModel up = _CDAL.CommonUpdate_ReturnBathSql("HkConfirm", ht, new Hashtable { { "ID", id } }, "");
