@@ -1,8 +1,11 @@
 using MySqlDAL;
+using MySqlDAL.CommonModel;
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace BLL
@@ -82,13 +85,46 @@ namespace BLL
         protected static void One(ReturnModel md, DataTable dt, string msg)
         {
             if (dt.Rows.Count == 0) { Fail(md, msg); return; }
-            md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
+            md.result = Tools.ModelToJson(Row(dt.Rows[0]));
+        }
+
+        /// <summary>一行：列名与值</summary>
+        protected static Dictionary<string, object> Row(DataRow r)
+        {
+            return r.Table.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => r[c]);
         }
 
         /// <summary>更新没有改到行时fail并给msg</summary>
         protected static void Changed(ReturnModel md, int rows, string msg)
         {
             if (rows == 0) Fail(md, msg);
+        }
+
+        /// <summary>事务执行失败时fail并给msg</summary>
+        protected bool Tran(ReturnModel md, List<BathSqlModel> list, string msg)
+        {
+            if (_CDAL.CommonTranBathSqlPar(list)) return true;
+            Fail(md, msg);
+            return false;
+        }
+
+        /// <summary>JSON对象中取出给定的列，缺的为空串；JSON的键不直接当列名</summary>
+        protected static Hashtable Pick(Hashtable src, params string[] cols)
+        {
+            return new Hashtable(cols.ToDictionary(c => c, c => src == null || src[c] == null ? "" : src[c]));
+        }
+
+        /// <summary>数字；不是数字为0</summary>
+        protected static decimal Num(object v)
+        {
+            decimal d;
+            return decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? d : 0;
+        }
+
+        /// <summary>逗号分隔的列表，去掉空项</summary>
+        protected static string[] Split(string list)
+        {
+            return (list ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()).ToArray();
         }
     }
 }
