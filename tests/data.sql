@@ -68,19 +68,18 @@ insert into CompanyWxPushMsgUser (CustomerCode, Type, UserID) values ('C0001', '
 
 -- ==== C ====
 delete from ClientPicture; delete from ClientApply; delete from ClientFqApply;
-insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values ('xsC1', '123456', '销售丙', '销售', 'C0001'), ('xsC2', '123456', '销售丁', '销售', 'C0001');
-insert into UserArea (UserID, Area) values ('xsC1', 'AC1'), ('xsC1', 'AC2');
-insert into CompanyWxPushMsgUser (CustomerCode, Type, UserID) values ('C0001', '商家注册', 'xsC2');
+insert into SysUser (UserID,UserPwd,TrueName,CustomerCode) values ('xsC1','','销售丙','C0001'),('xsC2','','销售丁','C0001');
+insert into UserArea (UserID,Area) values ('xsC1','AC1'),('xsC1','AC2');
+insert into CompanyWxPushMsgUser (CustomerCode,Type,UserID) values ('C0001','商家注册','xsC2');
 -- KC02 不可见，KC04 已废弃；KC05 供废弃申请
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, TelNo, XsUserID, XsUserTrueName, State, IsVis) values
- ('KC01', '甲饭店', 'AC1', 'C0001', '13900000101', 'xsC1', '销售丙', '正常', '是'), ('KC02', '乙饭店', 'AC1', 'C0001', '13900000102', 'xsC1', '销售丙', '正常', '否'),
- ('KC03', '丙饭店', 'AC2', 'C0001', '13900000103', 'xsC1', '销售丙', '正常', '是'), ('KC04', '丁饭店', 'AC1', 'C0001', '13900000104', 'xsC1', '销售丙', '废弃', '是'),
- ('KC05', '戊饭店', 'AC3', 'C0001', '13900000105', 'xsC2', '销售丁', '正常', '是');
-insert into ClientStore (StoreNo, ClientNo, StoreName, Address, Area, AuditState) values
- ('STC01', 'KC01', '甲饭店一店', '北路1号', 'AC1', '已通过'), ('STC02', 'KC01', '甲饭店二店', '北路2号', 'AC2', '已通过');
-insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, StoreNo, AccountType) values
- ('UC01', 'KC01', '123456', 'STC01', '主账号'), ('UC02', 'KC01', '123456', 'STC01', '门店账号'),
- ('UC03', 'KC03', '123456', '', '主账号'), ('UC05', 'KC05', '123456', '', '主账号');
+insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode,XsUserID,XsUserTrueName,State,IsVis) values
+ ('KC01','甲店','AC1','C0001','xsC1','销售丙','正常','是'),('KC02','乙店','AC1','C0001','xsC1','销售丙','正常','否'),
+ ('KC03','丙店','AC2','C0001','xsC1','销售丙','正常','是'),('KC04','丁店','AC1','C0001','xsC1','销售丙','废弃','是'),
+ ('KC05','戊店','AC3','C0001','xsC2','','正常','是');
+insert into ClientStore (StoreNo,ClientNo,StoreName,Address,Area,AuditState) values
+ ('STC01','KC01','一店','北路1号','AC1','已通过'),('STC02','KC01','二店','','AC2','已通过');
+insert into ClientAccountNo (AccountNo,ClientNo,StoreNo,AccountType) values
+ ('UC01','KC01','STC01','主账号'),('UC02','KC01','STC01','门店账号'),('UC03','KC03','','主账号'),('UC05','KC05','','主账号');
 
 
 -- ==== B ====
