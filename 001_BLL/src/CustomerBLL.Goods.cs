@@ -7,56 +7,52 @@ namespace BLL
 {
     public partial class CustomerBLL : BaseBLL
     {
+        readonly MysqlBLL B = new MysqlBLL();
+
         public string Get_ParentGoodsCategory_list(string username, string password, string strwhere, string userid)
         {
-            return new MysqlBLL().Get_ParentGoodsCategory_list(username, password, strwhere, userid);
+            return B.Get_ParentGoodsCategory_list(username, password, strwhere, userid);
         }
 
         public string Get_GoodsDetail_list(string username, string password, string ParentCagegoryName, string userid)
         {
-            return Answer(username, password, md => md.result = new MysqlBLL().GoodsDetailJson(ParentCagegoryName, GetClientArea(userid, _CustomerCode), ""));
+            return B.Reply(username, password, () => B.GoodsDetail(ParentCagegoryName, GetClientArea(userid, _CustomerCode), ""));
         }
 
         /// <summary>账号的常用商品（账号为空时商家全部账号的），价格为商家片区的</summary>
         public string Get_GoodsDetail_List_Common(string username, string password, string ParentCagegoryName, string clientNo, string accountNo)
         {
-            return Answer(username, password, md =>
+            return B.Reply(username, password, () =>
             {
                 Hashtable pars = new Hashtable { { "AccountNo", accountNo ?? "" }, { "ClientNo", clientNo ?? "" }, { "Parent", ParentCagegoryName ?? "" } };
                 string area = (string)pars["AccountNo"] != "" ? GetClientArea(accountNo, _CustomerCode)
                     : DataHelper.ToStringNew(_CDAL.Query("select Area from ClientInfo where ClientNo=@ClientNo", pars).AsEnumerable().Select(r => r[0]).FirstOrDefault());
-                md.result = Tools.ModelToJson(new MysqlBLL().GoodsInArea(area, "g.SignID in (select SignID from ClientCommonGoods where AccountNo=@AccountNo or @AccountNo='' and ClientNo=@ClientNo)"
-                    + " and (@Parent='' or g.ParentCagegoryName=@Parent)", pars));
+                return B.GoodsInArea(area, "g.SignID in (select SignID from ClientCommonGoods where AccountNo=@AccountNo or @AccountNo='' and ClientNo=@ClientNo)"
+                    + " and (@Parent='' or g.ParentCagegoryName=@Parent)", pars);
             });
         }
 
         /// <summary>账号片区内的二级类，各带其三级类ThirdList</summary>
         public string Get_GoodsCategoryByArea(string username, string password, string userid, string ParentCagegoryName)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(new MysqlBLL().GoodsRelation(GetClientArea(userid, _CustomerCode), ParentCagegoryName)
+            return B.Reply(username, password, () => B.GoodsRelation(GetClientArea(userid, _CustomerCode), ParentCagegoryName)
                 .GroupBy(r => r["CagegoryID"].ToString()).Select(g => new
                 {
                     CagegoryID = g.Key,
                     CategoryName = g.First()["CategoryName"].ToString(),
                     ImgUrl = g.First()["ImgUrl"].ToString(),
                     ThirdList = g.GroupBy(r => r["ThirdCagegoryID"].ToString()).Select(t => new { ThirdCagegoryID = t.Key, ThirdCategoryName = t.First()["ThirdCategoryName"].ToString() }).ToList()
-                }).ToList()));
+                }).ToList());
         }
 
         public string Get_GoodsDetail_ByCategoryName(string username, string password, string CategoryName, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_GoodDAL.GetGoodslistByCategoryName(CategoryName, userid, GetClientArea(userid, _CustomerCode))));
+            return B.Reply(username, password, () => _GoodDAL.GetGoodslistByCategoryName(CategoryName, userid, GetClientArea(userid, _CustomerCode)));
         }
 
         public string Post_ClientCommonGoods_delete(string username, string password, string accountNo, string GoodsCode)
         {
-            return Answer(username, password, md =>
-            {
-                if (new MysqlBLL().ChangeCommonGoods(false, "AccountNo", accountNo, GoodsCode) == 0)
-                {
-                    md.isok = "fail"; md.msg = "该商品不在常用商品中";
-                }
-            });
+            return Answer(username, password, md => Changed(md, B.ChangeCommonGoods(false, "AccountNo", accountNo, GoodsCode), "该商品不在常用商品中"));
         }
 
         /// <summary>商品编码的全部规格加入账号的常用商品，已有的不重复</summary>
@@ -64,52 +60,46 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                if (new MysqlBLL().ChangeCommonGoods(true, "AccountNo", AccountNO, goodsCode) == 0 && !_GoodDAL.GoodsIsExistInCommGoods(AccountNO, goodsCode))
-                {
-                    md.isok = "fail"; md.msg = "没有找到该账号或商品";
-                }
+                if (B.ChangeCommonGoods(true, "AccountNo", AccountNO, goodsCode) == 0 && !_GoodDAL.GoodsIsExistInCommGoods(AccountNO, goodsCode)) Fail(md, "没有找到该账号或商品");
             });
         }
 
         public string Get_AllGoodsNotInCommonGoods_byAccountNo(string username, string password, string AccountNO)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(new MysqlBLL().GoodsInArea(GetClientArea(AccountNO, _CustomerCode),
-                "g.SignID not in (select SignID from ClientCommonGoods where AccountNo=@AccountNo)", new Hashtable { { "AccountNo", AccountNO } })));
+            return B.Reply(username, password, () => B.GoodsInArea(GetClientArea(AccountNO, _CustomerCode),
+                "g.SignID not in (select SignID from ClientCommonGoods where AccountNo=@AccountNo)", new Hashtable { { "AccountNo", AccountNO } }));
         }
 
         public string Get_GoodsImgList(string username, string password, string goodsCode, string userid)
         {
-            return new MysqlBLL().Get_GoodsImgList(username, password, goodsCode, userid);
+            return B.Get_GoodsImgList(username, password, goodsCode, userid);
         }
 
         public string Get_GoodsIntroduce(string username, string password, string goodsCode, string userid)
         {
-            return new MysqlBLL().Get_GoodsIntroduce(username, password, goodsCode, userid);
+            return B.Get_GoodsIntroduce(username, password, goodsCode, userid);
         }
 
         public string Get_GoodsAllPicture(string username, string password, string userid)
         {
-            return new MysqlBLL().Get_GoodsAllPicture(username, password, userid);
+            return B.Get_GoodsAllPicture(username, password, userid);
         }
 
         /// <summary>账号片区内名称或编码含该词的商品；词记入搜索历史（每个词一行，最新的在前）</summary>
         public string Get_GoodsBy_Serach(string username, string password, string Userid, string KeyWord)
         {
-            return Answer(username, password, md =>
+            return B.Reply(username, password, () =>
             {
                 if (!string.IsNullOrEmpty(KeyWord))
-                {
                     _CDAL.Execute("delete from SearchHistory where AccountNo=@AccountNo and KeyWord=@KeyWord; insert into SearchHistory (AccountNo,KeyWord) values (@AccountNo,@KeyWord)",
                         new Hashtable { { "AccountNo", Userid }, { "KeyWord", KeyWord } });
-                }
-                md.result = new MysqlBLL().GoodsDetailJson("", GetClientArea(Userid, _CustomerCode), KeyWord);
+                return B.GoodsDetail("", GetClientArea(Userid, _CustomerCode), KeyWord);
             });
         }
 
         public string Get_History_SerachKeyWord(string username, string password, string Userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select KeyWord from SearchHistory where AccountNo=@AccountNo order by ID desc",
-                new Hashtable { { "AccountNo", Userid } })));
+            return B.Reply(username, password, () => _CDAL.Query("select KeyWord from SearchHistory where AccountNo=@AccountNo order by ID desc", new Hashtable { { "AccountNo", Userid } }));
         }
 
         /// <summary>商品编码的每个规格及其在账号片区的价格，连同图片：{GoodsList, Pictures}</summary>
@@ -117,13 +107,9 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                MysqlBLL bll = new MysqlBLL();
-                DataTable dt = bll.GoodsInArea(GetClientArea(userid, _CustomerCode), "g.GoodsCode=@GoodsCode", new Hashtable { { "GoodsCode", GoodsCode } }, ",g.Introduce");
-                if (dt.Rows.Count == 0)
-                {
-                    md.isok = "fail"; md.msg = "没有找到该商品"; return;
-                }
-                md.result = Tools.ModelToJson(new Hashtable { { "GoodsList", dt }, { "Pictures", bll.GoodsPictures(GoodsCode) } });
+                DataTable dt = B.GoodsInArea(GetClientArea(userid, _CustomerCode), "g.GoodsCode=@GoodsCode", new Hashtable { { "GoodsCode", GoodsCode } }, ",g.Introduce");
+                if (dt.Rows.Count == 0) Fail(md, "没有找到该商品");
+                else md.result = Tools.ModelToJson(new Hashtable { { "GoodsList", dt }, { "Pictures", B.GoodsPictures(GoodsCode) } });
             });
         }
     }
