@@ -85,20 +85,17 @@ insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, StoreNo, Accoun
 
 -- ==== B ====
 delete from GoodsPicture; delete from SearchHistory; delete from GoodsDict; delete from GoodsBanRecord;
--- 片区AB的商家KB01，账号UB01 UB02（门店STB01）；GB03停用；GB02近期有订单，GB05只有40天前的
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode) values ('KB01', '商品测试饭店', 'AB', 'C0001');
-insert into ClientAccountNo (AccountNo, ClientNo, StoreNo) values ('UB01', 'KB01', 'STB01'), ('UB02', 'KB01', 'STB01');
-insert into Goods (SignID, GoodsCode, GoodsName, DictContent, ParentCagegoryName, ThirdCagegoryID, IsEnable, CustomerCode, Introduce) values
- ('SB01', 'GB01', '小白菜B', '斤', '蔬菜', 'T01', '是', 'C0001', '本地小白菜'), ('SB02', 'GB01', '小白菜B', '箱', '蔬菜', 'T01', '是', 'C0001', '本地小白菜'),
- ('SB03', 'GB02', '香蕉B', '斤', '水果', 'T03', '是', 'C0001', ''), ('SB04', 'GB03', '白菜停用B', '斤', '蔬菜', 'T01', '否', 'C0001', ''),
- ('SB05', 'GB05', '滞销菜B', '斤', '蔬菜', 'T01', '是', 'C0001', ''), ('SB06', 'GB06', '改名菜B', '斤', '蔬菜', 'T01', '是', 'C0001', '');
-insert into GoodsPrice (SignID, Area, Price) values ('SB01', 'AB', 2.5), ('SB02', 'AB', 25), ('SB03', 'AB', 6), ('SB04', 'AB', 3), ('SB06', 'AB', 5),
- ('SB01', 'AB2', 2.6), ('SB03', 'AB2', 6.5), ('SB05', 'AB2', 4);
-insert into GoodsPicture (GoodsCode, PicUrl, IsCover, Sort) values ('GB01', 'b1.jpg', '是', 1), ('GB01', 'b2.jpg', '否', 2);
-insert into GoodsDict (DictType, DictContent, Sort) values ('产地', '山东', 1), ('产地', '云南', 2), ('规格', '斤', 1);
-insert into WareHouseOrderTicket (TicketCode, ClientNo, State, AddDate) values ('DDB001', 'KB01', '已处理', now()), ('DDB002', 'KB01', '已处理', now() - interval 40 day);
-insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode) values ('DDB001', 'SB03', 'GB02'), ('DDB002', 'SB05', 'GB05');
-
+-- GB02近期有订单，GB05只有40天前的
+insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode) values ('KB01','商品测试饭店','AB','C0001');
+insert into ClientAccountNo (AccountNo,ClientNo,StoreNo) values ('UB01','KB01','STB01'),('UB02','KB01','STB01');
+insert into Goods (SignID,GoodsCode,GoodsName,ThirdCagegoryID,IsEnable,CustomerCode,Introduce) values
+ ('SB01','GB01','小白菜B','T01','是','C0001',''),('SB02','GB01','小白菜B','T01','是','C0001',''),('SB03','GB02','香蕉B','T03','是','C0001','进口香蕉'),
+ ('SB04','GB03','白菜停用B','T01','否','C0001',''),('SB05','GB05','滞销菜B','T01','是','C0001','');
+insert into GoodsPrice (SignID,Area,Price) values ('SB01','AB',2.5),('SB02','AB',25),('SB03','AB',6),('SB04','AB',3),('SB05','AB',4);
+insert into GoodsPicture (GoodsCode,PicUrl,IsCover) values ('GB01','b1.jpg','是');
+insert into GoodsDict (DictType,DictContent) values ('产地','山东'),('产地','云南'),('规格','斤');
+insert into WareHouseOrderTicket (TicketCode,ClientNo,AddDate) values ('DDB001','KB01',now()),('DDB002','KB01',now()-interval 40 day);
+insert into WareHouseOrderTicketDetail (TicketCode,SignID,GoodsCode) values ('DDB001','SB03','GB02'),('DDB002','SB05','GB05');
 
 -- ==== D ====
 delete from ClientCapital; delete from CouponAnnounce; delete from CouponAnnounceGrant; delete from ServiceStandardInf;
