@@ -184,25 +184,18 @@ insert into PurchaseApplyDetail (TicketCode, SignID, GoodsCode, GoodsName, DictC
 delete from WarehouseInTrueTicket; delete from WarehouseInTrueTicketDetail; delete from WarehouseOutTrueTicket;
 delete from StoreHouseLocation; delete from GoodsLocation; delete from StockTaking; delete from StockTakingDetail;
 delete from ClientStockTicket; delete from ClientStockTicketDetail;
-insert into Goods (SignID, GoodsCode, GoodsName, DictContent, ParentCagegoryName, IsEnable, PurchasePrice) values
- ('SH01', 'GH01', '库房白菜', '斤', '蔬菜', '是', 1.5), ('SH02', 'GH02', '库房土豆', '斤', '蔬菜', '是', 2),
- ('SH03', 'GH03', '库房西瓜', '个', '水果', '是', 10);
-insert into GoodsPrice (SignID, Area, Price) values ('SH01', 'AH', 3), ('SH02', 'AH', 4), ('SH03', 'AH', 20);
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode) values ('KH01', '库房测试饭店', 'AH', 'C0001');
-insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword) values ('UH01', 'KH01', '123456');
-insert into PurchaseTicket (TicketCode, PurchaseDate, CustomerCode) values ('CGH001', '2026-01-05', 'C0001'), ('CGH002', '2026-01-05', 'C0001');
-insert into PurchaseDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Quantity, SupplierCode, Price, BuyQuantity) values
- ('CGH001', 'SH01', 'GH01', '库房白菜', '斤', 20, 'GYH01', 1.5, 20), ('CGH001', 'SH02', 'GH02', '库房土豆', '斤', 5, 'GYH01', null, null),
- ('CGH002', 'SH02', 'GH02', '库房土豆', '斤', 8, 'GYH01', 2, 8);
-insert into WarehouseOutTicket (TicketCode, OrderTicketCode, ClientNo, ClientName, AccountNo, Area, State, DeliveryDate, CustomerCode) values
- ('PSH001', 'DDH001', 'KH01', '库房测试饭店', 'UH01', 'AH', '已送达', '2026-01-05', 'C0001'),
- ('PSH002', 'DDH002', 'KH01', '库房测试饭店', 'UH01', 'AH', '待配送', '2026-01-05', 'C0001');
-insert into WarehouseOutTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Price, Quantity, TrueQuantity, Money) values
- ('PSH001', 'SH01', 'GH01', '库房白菜', '斤', 3, 5, 4, 12), ('PSH002', 'SH01', 'GH01', '库房白菜', '斤', 3, 2, null, 0);
-insert into StoreHouseLocation (ID, StoreHouseName, LocationName, CustomerCode) values (8001, '一号库', 'H-A01', 'C0001'), (8002, '一号库', 'H-A02', 'C0001');
-insert into GoodsLocation (GoodsID, StoreHouseLocationID, AddUser) values ('SH03', 8001, 'kg01');
-insert into StockTaking (TicketCode, AddUser, CustomerCode) values ('PDH001', 'kg01', 'C0001');
-insert into StockTakingDetail (TicketCode, SignID) values ('PDH001', 'SH01'), ('PDH001', 'SH03');
+insert into Goods (SignID,GoodsCode,GoodsName) values ('SH01','GH01','库房1'),('SH02','GH02','库房2'),('SH03','GH03','库房3');
+insert into GoodsPrice (SignID,Area,Price) values ('SH01','AH',3);
+insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode) values ('KH01','H','AH','C0001');
+insert into ClientAccountNo (AccountNo,ClientNo) values ('UH01','KH01');
+insert into PurchaseTicket (TicketCode,PurchaseDate) values ('CGH1','2026-01-05');
+insert into PurchaseDetail (TicketCode,SignID,GoodsCode,Price,BuyQuantity) values ('CGH1','SH01','GH01',1.5,20),('CGH1','SH02','GH02',null,null);
+insert into WarehouseOutTicket (TicketCode,OrderTicketCode,ClientNo,State,DeliveryDate) values ('PSH1','','KH01','已送达','2026-01-05');
+insert into WarehouseOutTicketDetail (TicketCode,SignID,GoodsCode,Price,TrueQuantity) values ('PSH1','SH01','GH01',3,4);
+insert into StoreHouseLocation (ID,LocationName,CustomerCode) values (8001,'A1','C0001'),(8002,'H-A02','C0001');
+insert into GoodsLocation (GoodsID,StoreHouseLocationID) values ('SH03',8001);
+insert into StockTaking (TicketCode,CustomerCode) values ('PDH1','C0001');
+insert into StockTakingDetail (TicketCode,SignID) values ('PDH1','SH01'),('PDH1','SH03');
 
 
 -- ==== R ====

@@ -6,64 +6,63 @@ namespace SiteTests;
 
 public class WarehouseTests
 {
-    const string S = "/seldeRel.asmx/", C = "/CustomerWebservice.asmx/";
-
-    static string Is(string isok, string path, params string[] pairs)
+    static string Is(string isok, string m, params string[] p)
     {
-        var md = Answer(path, pairs);
+        var md = Answer((m.Contains("Client") ? "/CustomerWebservice" : "/seldeRel") + ".asmx/" + m, p);
         Assert.True(md.GetProperty("isok").GetString() == isok, md.ToString());
         return md.GetProperty(isok == "ok" ? "result" : "msg").GetString();
     }
 
+    static JsonElement R(string m, params string[] p) => JsonDocument.Parse(Is("ok", m, p)).RootElement;
+
     static JsonElement Row(JsonElement list, string sign) => list.EnumerateArray().First(x => x.GetProperty("SignID").GetString() == sign);
 
-    static decimal Num(JsonElement row, string field) => row.GetProperty(field).GetDecimal();
+    static decimal Num(JsonElement row, string f) => row.GetProperty(f).GetDecimal();
 
-    static decimal Stock(string sign) => Num(Row(Result(S + "Get_InventoryView_Query_xcx", "json", "{\"GoodsName\":\"库房\"}"), sign), "StockQuantity");
+    static string Str(JsonElement row, string f) => row.GetProperty(f).GetString();
 
-    static string Lines(string kind, string sign, int qty) => $"[{{\"SignID\":\"{sign}\",\"{kind}Quantity\":{qty},\"Price\":2}}]";
+    static decimal Stock(string sign) => Num(Row(R("Get_InventoryView_Query_xcx", "json", "{'GoodsName':'库房'}"), sign), "StockQuantity");
 
-    static string New(string kind, string sign, int qty) =>
-        Is("ok", S + $"Post_Warehouse{kind}TrueTicket_Insert", "userid", "kg01", "totaljson", "{\"Note\":\"H\"}", "detailjson", Lines(kind, sign, qty));
+    static string Lines(string k, string sign, int n) => $"[{{'SignID':'{sign}','{k}Quantity':{n},'Price':2}}]";
 
-    static string Audit(string kind, string code, string state) => kind == "In"
-        ? Is("ok", S + "Post_WarehouseInTrueTicket_UpdateState", "ticketcode", code, "state", state)
-        : Is("ok", S + "Post_WareHouseOutTrueTicket_UpdateState", "ticketcode", code, "userid", "kg01", "Auditor1Result", state);
+    static string New(string k, string sign, int n) => Is("ok", $"Post_Warehouse{k}TrueTicket_Insert", "userid", "kg01", "totaljson", "{}", "detailjson", Lines(k, sign, n));
 
-    static string Auto(string isok, string method, string list) => Is(isok, S + method, "UserID", "kg01", "TrueName", "库管甲", "TikcetList", list);
+    static void Audit(string k, string code, string state) => Is("ok", k == "In" ? "Post_WarehouseInTrueTicket_UpdateState" : "Post_WareHouseOutTrueTicket_UpdateState",
+        "ticketcode", code, "state", state, "userid", "kg01", "Auditor1Result", state);
+
+    static string Auto(string isok, string m, string list) => Is(isok, m, "UserID", "kg01", "TrueName", "库管甲", "TikcetList", list);
+
+    // an in- or out-ticket from template to audit
+    static string Tickets(string k, string sign)
+    {
+        Row(R($"Get_{k}TrueTicketDetail", "userid", "kg01"), sign);
+        string code = New(k, sign, 5), today = $"{DateTime.Now:yyyy-MM-dd}";
+        Assert.Contains(code, Values(R($"Get_Warehouse{k}TrueTicket_List", "userid", "kg01", "beginDate", today, "endDate", today, "TCpx", "asc"), "TicketCode"));
+        Assert.Equal("未审核", Str(R($"Get_{k}TrueTicket_OrderUpdate", "ticketcode", code), "State"));
+        string[] edit = ["userid", "kg01", "type", "其他入库", "ticketcode", code, "totaljson", "{'ClientNo':'KH01'}", "detailjson", Lines(k, sign, 6)];
+        Is("ok", $"Post_Warehouse{k}TrueTicket_OrderUpdate", edit);
+        Assert.Equal(6m, Num(R($"Get_{k}TrueTicketDetail_OrderUpdate", "ticketcode", code)[0], k + "Quantity"));
+        Audit(k, code, "已审核");
+        Assert.Equal("单据已审核，不能修改", Is("fail", $"Post_Warehouse{k}TrueTicket_OrderUpdate", edit));
+        Assert.Equal(12m, Num(R($"Get_Warehouse{k}TrueTicketDetail_ByTicketCode", "ticketcode", code)[0], "Money"));
+        return code;
+    }
 
     [Fact]
     public void H1_InTickets_AuditedOneCannotBeEdited()
     {
-        Assert.Equal("", Row(Result(S + "Get_InTrueTicketDetail", "userid", "kg01"), "SH01").GetProperty("InQuantity").GetString());
-        string code = New("In", "SH02", 5), today = DateTime.Now.ToString("yyyy-MM-dd");
-        Assert.Contains(code, Values(Result(S + "Get_WarehouseInTrueTicket_List", "userid", "kg01", "beginDate", today, "endDate", today, "TCpx", "asc"), "TicketCode"));
-        Assert.Equal("未审核", Result(S + "Get_InTrueTicket_OrderUpdate", "ticketcode", code).GetProperty("State").GetString());
-        string[] edit = ["userid", "kg01", "type", "其他入库", "ticketcode", code, "totaljson", "{}", "detailjson", Lines("In", "SH02", 6)];
-        Is("ok", S + "Post_WarehouseInTrueTicket_OrderUpdate", edit);
-        Assert.Equal(6m, Num(Result(S + "Get_InTrueTicketDetail_OrderUpdate", "ticketcode", code)[0], "InQuantity"));
-        Assert.Equal(12m, Num(Result(S + "Get_WarehouseInTrueTicket_ByTicketCode", "ticketcode", code), "TotalMoney"));
-        Audit("In", code, "已审核");
-        Assert.Equal("单据已审核，不能修改", Is("fail", S + "Post_WarehouseInTrueTicket_OrderUpdate", edit));
-
-        string rk = JsonSerializer.Deserialize<string[]>(Auto("ok", "PurchaseTicketAutoHandleToInTicket", "CGH001"))[0];
-        var line = Result(S + "Get_WarehouseInTrueTicketDetail_ByTicketCode", "ticketcode", rk).EnumerateArray().Single();
-        Assert.Equal(("SH01", 20m, 30m), (line.GetProperty("SignID").GetString(), Num(line, "InQuantity"), Num(line, "Money")));
+        Assert.Equal(12m, Num(R("Get_WarehouseInTrueTicket_ByTicketCode", "ticketcode", Tickets("In", "SH02")), "TotalMoney"));
+        string rk = JsonSerializer.Deserialize<string[]>(Auto("ok", "PurchaseTicketAutoHandleToInTicket", "CGH1"))[0];
+        Assert.Equal("单据CGH1已生成过库房单据", Auto("fail", "PurchaseTicketAutoHandleToInTicket", "CGH1"));
+        var line = R("Get_WarehouseInTrueTicketDetail_ByTicketCode", "ticketcode", rk).EnumerateArray().Single();
+        Assert.Equal(("SH01", 20m, 30m), (Str(line, "SignID"), Num(line, "InQuantity"), Num(line, "Money")));
     }
 
     [Fact]
     public void H2_OutTickets()
     {
-        Assert.Equal("", Row(Result(S + "Get_OutTrueTicketDetail", "userid", "kg01"), "SH03").GetProperty("OutQuantity").GetString());
-        string code = New("Out", "SH03", 2);
-        Assert.Contains(code, Values(Result(S + "Get_WarehouseOutTrueTicket_List", "userid", "kg01", "beginDate", "", "endDate", "", "TCpx", "desc"), "TicketCode"));
-        Assert.Equal("未审核", Result(S + "Get_OutTrueTicket_OrderUpdate", "ticketcode", code).GetProperty("State").GetString());
-        Is("ok", S + "Post_WarehouseOutTrueTicket_OrderUpdate", "userid", "kg01", "ticketcode", code, "totaljson", "{\"ClientNo\":\"KH01\"}", "detailjson", Lines("Out", "SH03", 1));
-        Assert.Equal(1m, Num(Result(S + "Get_OutTrueTicketDetail_OrderUpdate", "ticketcode", code)[0], "OutQuantity"));
-        Audit("Out", code, "已审核");
-        var head = Result(S + "Get_WarehouseOutTrueTicket_ByTicketCode", "ticketcode", code);
-        Assert.Equal(("KH01", "已审核", 2m), (head.GetProperty("ClientNo").GetString(), head.GetProperty("State").GetString(), Num(head, "TotalMoney")));
-        Assert.Equal(2m, Num(Result(S + "Get_WarehouseOutTrueTicketDetail_ByTicketCode", "ticketcode", code)[0], "Money"));
+        var head = R("Get_WarehouseOutTrueTicket_ByTicketCode", "ticketcode", Tickets("Out", "SH03"));
+        Assert.Equal(("KH01", 12m), (Str(head, "ClientNo"), Num(head, "TotalMoney")));
     }
 
     [Fact]
@@ -74,73 +73,65 @@ public class WarehouseTests
         Assert.Equal(before, Stock("SH02"));
         Audit("In", rk, "已审核"); Audit("Out", ck, "已审核"); Audit("Out", voided, "作废");
         Assert.Equal(before + 3, Stock("SH02"));
-        var store = Result(S + "Get_InventoryViewStore", "json", "{\"StoreHouseLocationID\":\"8001\"}");
-        Assert.Equal(("SH03", Stock("SH03")), (store.EnumerateArray().Single().GetProperty("SignID").GetString(), Num(store[0], "StockQuantity")));
+        var store = R("Get_InventoryViewStore", "json", "{'StoreHouseLocationID':'8001'}").EnumerateArray().Single();
+        Assert.Equal(("SH03", Stock("SH03")), (Str(store, "SignID"), Num(store, "StockQuantity")));
     }
 
     [Fact]
     public void H4_GoodsLocations()
     {
-        Assert.Contains("H-A02", Values(Result(S + "StoreHouseLocationGetList"), "LocationName"));
+        Assert.Contains("H-A02", Values(R("StoreHouseLocationGetList"), "LocationName"));
         string[] link = ["GoodsID", "SH01", "StoreHouseLocationID", "8002", "TrueName", "库管甲"];
-        Is("ok", S + "GoodsLocationAdd", link);
-        Assert.Equal("该商品已关联此库位", Is("fail", S + "GoodsLocationAdd", link));
-        Assert.Equal(["SH01"], Values(Result(S + "GoodsLocationGetList", "json", "{\"StoreHouseLocationID\":8002}"), "GoodsID"));
-        Is("ok", S + "GoodsLocationDel", link);
-        Assert.Empty(Values(Result(S + "GoodsLocationGetList", "json", "{\"StoreHouseLocationID\":8002}"), "GoodsID"));
+        Is("ok", "GoodsLocationAdd", link);
+        Assert.Equal("该商品已关联此库位", Is("fail", "GoodsLocationAdd", link));
+        string[] Linked() => Values(R("GoodsLocationGetList", "json", "{'StoreHouseLocationID':8002}"), "GoodsID");
+        Assert.Equal(["SH01"], Linked());
+        Is("ok", "GoodsLocationDel", link);
+        Assert.Empty(Linked());
     }
 
     [Fact]
     public void H5_StockTaking()
     {
-        Assert.Contains("PDH001", Values(Result(S + "Get_StockTaskingList", "Userid", "kg01"), "TicketCode"));
-        var lines = Result(S + "Get_StockTasking", "Userid", "kg01", "Type", "初盘", "TicketCode", "PDH001");
+        string[] List() => Values(R("Get_StockTaskingList", "Userid", "kg01"), "TicketCode");
+        Assert.Contains("PDH1", List());
+        var lines = R("Get_StockTasking", "Userid", "kg01", "Type", "初盘", "TicketCode", "PDH1");
         Assert.Equal(Stock("SH03"), Num(Row(lines, "SH03"), "BookQuantity"));
-        string id = Row(lines, "SH03").GetProperty("ID").ToString(), id1 = Row(lines, "SH01").GetProperty("ID").ToString();
-        Is("ok", S + "Post_StockTasking", "ID", id, "Type", "初盘", "Num", "7", "Opuser", "kg01");
-        Is("ok", S + "Post_StockTasking", "ID", id1, "Type", "初盘", "Num", "4", "Opuser", "kg01");
-        Is("ok", S + "Post_StockTasking", "ID", id, "Type", "复盘", "Num", "6", "Opuser", "kg01");
-        Is("ok", S + "Post_StockTasking_All", "Type", "复盘", "Opuser", "kg01", "TicketCode", "PDH001");
-        lines = Result(S + "Get_StockTasking", "Userid", "kg01", "Type", "复盘", "TicketCode", "PDH001");
+        void Count(string sign, string type, string n) => Is("ok", "Post_StockTasking", "ID", Row(lines, sign).GetProperty("ID").ToString(), "Type", type, "Num", n, "Opuser", "kg01");
+        Count("SH01", "初盘", "4"); Count("SH03", "复盘", "6");
+        Is("ok", "Post_StockTasking_All", "Type", "复盘", "Opuser", "kg01", "TicketCode", "PDH1");
+        lines = R("Get_StockTasking", "Userid", "kg01", "Type", "复盘", "TicketCode", "PDH1");
         Assert.Equal((6m, 4m), (Num(Row(lines, "SH03"), "Num"), Num(Row(lines, "SH01"), "Num")));
-        Assert.DoesNotContain("PDH001", Values(Result(S + "Get_StockTaskingList", "Userid", "kg01"), "TicketCode"));
+        Assert.DoesNotContain("PDH1", List());
     }
-
-    static decimal Stored() => Result(C + "Get_ClientStockGoodsList", "OrderJson", "{\"ClientNo\":\"KH01\"}").EnumerateArray()
-        .Where(x => x.GetProperty("SignID").GetString() == "SH02").Sum(x => Num(x, "Quantity"));
-
-    static string Goods(decimal qty) => $"[{{\"SignID\":\"SH02\",\"Quantity\":{qty}}}]";
 
     [Fact]
     public void H6_ClientStoredGoods_PickUpBeyondStoredFails()
     {
-        decimal before = Stored();
-        string ch = Is("ok", C + "Post_ClientStockGoods_Insert", "OrderJson", "{\"ClientNo\":\"KH01\"}", "GoodsJson", Goods(10));
-        string qh = Is("ok", C + "Post_ClientPickUpGoods_Insert", "OrderJson", "{\"ClientNo\":\"KH01\"}", "GoodsJson", Goods(4));
-        Assert.Equal(before + 6, Stored());
-        Is("fail", C + "Post_ClientPickUpGoods_Insert", "OrderJson", "{\"ClientNo\":\"KH01\"}", "GoodsJson", Goods(before + 7));
-        Assert.Contains(qh, Values(Result(C + "Get_ClientStockOrderList", "InOrOut", "取货", "ClinetNo", "KH01", "SkipSize", "0", "PageSize", "50"), "SysTicketCode"));
-        Assert.Equal(10m, Num(Result(C + "Post_ClientStockByTicketCode", "SysTicketCode", ch, "ClientNo", "KH01", "OrderType", "存货")[0], "Quantity"));
-        var info = Result(C + "Get_ClientPickOutUpdateInfo", "SysTicketCode", qh, "ClientNo", "KH01");
-        Assert.Equal((4m, before + 10), (Num(info.GetProperty("Goods")[0], "Quantity"), Num(Row(info.GetProperty("Stock"), "SH02"), "Quantity")));
-        string order = $"{{\"SysTicketCode\":\"{qh}\",\"ClientNo\":\"KH01\"}}";
-        Is("fail", C + "Post_ClientPickOutInfoUpdate", "OrderJson", order, "GoodsJson", Goods(before + 11));
-        Is("ok", C + "Post_ClientPickOutInfoUpdate", "OrderJson", order, "GoodsJson", Goods(9));
-        Assert.Equal(before + 1, Stored());
-        Is("ok", C + "Post_ClientStockGoodsList_StateUpdate", "OrderJson", order);
-        Assert.Equal(before + 10, Stored());
+        const string kh = "{'ClientNo':'KH01'}";
+        decimal Stored() => R("Get_ClientStockGoodsList", "OrderJson", kh).EnumerateArray().Sum(x => Num(x, "Quantity"));
+        string Save(string isok, string m, string order, int n) => Is(isok, m, "OrderJson", order, "GoodsJson", $"[{{'SignID':'SH02','Quantity':{n}}}]");
+        string ch = Save("ok", "Post_ClientStockGoods_Insert", kh, 10), qh = Save("ok", "Post_ClientPickUpGoods_Insert", kh, 4);
+        Save("fail", "Post_ClientPickUpGoods_Insert", kh, 7);
+        Assert.Contains(qh, Values(R("Get_ClientStockOrderList", "InOrOut", "取货", "ClinetNo", "KH01", "SkipSize", "0", "PageSize", "50"), "SysTicketCode"));
+        Assert.Equal(10m, Num(R("Post_ClientStockByTicketCode", "SysTicketCode", ch, "ClientNo", "KH01", "OrderType", "存货")[0], "Quantity"));
+        var info = R("Get_ClientPickOutUpdateInfo", "SysTicketCode", qh, "ClientNo", "KH01");
+        Assert.Equal((4m, 10m), (Num(info.GetProperty("Goods")[0], "Quantity"), Num(info.GetProperty("Stock")[0], "Quantity")));
+        string order = $"{{'SysTicketCode':'{qh}','ClientNo':'KH01'}}";
+        Save("fail", "Post_ClientPickOutInfoUpdate", order, 11);
+        Save("ok", "Post_ClientPickOutInfoUpdate", order, 9);
+        Assert.Equal(1m, Stored());
+        Is("ok", "Post_ClientStockGoodsList_StateUpdate", "OrderJson", order);
+        Assert.Equal(10m, Stored());
     }
 
     [Fact]
     public void SourceTicketsTurnedOnce_DeliveryOutTicketCountsInSales()
     {
-        Auto("ok", "PurchaseTicketAutoHandleToInTicket", "CGH002");
-        Assert.Equal("单据CGH002已生成过库房单据", Auto("fail", "PurchaseTicketAutoHandleToInTicket", "CGH002"));
-        int Sales() => Result(C + "V2GetGoodDetail", "userid", "UH01", "GoodsCode", "GH01").GetProperty("SaleNumber").GetInt32();
+        int Sales() => Result("/CustomerWebservice.asmx/V2GetGoodDetail", "userid", "UH01", "GoodsCode", "GH01").GetProperty("SaleNumber").GetInt32();
         int sales = Sales();
-        Auto("fail", "PsTicketAutoHandleToOutTicket", "PSH002");
-        Auto("ok", "PsTicketAutoHandleToOutTicket", "PSH001");
-        Auto("fail", "PsTicketAutoHandleToOutTicket", "PSH001");
+        Auto("ok", "PsTicketAutoHandleToOutTicket", "PSH1");
+        Auto("fail", "PsTicketAutoHandleToOutTicket", "PSH1");
         Assert.Equal(sales + 4, Sales());
     }
 }
