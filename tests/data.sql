@@ -207,36 +207,24 @@ insert into StockTakingDetail (TicketCode, SignID) values ('PDH001', 'SH01'), ('
 
 -- ==== R ====
 delete from ChargeRecord; delete from ReturnGoodsTicket; delete from ReturnGoodsTicketDetail; delete from ClientPurchasingCycleRecord;
--- 销售Rxs1负责PSR001（只读），Rxs2负责测试会改动的PSR002（还款）、PSR003（退货）；KR02废弃，KR03欠款超额度，KR04主账号锁定，KR05超过采购周期未下单
-insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values ('Rxs1', '123456', '销售R1', '销售', 'C0001'), ('Rxs2', '123456', '销售R2', '销售', 'C0001');
-insert into UserArea (UserID, Area) values ('Rxs1', 'AR'), ('Rxs2', 'AR');
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, XsUserID, XsUserTrueName, State, OrderLimit, PurchasingCycle, AddDate) values
- ('KR01', '应收饭店', 'AR', 'C0001', 'Rxs1', '销售R1', '正常', 0, 0, '2026-11-01'), ('KR02', '废弃饭店', 'AR', 'C0001', 'Rxs1', '销售R1', '废弃', 0, 0, '2026-11-01'),
- ('KR03', '超额饭店', 'AR', 'C0001', 'Rxs1', '销售R1', '正常', 100, 0, '2026-11-01'), ('KR04', '锁定饭店', 'AR', 'C0001', 'Rxs1', '销售R1', '正常', 0, 0, '2026-11-01'),
- ('KR05', '周期饭店', 'AR', 'C0001', 'Rxs1', '销售R1', '正常', 0, 3, '2026-11-01');
-insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, IsLock) values ('UR01', 'KR01', '123456', '否'), ('UR04', 'KR04', '123456', '是');
-insert into WareHouseOrderTicket (TicketCode, ClientNo, ClientName, Area, State, AddDate, CustomerCode) values ('DDR005', 'KR05', '周期饭店', 'AR', '已处理', '2026-11-20 09:00:00', 'C0001');
-insert into WarehouseOutTicket (TicketCode, OrderTicketCode, ClientNo, ClientName, Area, TotalMoney, ServiceCharge, State, DeliveryDate, ConfirmDate, CustomerCode) values
- ('PSR001', 'DDR001', 'KR01', '应收饭店', 'AR', 75, 5, '已送达', '2026-12-01', '2026-12-01 10:00:00', 'C0001'),
- ('PSR002', 'DDR002', 'KR01', '应收饭店', 'AR', 100, 0, '已送达', '2026-12-02', '2026-12-02 10:00:00', 'C0001'),
- ('PSR003', 'DDR003', 'KR01', '应收饭店', 'AR', 35, 0, '已送达', '2026-12-03', '2026-12-03 10:00:00', 'C0001');
-insert into WarehouseOutTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Price, Quantity, TrueQuantity, Money) values
- ('PSR001', 'S01', 'G1001', '菠菜', '斤', 3.5, 10, 10, 35), ('PSR001', 'S04', 'G0003', '红富士苹果', '斤', 8, 5, 5, 40),
- ('PSR002', 'S02', 'G1001', '菠菜', '箱', 50, 2, 2, 100), ('PSR003', 'S01', 'G1001', '菠菜', '斤', 3.5, 10, 10, 35);
-insert into ClientCharge (TicketCode, ClientNo, ClientName, Area, XsUserID, Money, PaidMoney, CwqrState, AddDate, CustomerCode) values
- ('PSR001', 'KR01', '应收饭店', 'AR', 'Rxs1', 80, 30, '未确认', '2026-12-01 10:00:00', 'C0001'),
- ('PSR002', 'KR01', '应收饭店', 'AR', 'Rxs2', 100, 0, '未确认', '2026-12-02 10:00:00', 'C0001'),
- ('PSR003', 'KR01', '应收饭店', 'AR', 'Rxs2', 35, 0, '未确认', '2026-12-03 10:00:00', 'C0001'),
- ('PSR004', 'KR01', '应收饭店', 'AR', 'Rxs1', 60, 60, '已确认', '2026-12-04 10:00:00', 'C0001'),
- ('PSR005', 'KR03', '超额饭店', 'AR', 'Rxs1', 150, 0, '未确认', '2026-12-05 10:00:00', 'C0001');
-insert into ChargeRecord (TicketCode, ClientNo, TrueMoney, Accounttype, UserID, AddDate) values
- ('PSR001', 'KR01', 20, '现金', 'Rxs1', '2026-12-02 10:00:00'), ('PSR001', 'KR01', 10, '微信', 'Rxs1', '2026-12-02 11:00:00'),
- ('PSR004', 'KR01', 60, '现金', 'Rxs1', '2026-12-05 10:00:00');
-insert into ReturnGoodsTicket (TicketCode, PsTicketCode, ClientNo, ClientName, Area, XsUserID, State, TotalMoney, AddDate, ConfirmDate, CustomerCode) values
- ('THR001', 'PSR001', 'KR01', '应收饭店', 'AR', 'Rxs1', '已确认', 7, '2026-12-02 09:00:00', '2026-12-03 09:00:00', 'C0001');
-insert into ReturnGoodsTicketDetail (TicketCode, DetailID, SignID, GoodsName, DictContent, Price, Quantity, CgQuantity, PsQuantity, KgQuantity, ConQuantity)
- select 'THR001', ID, SignID, GoodsName, DictContent, Price, 2, 2, 2, 2, 2 from WarehouseOutTicketDetail where TicketCode='PSR001' and SignID='S01';
-
+-- 销售Rxs1的只读，Rxs2的PSR002（还款）、PSR003（退货）会改动；KR02废弃，KR03欠款超额度，KR04主账号锁定，KR05超过采购周期未下单
+insert into UserArea (UserID, Area) values ('Rxs1', 'AR');
+insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, State, OrderLimit, PurchasingCycle, AddDate) values ('KR01', '应收', 'AR', 'C0001', '正常', 0, 0, '2026-11-01'),
+ ('KR02', '废弃', 'AR', 'C0001', '废弃', 0, 0, '2026-11-01'), ('KR03', '超额', 'AR', 'C0001', '正常', 100, 0, '2026-11-01'),
+ ('KR04', '锁定', 'AR', 'C0001', '正常', 0, 0, '2026-11-01'), ('KR05', '周期', 'AR', 'C0001', '正常', 0, 3, '2026-11-01');
+insert into ClientAccountNo (AccountNo, ClientNo, IsLock) values ('UR04', 'KR04', '是');
+insert into WarehouseOutTicket (TicketCode, OrderTicketCode, ClientNo, State, DeliveryDate) values ('PSR003', 'DDR003', 'KR01', '已送达', '2026-12-03');
+insert into WarehouseOutTicketDetail (TicketCode, SignID, GoodsCode, Price, TrueQuantity) values
+ ('PSR001', 'S01', 'G1001', 3.5, 10), ('PSR001', 'S04', 'G0003', 8, 5), ('PSR003', 'S01', 'G1001', 3.5, 10);
+insert into ClientCharge (TicketCode, ClientNo, Area, XsUserID, Money, PaidMoney, CwqrState, AddDate) values
+ ('PSR001', 'KR01', 'AR', 'Rxs1', 80, 30, '未确认', '2026-12-01'), ('PSR002', 'KR01', 'AR', 'Rxs2', 100, 0, '未确认', '2026-12-02'),
+ ('PSR003', 'KR01', 'AR', 'Rxs2', 35, 0, '未确认', '2026-12-03'), ('PSR004', 'KR01', 'AR', 'Rxs1', 60, 60, '已确认', '2026-12-04'),
+ ('PSR005', 'KR03', 'AR', 'Rxs1', 150, 0, '未确认', '2026-12-05');
+insert into ChargeRecord (TicketCode, ClientNo, TrueMoney, Accounttype, UserID) values
+ ('PSR001', 'KR01', 20, '现金', 'Rxs1'), ('PSR001', 'KR01', 10, '微信', 'Rxs1'), ('PSR004', 'KR01', 60, '现金', 'Rxs1');
+insert into ReturnGoodsTicket (TicketCode, PsTicketCode, ClientNo, XsUserID, State) values ('THR001', 'PSR001', 'KR01', 'Rxs1', '已确认');
+insert into ReturnGoodsTicketDetail (TicketCode, DetailID, SignID, Price, Quantity, ConQuantity)
+ select 'THR001', ID, SignID, Price, 2, 2 from WarehouseOutTicketDetail where TicketCode='PSR001' and SignID='S01';
 
 -- ==== I ====
 delete from PhoneHomeBanner; delete from PhomeMainEditHtml; delete from PhomeMainEditHtmlReadlyTable; delete from PhoneHomeActivity;

@@ -885,13 +885,12 @@ create table ReturnGoodsTicketDetail (
 -- 配送明细的可退数量：送达数量减未作废退货（确认后按确认数量）
 create view V_CanReturnGoods as
 select o.ID as DetailID, o.TicketCode, o.SignID, o.GoodsName, o.DictContent, o.Price, o.TrueQuantity,
-       ifnull(sum(case when r.State<>'作废' then ifnull(d.ConQuantity, d.Quantity) end), 0) as ReturnQuantity,
-       o.TrueQuantity - ifnull(sum(case when r.State<>'作废' then ifnull(d.ConQuantity, d.Quantity) end), 0) as CanReturnQuantity
+       ifnull(sum(ifnull(d.ConQuantity, d.Quantity)), 0) as ReturnQuantity,
+       o.TrueQuantity - ifnull(sum(ifnull(d.ConQuantity, d.Quantity)), 0) as CanReturnQuantity
 from WarehouseOutTicketDetail o
 join WarehouseOutTicket t on t.TicketCode = o.TicketCode and t.State = '已送达'
-left join ReturnGoodsTicketDetail d on d.DetailID = o.ID
-left join ReturnGoodsTicket r on r.TicketCode = d.TicketCode
-group by o.ID, o.TicketCode, o.SignID, o.GoodsName, o.DictContent, o.Price, o.TrueQuantity;
+left join (ReturnGoodsTicketDetail d join ReturnGoodsTicket r on r.TicketCode = d.TicketCode and r.State <> '作废') on d.DetailID = o.ID
+group by o.ID;
 
 -- 超过采购周期未下单的商家：每天每个商家一行
 create table ClientPurchasingCycleRecord (

@@ -4,26 +4,26 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 
 namespace BLL
 {
     public partial class MysqlBLL : BaseBLL
     {
-        private const string ChargeColumns = "select c.TicketCode,c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.Money,c.PaidMoney,c.Money-c.PaidMoney as OweMoney,c.CwqrState,c.AddDate" + ChargeFrom;
+        private const string ChargeColumns = "select c.*,c.Money-c.PaidMoney as OweMoney" + ChargeFrom;
         private const string ChargeFrom = " from ClientCharge c join ClientInfo k on k.ClientNo=c.ClientNo where k.CustomerCode=@CustomerCode";
+
+        private string AnswerRows(string username, string password, string sql, Hashtable p)
+        {
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(sql, p)));
+        }
 
         /// <summary>欠款列表：Type 未还款/已还款；没有商家时为用户片区的；leaduser 负责销售（全部不限）</summary>
         public string Get_charged_byClienNo(string username, string password, string clientNo, string userid, string Type, string CurrentDate, string area, string leaduser)
         {
-            return Answer(username, password, md =>
-            {
-                Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode }, { "userid", userid } };
-                string sql = ChargeColumns + ChargeWhere(p, clientNo, Type, "", CurrentDate, area, leaduser, "")
-                    + (string.IsNullOrEmpty(clientNo) ? " and c.Area in (select Area from UserArea where UserID=@userid)" : "") + " order by c.AddDate,c.TicketCode";
-                md.result = Tools.ModelToJson(_CDAL.Query(sql, p));
-            });
+            Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode }, { "userid", userid } };
+            return AnswerRows(username, password, ChargeColumns + ChargeWhere(p, clientNo, Type, "", CurrentDate, area, leaduser, "")
+                + (string.IsNullOrEmpty(clientNo) ? " and c.Area in (select Area from UserArea where UserID=@userid)" : "") + " order by c.AddDate,c.TicketCode", p);
         }
 
         /// <summary>应收款分页：sortType 金额（欠款从多到少）或日期；PageRows 跳过的行数，PageSize 每页行数；答 Total 与 Rows</summary>
@@ -33,9 +33,9 @@ namespace BLL
             {
                 Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode }, { "skip", PageRows }, { "size", PageSize } };
                 string where = ChargeWhere(p, clientNo, Type, BeginDate, EndDate, area, leadUserID, cwqrState);
-                DataTable total = _CDAL.Query("select count(*) as Total, ifnull(sum(c.Money-c.PaidMoney),0) as OweMoney" + ChargeFrom + where, p);
-                DataTable rows = _CDAL.Query(ChargeColumns + where + (sortType == "金额" ? " order by OweMoney desc" : " order by c.AddDate desc") + ",c.TicketCode limit @skip,@size", p);
-                md.result = Tools.ModelToJson(new Dictionary<string, object> { { "Total", total.Rows[0]["Total"] }, { "OweMoney", total.Rows[0]["OweMoney"] }, { "Rows", rows } });
+                var r = Row(_CDAL.Query("select count(*) as Total, ifnull(sum(c.Money-c.PaidMoney),0) as OweMoney" + ChargeFrom + where, p).Rows[0]);
+                r["Rows"] = _CDAL.Query(ChargeColumns + where + (sortType == "金额" ? " order by OweMoney desc" : " order by c.AddDate desc") + ",c.TicketCode limit @skip,@size", p);
+                md.result = Tools.ModelToJson(r);
             });
         }
 
@@ -71,7 +71,7 @@ namespace BLL
                 Hashtable p = new Hashtable { { "TicketCode", TicketCode }, { "CustomerCode", _CustomerCode } };
                 DataTable dt = _CDAL.Query(ChargeColumns + " and c.TicketCode=@TicketCode", p);
                 if (dt.Rows.Count == 0) { Fail(md, "没有找到该应收款"); return; }
-                Dictionary<string, object> row = FirstRow(dt);
+                var row = Row(dt.Rows[0]);
                 row["Records"] = _CDAL.Query("select * from ChargeRecord where TicketCode=@TicketCode order by ID", p);
                 md.result = Tools.ModelToJson(row);
             });
@@ -80,11 +80,7 @@ namespace BLL
         /// <summary>应收款对应配送单的送达明细</summary>
         public string Get_charge_Detail_detail(string username, string password, string TicketCode)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select * from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
-                    new Hashtable { { "TicketCode", TicketCode } }));
-            });
+            return AnswerRows(username, password, "select * from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID", new Hashtable { { "TicketCode", TicketCode } });
         }
 
         public string Post_charge_insert(string username, string password, string TicketCode, string TrueMoney, string description, string Accounttype, string ClientNO, string UserID, string yhUserName)
@@ -122,23 +118,6 @@ namespace BLL
             if (list.Count == 0 || !_CDAL.CommonTranBathSqlPar(list)) Fail(md, "还款保存失败");
         }
 
-        private static void Fail(ReturnModel md, string msg)
-        {
-            md.isok = "fail";
-            md.msg = msg;
-        }
-
-        private static decimal Num(object v)
-        {
-            decimal d;
-            return decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? d : 0;
-        }
-
-        private static Dictionary<string, object> FirstRow(DataTable dt)
-        {
-            return dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]);
-        }
-
         /// <summary>作废还款，应收款重新欠这笔钱</summary>
         public string Post_charge_Discard(string username, string password, string ID, string userid)
         {
@@ -148,32 +127,25 @@ namespace BLL
                 DataTable dt = _CDAL.Query("select State from ChargeRecord where ID=@ID", p);
                 if (dt.Rows.Count == 0) { Fail(md, "没有找到该还款"); return; }
                 if ((string)dt.Rows[0]["State"] == "作废") { Fail(md, "该还款已作废"); return; }
-                if (!_CDAL.CommonTranBathSqlPar(new List<BathSqlModel> {
+                Tran(md, new List<BathSqlModel> {
                     new BathSqlModel { Sql = "update ClientCharge c join ChargeRecord r on r.TicketCode=c.TicketCode set c.PaidMoney=c.PaidMoney-r.TrueMoney where r.ID=@ID and r.State='正常'", Pars = p },
-                    new BathSqlModel { Sql = "update ChargeRecord set State='作废',DiscardUserID=@userid,DiscardDate=now() where ID=@ID", Pars = p } }))
-                    Fail(md, "作废失败");
+                    new BathSqlModel { Sql = "update ChargeRecord set State='作废',DiscardUserID=@userid,DiscardDate=now() where ID=@ID", Pars = p } }, "作废失败");
             });
         }
 
         /// <summary>按销售统计应收、已还、未还</summary>
         public string Get_charge_SinglePerson(string username, string password, string userid, string CustomerCode, string BeginDate, string EndDate)
         {
-            return Answer(username, password, md =>
-            {
-                Hashtable p = new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
-                md.result = Tools.ModelToJson(_CDAL.Query("select c.XsUserID,ifnull(u.TrueName,'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney from ClientCharge c join ClientInfo k on k.ClientNo=c.ClientNo left join SysUser u on u.UserID=c.XsUserID where k.CustomerCode=@CustomerCode"
-                    + Range(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID,u.TrueName order by c.XsUserID", p));
-            });
+            Hashtable p = new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
+            return AnswerRows(username, password, "select c.XsUserID,ifnull((select TrueName from SysUser where UserID=c.XsUserID),'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney"
+                + ChargeFrom + Range(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID order by c.XsUserID", p);
         }
 
         /// <summary>用户收到的钱，按账户类型（现金等）</summary>
         public string Get_AccountMoney(string username, string password, string userid)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select Accounttype,sum(TrueMoney) as Money from ChargeRecord where UserID=@UserID and State='正常' group by Accounttype order by Accounttype<>'现金',Accounttype",
-                    new Hashtable { { "UserID", userid } }));
-            });
+            return AnswerRows(username, password, "select Accounttype,sum(TrueMoney) as Money from ChargeRecord where UserID=@UserID and State='正常' group by Accounttype order by Accounttype<>'现金',Accounttype",
+                new Hashtable { { "UserID", userid } });
         }
 
         private const string ReturnColumns = "select t.* from ReturnGoodsTicket t where 1=1";
@@ -182,48 +154,42 @@ namespace BLL
         /// <summary>用户提交的退货单</summary>
         public string Get_ReturnGoods_ByUserid(string username, string password, string userid, string ver)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query(ReturnColumns + " and t.XsUserID=@userid order by t.AddDate desc,t.TicketCode desc", new Hashtable { { "userid", userid } }));
-            });
+            return AnswerRows(username, password, ReturnColumns + " and t.XsUserID=@userid order by t.AddDate desc,t.TicketCode desc", new Hashtable { { "userid", userid } });
         }
 
         public string Get_ReturnGoodsDetail_ByTicketCode(string username, string password, string ticketcode, string userid)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query(ReturnLineColumns + " and t.XsUserID=@userid order by d.ID", new Hashtable { { "TicketCode", ticketcode }, { "userid", userid } }));
-            });
+            return AnswerRows(username, password, ReturnLineColumns + " and t.XsUserID=@userid order by d.ID", new Hashtable { { "TicketCode", ticketcode }, { "userid", userid } });
         }
 
         /// <summary>配送单每行因退货减去的金额（确认数量×单价）</summary>
         public string Get_ReturnGoodsDetail_yh(string username, string password, string ticketcode)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select o.ID as DetailID,o.SignID,o.GoodsName,o.DictContent,o.Price,ifnull(sum(if(t.State='已确认',d.ConQuantity,0)),0) as ReturnQuantity,cast(ifnull(sum(if(t.State='已确认',d.ConQuantity*d.Price,0)),0) as decimal(18,2)) as yhMoney from WarehouseOutTicketDetail o left join ReturnGoodsTicketDetail d on d.DetailID=o.ID left join ReturnGoodsTicket t on t.TicketCode=d.TicketCode where o.TicketCode=@TicketCode group by o.ID,o.SignID,o.GoodsName,o.DictContent,o.Price order by o.ID",
-                    new Hashtable { { "TicketCode", ticketcode } }));
-            });
+            return AnswerRows(username, password, "select o.ID as DetailID,o.SignID,o.GoodsName,o.DictContent,o.Price,ifnull(sum(d.ConQuantity),0) as ReturnQuantity,cast(ifnull(sum(d.ConQuantity*d.Price),0) as decimal(18,2)) as yhMoney from WarehouseOutTicketDetail o left join (ReturnGoodsTicketDetail d join ReturnGoodsTicket t on t.TicketCode=d.TicketCode and t.State='已确认') on d.DetailID=o.ID where o.TicketCode=@TicketCode group by o.ID order by o.ID",
+                new Hashtable { { "TicketCode", ticketcode } });
         }
 
         /// <summary>还能退货的已送达配送单；QueryJson：ClientNo、Area、TicketCode、BeginDate、EndDate（送达日期）</summary>
         public string Get_PsReturnList(string username, string password, string QueryJson)
         {
+            return QueryList(username, password, QueryJson, "select t.* from WarehouseOutTicket t where t.State='已送达' and t.TicketCode in (select TicketCode from V_CanReturnGoods where CanReturnQuantity>0)",
+                "ConfirmDate", ",t.TicketCode", "ClientNo", "Area", "TicketCode");
+        }
+
+        /// <summary>QueryJson 的条件：cols 各列相等，BeginDate、EndDate 限定 t.date 的日期；按 date 倒序</summary>
+        private string QueryList(string username, string password, string QueryJson, string sql, string date, string order, params string[] cols)
+        {
             return Answer(username, password, md =>
             {
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
-                md.result = Tools.ModelToJson(_CDAL.Query("select t.* from WarehouseOutTicket t where t.State='已送达' and t.TicketCode in (select TicketCode from V_CanReturnGoods where CanReturnQuantity>0)"
-                    + Eq(p, "t.ClientNo", q["ClientNo"]) + Eq(p, "t.Area", q["Area"]) + Eq(p, "t.TicketCode", q["TicketCode"]) + Range(p, "t.ConfirmDate", Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"]))
-                    + " order by t.ConfirmDate desc,t.TicketCode", p));
+                md.result = Tools.ModelToJson(_CDAL.Query(sql + string.Concat(cols.Select(c => Eq(p, "t." + c, q[c])))
+                    + Range(p, "t." + date, Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"])) + " order by t." + date + " desc" + order, p));
             });
         }
 
         public string Get_CanReurntGoodsInfo(string username, string password, string psTicketCode)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select * from V_CanReturnGoods where TicketCode=@TicketCode order by DetailID", new Hashtable { { "TicketCode", psTicketCode } }));
-            });
+            return AnswerRows(username, password, "select * from V_CanReturnGoods where TicketCode=@TicketCode order by DetailID", new Hashtable { { "TicketCode", psTicketCode } });
         }
 
         /// <summary>销售提交退货：TotalJson {PsTicketCode, XsUserID, des}，DetailJson [{DetailID, Quantity}]，不超过可退数量</summary>
@@ -231,22 +197,20 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson);
-                Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(total["PsTicketCode"]) }, { "XsUserID", Convert.ToString(total["XsUserID"]) }, { "des", Convert.ToString(total["des"]) } };
-                Dictionary<string, object> can = _CDAL.Query("select DetailID,CanReturnQuantity from V_CanReturnGoods where TicketCode=@TicketCode", p).Rows.Cast<DataRow>()
+                Hashtable p = Pick(Tools.JsonToModel2Single<Hashtable>(TotalJson), "PsTicketCode", "XsUserID", "des");
+                var can = _CDAL.Query("select DetailID,CanReturnQuantity from V_CanReturnGoods where TicketCode=@PsTicketCode", p).Rows.Cast<DataRow>()
                     .ToDictionary(r => Convert.ToString(r[0]), r => r[1]);
-                List<Hashtable> lines = Tools.JsonToModel2<Hashtable>(DetailJson);
+                var lines = Tools.JsonToModel2<Hashtable>(DetailJson);
                 object max;
                 if (lines.Count == 0 || lines.Any(x => !can.TryGetValue(Convert.ToString(x["DetailID"]), out max) || Num(x["Quantity"]) <= 0 || Num(x["Quantity"]) > (decimal)max))
                 { Fail(md, "退货数量超过可退数量"); return; }
                 string code = NewTicketCode("TH");
                 p["code"] = code;
-                List<BathSqlModel> list = lines.Select(x => new BathSqlModel { Sql = "insert into ReturnGoodsTicketDetail (TicketCode,DetailID,SignID,GoodsName,DictContent,Price,Quantity) "
+                var list = lines.Select(x => new BathSqlModel { Sql = "insert into ReturnGoodsTicketDetail (TicketCode,DetailID,SignID,GoodsName,DictContent,Price,Quantity) "
                     + "select @code,ID,SignID,GoodsName,DictContent,Price,@Quantity from WarehouseOutTicketDetail where ID=@ID", Pars = new Hashtable { { "code", code }, { "ID", x["DetailID"] }, { "Quantity", Num(x["Quantity"]) } } }).ToList();
                 list.Add(new BathSqlModel { Sql = "insert into ReturnGoodsTicket (TicketCode,PsTicketCode,ClientNo,ClientName,Area,XsUserID,des,CustomerCode) "
-                    + "select @code,TicketCode,ClientNo,ClientName,Area,@XsUserID,@des,CustomerCode from WarehouseOutTicket where TicketCode=@TicketCode", Pars = p });
-                if (!_CDAL.CommonTranBathSqlPar(list)) { Fail(md, "退货单保存失败"); return; }
-                md.result = code;
+                    + "select @code,TicketCode,ClientNo,ClientName,Area,@XsUserID,@des,CustomerCode from WarehouseOutTicket where TicketCode=@PsTicketCode", Pars = p });
+                if (Tran(md, list, "退货单保存失败")) md.result = code;
             });
         }
 
@@ -255,61 +219,54 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable p = new Hashtable { { "TicketCode", Convert.ToString(Tools.JsonToModel2Single<Hashtable>(TotalJson)["TicketCode"]) } };
-                if (_CDAL.Execute("update ReturnGoodsTicket set State='作废' where TicketCode=@TicketCode and State='待接收'", p) == 0)
-                    Fail(md, "只能作废采购未接收的退货单");
+                Changed(md, _CDAL.Execute("update ReturnGoodsTicket set State='作废' where TicketCode=@TicketCode and State='待接收'",
+                    Pick(Tools.JsonToModel2Single<Hashtable>(TotalJson), "TicketCode")), "只能作废采购未接收的退货单");
             });
         }
 
         /// <summary>退货单列表；QueryJson：State、ClientNo、XsUserID、PsTicketCode、Area、BeginDate、EndDate</summary>
         public string Get_ReturnGoodsTicketList(string username, string password, string QueryJson)
         {
-            return Answer(username, password, md =>
-            {
-                Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
-                md.result = Tools.ModelToJson(_CDAL.Query(ReturnColumns + Eq(p, "t.State", q["State"]) + Eq(p, "t.ClientNo", q["ClientNo"]) + Eq(p, "t.XsUserID", q["XsUserID"])
-                    + Eq(p, "t.PsTicketCode", q["PsTicketCode"]) + Eq(p, "t.Area", q["Area"]) + Range(p, "t.AddDate", Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"]))
-                    + " order by t.AddDate desc,t.TicketCode desc", p));
-            });
+            return QueryList(username, password, QueryJson, ReturnColumns, "AddDate", ",t.TicketCode desc", "State", "ClientNo", "XsUserID", "PsTicketCode", "Area");
         }
 
         public string Get_ReturnGoodsTicketDetail(string username, string password, string TicketCode)
         {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query(ReturnLineColumns + " order by d.ID", new Hashtable { { "TicketCode", TicketCode } }));
-            });
+            return AnswerRows(username, password, ReturnLineColumns + " order by d.ID", new Hashtable { { "TicketCode", TicketCode } });
         }
 
         public string Post_CgJs_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson)
         {
-            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "待接收", "已接收", "CgQuantity", "CgUserID", null));
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, 0, null));
         }
 
         public string Post_Ps_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson, string DetailPic)
         {
-            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "已接收", "司机已收", "PsQuantity", "PsUserID", new Hashtable { { "PsPic", DetailPic ?? "" } }));
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, 1, DetailPic ?? ""));
         }
 
         public string Post_Kg_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson, string DetailPic)
         {
-            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "司机已收", "库管已收", "KgQuantity", "KgUserID", new Hashtable { { "KgPic", DetailPic ?? "" } }));
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, 2, DetailPic ?? ""));
         }
 
         /// <summary>采购确认最终数量，应收款减去确认数量×单价</summary>
         public string Post_CgCon_InsertReturnGoods(string username, string password, string TotalJson, string DetailJson)
         {
-            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, "库管已收", "已确认", "ConQuantity", "ConUserID", null));
+            return Answer(username, password, md => ReturnStep(md, TotalJson, DetailJson, 3, null));
         }
 
-        /// <summary>退货流程一步：TotalJson {TicketCode, UserID}，DetailJson [{ID, 本步数量列}]；只在上一步之后，数量不超过销售提交数量</summary>
-        private void ReturnStep(ReturnModel md, string TotalJson, string DetailJson, string fromState, string toState, string qtyColumn, string userColumn, Hashtable set)
+        private static readonly string[] ReturnStates = { "待接收", "已接收", "司机已收", "库管已收", "已确认" }, ReturnRoles = { "Cg", "Ps", "Kg", "Con" };
+
+        /// <summary>退货第step步：ReturnStates[step]到下一个；TotalJson {TicketCode, UserID}，DetailJson [{ID, 角色Quantity}]，不超过销售数量</summary>
+        private void ReturnStep(ReturnModel md, string TotalJson, string DetailJson, int step, string pic)
         {
-            Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson), p = new Hashtable { { "TicketCode", Convert.ToString(total["TicketCode"]) } };
+            string from = ReturnStates[step], role = ReturnRoles[step], qtyColumn = role + "Quantity";
+            Hashtable p = Pick(Tools.JsonToModel2Single<Hashtable>(TotalJson), "TicketCode", "UserID");
             DataTable t = _CDAL.Query("select State,PsTicketCode from ReturnGoodsTicket where TicketCode=@TicketCode", p);
             if (t.Rows.Count == 0) { Fail(md, "没有找到该退货单"); return; }
-            if ((string)t.Rows[0]["State"] != fromState) { Fail(md, "退货单当前为" + t.Rows[0]["State"] + "，须先" + fromState); return; }
-            Dictionary<string, decimal> lines = _CDAL.Query("select ID,Quantity from ReturnGoodsTicketDetail where TicketCode=@TicketCode", p).Rows.Cast<DataRow>()
+            if ((string)t.Rows[0]["State"] != from) { Fail(md, "退货单当前为" + t.Rows[0]["State"] + "，须先" + from); return; }
+            var lines = _CDAL.Query("select ID,Quantity from ReturnGoodsTicketDetail where TicketCode=@TicketCode", p).Rows.Cast<DataRow>()
                 .ToDictionary(r => Convert.ToString(r["ID"]), r => (decimal)r["Quantity"]);
             List<BathSqlModel> list = new List<BathSqlModel>();
             foreach (Hashtable x in Tools.JsonToModel2<Hashtable>(DetailJson))
@@ -318,21 +275,19 @@ namespace BLL
                 if (!lines.TryGetValue(Convert.ToString(x["ID"]), out max) || qty < 0 || qty > max) { Fail(md, "退货数量有误"); return; }
                 list.Add(_CDAL.CommonUpdate_ReturnBathSql("ReturnGoodsTicketDetail", new Hashtable { { qtyColumn, qty } }, new Hashtable { { "ID", x["ID"] }, { "TicketCode", p["TicketCode"] } }, ""));
             }
-            set = set ?? new Hashtable();
-            set["State"] = toState;
-            set[userColumn] = Convert.ToString(total["UserID"]);
-            list.Add(_CDAL.CommonUpdate_ReturnBathSql("ReturnGoodsTicket", set, new Hashtable { { "TicketCode", p["TicketCode"] }, { "State", fromState } }, ""));
-            if (toState == "已确认")
+            Hashtable set = new Hashtable { { "State", ReturnStates[step + 1] }, { role + "UserID", p["UserID"] } };
+            if (pic != null) set[role + "Pic"] = pic;
+            list.Add(_CDAL.CommonUpdate_ReturnBathSql("ReturnGoodsTicket", set, new Hashtable { { "TicketCode", p["TicketCode"] }, { "State", from } }, ""));
+            if (step == 3)
             {
                 p["PsTicketCode"] = t.Rows[0]["PsTicketCode"];
                 const string money = "(select ifnull(sum(ifnull(ConQuantity,0)*Price),0) from ReturnGoodsTicketDetail where TicketCode=@TicketCode)";
                 list.Add(new BathSqlModel { Sql = "update ReturnGoodsTicket set TotalMoney=" + money + ",ConfirmDate=now() where TicketCode=@TicketCode", Pars = p });
                 list.Add(new BathSqlModel { Sql = "update ClientCharge set Money=Money-" + money + " where TicketCode=@PsTicketCode", Pars = p });
             }
-            if (!_CDAL.CommonTranBathSqlPar(list)) Fail(md, "退货保存失败");
+            Tran(md, list, "退货保存失败");
         }
 
-        /// <summary>商家能否下单</summary>
         public string Get_Client_IsCanPutOrder(string username, string password, string ClientNo)
         {
             return Answer(username, password, md => OrderLimitAnswer(md, ClientNo, "0", true));
@@ -363,7 +318,7 @@ namespace BLL
                 Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode } };
                 _CDAL.Execute("insert ignore into ClientPurchasingCycleRecord (RecordDate,ClientNo,ClientName,Area,XsUserID,PurchasingCycle,LastOrderDate) "
                     + "select curdate(),c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.PurchasingCycle,max(o.AddDate) from ClientInfo c left join WareHouseOrderTicket o on o.ClientNo=c.ClientNo and o.State<>'作废' "
-                    + "where c.CustomerCode=@CustomerCode and c.State='正常' and c.PurchasingCycle>0 group by c.ClientNo,c.ClientName,c.Area,c.XsUserID,c.PurchasingCycle,c.AddDate "
+                    + "where c.CustomerCode=@CustomerCode and c.State='正常' and c.PurchasingCycle>0 group by c.ClientNo,c.AddDate "
                     + "having datediff(curdate(),ifnull(max(o.AddDate),c.AddDate))>c.PurchasingCycle", p);
                 md.result = Tools.ModelToJson(_CDAL.Query("select r.* from ClientPurchasingCycleRecord r join ClientInfo c on c.ClientNo=r.ClientNo where r.RecordDate=curdate() and c.CustomerCode=@CustomerCode order by r.ClientNo", p));
             });
