@@ -239,29 +239,24 @@ insert into ReturnGoodsTicketDetail (TicketCode, DetailID, SignID, GoodsName, Di
 
 
 -- ==== I ====
-delete from PhoneHomeBanner; delete from PhomeMainEditHtml; delete from PhomeMainEditHtmlReadlyTable; delete from PhoneHomeActivity;
-delete from PhomeModule; delete from ClientVisit; delete from UserLikeTable; delete from ClientNewGoodsApply;
-delete from ClientNewGoodsApplyDetail; delete from GoodsCompetitor; delete from NewGoodsApply; delete from NewGoodsApplyPicture;
--- 销售IU01管片区AI；商家KI01今天与10天前下单，KI02 40天前下单，KI03从未下单；UI01为KI01的账号
-insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values ('IU01', '123456', '销售I', '销售', 'C0001'), ('IU02', '123456', '销售I2', '销售', 'C0001');
+delete from PhoneHomeBanner; delete from PhomeMainEditHtml; delete from PhoneHomeActivity; delete from PhomeModule;
+delete from ClientVisit; delete from ClientNewGoodsApply;
+-- 销售IU01管片区AI；KI01今天与10天前下单，KI02 40天前，KI03从未下单
+insert into SysUser (UserID, UserPwd, TrueName, CustomerCode) values ('IU01', '1', '销售I', 'C0001');
 insert into UserArea (UserID, Area) values ('IU01', 'AI');
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, LongitudeAndLatitude, XsUserID, XsUserTrueName) values
- ('KI01', 'I活跃饭店', 'AI', 'C0001', '120.10,30.20', 'IU01', '销售I'), ('KI02', 'I久未订货饭店', 'AI', 'C0001', '120.30,30.40', 'IU01', '销售I'),
- ('KI03', 'I新饭店', 'AI', 'C0001', '', 'IU01', '销售I');
-insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword) values ('UI01', 'KI01', '123456');
+insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, LongitudeAndLatitude, XsUserID) values
+ ('KI01', 'I1', 'AI', 'C0001', '1,1', 'IU01'), ('KI02', 'I2', 'AI', 'C0001', '1,2', 'IU01'), ('KI03', 'I3', 'AI', 'C0001', '', 'IU01');
+insert into ClientAccountNo (AccountNo, ClientNo) values ('UI01', 'KI01');
 insert into GoodsPrice (SignID, Area, Price) values ('S01', 'AI', 3.5), ('S02', 'AI', 30), ('S03', 'AI', 2), ('S04', 'AI', 8), ('S06', 'AI', 15);
-insert into WareHouseOrderTicket (TicketCode, ClientNo, ClientName, AccountNo, Area, TotalMoney, State, AddDate, CustomerCode) values
- ('DDI001', 'KI01', 'I活跃饭店', 'UI01', 'AI', 15, '未审核', now(), 'C0001'),
- ('DDI002', 'KI01', 'I活跃饭店', 'UI01', 'AI', 14, '已处理', now() - interval 10 day, 'C0001'),
- ('DDI003', 'KI02', 'I久未订货饭店', '', 'AI', 3.5, '已处理', now() - interval 40 day, 'C0001');
-insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Price, Quantity, Money) values
- ('DDI001', 'S01', 'G1001', '菠菜', '斤', 3.5, 2, 7), ('DDI001', 'S04', 'G0003', '红富士苹果', '斤', 8, 1, 8),
- ('DDI002', 'S01', 'G1001', '菠菜', '斤', 3.5, 4, 14), ('DDI003', 'S01', 'G1001', '菠菜', '斤', 3.5, 1, 3.5);
-insert into PhoneHomeBanner (CustomerCode, ImgUrl, LinkUrl, Sort) values ('C0001', 'i-b2.png', '', 2), ('C0001', 'i-b1.png', '/i', 1);
-insert into PhomeMainEditHtml (ID, CustomerCode, Title, Content) values (901, 'C0001', 'I春节放假通知', '<p>放假</p>');
+insert into WareHouseOrderTicket (TicketCode, ClientNo, Area, AddDate, CustomerCode) values ('DDI001', 'KI01', 'AI', now(), 'C0001'),
+ ('DDI002', 'KI01', 'AI', now() - interval 10 day, 'C0001'), ('DDI003', 'KI02', 'AI', now() - interval 40 day, 'C0001');
+insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, Quantity, Money) values
+ ('DDI001', 'S01', 'G1001', 2, 7), ('DDI001', 'S04', 'G0003', 1, 8), ('DDI002', 'S01', 'G1001', 4, 14), ('DDI003', 'S01', 'G1001', 1, 3.5);
+insert into PhoneHomeBanner (CustomerCode, ImgUrl, Sort) values ('C0001', 'i-b2.png', 2), ('C0001', 'i-b1.png', 1);
+insert into PhomeMainEditHtml (ID, CustomerCode, Content) values (901, 'C0001', '放假');
 insert into PhoneHomeActivity (CustomerCode, ActivityTheme, SignID, Sort) values
  ('C0001', 'I特价', 'S04', 1), ('C0001', 'I特价', 'S01', 2), ('C0001', 'I特价', 'S06', 3), ('C0001', 'I特价', 'S03', 4), ('C0001', 'I新品', 'S02', 1);
-insert into PhomeModule (CustomerCode, ModuleNo, ModuleJson) values ('C0001', 'IM01', '{"blocks":[{"ConSystemType":"二级分类","ConValueID":"C01"}]}');
+insert into PhomeModule (CustomerCode, ModuleNo, ModuleJson) values ('C0001', 'IM01', '{"b":"C01"}');
 
 
 -- ==== W ====

@@ -908,7 +908,7 @@ create table ClientPurchasingCycleRecord (
 
 
 -- ==== I 首页与统计 ====
--- 首页轮播图、公告及阅读登记（每个账号每条公告一行）
+-- 首页轮播图、公告及阅读登记
 create table PhoneHomeBanner (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,
@@ -934,7 +934,6 @@ create table PhomeMainEditHtmlReadlyTable (
   unique key (MainEditID, Userid)
 );
 
--- 首页活动主题的商品
 create table PhoneHomeActivity (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,
@@ -943,7 +942,7 @@ create table PhoneHomeActivity (
   Sort int not null default 0
 );
 
--- 商家端首页模板：ModuleJson 模板内容
+-- 商家端首页模板
 create table PhomeModule (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,
@@ -966,7 +965,7 @@ create table ClientVisit (
   VisitDate datetime not null default current_timestamp
 );
 
--- 意见建议：每个用户每种类型一行
+-- 意见建议
 create table UserLikeTable (
   ID int auto_increment primary key,
   UserType varchar(20) not null,
@@ -978,7 +977,7 @@ create table UserLikeTable (
   unique key (UserType, Userid, LikeType)
 );
 
--- 商家新品需求：State 未处理/已处理；员工的处理意见在明细
+-- 商家新品需求：State 未处理/已处理；员工的意见在明细
 create table ClientNewGoodsApply (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,
@@ -1001,7 +1000,7 @@ create table ClientNewGoodsApplyDetail (
   AddDate datetime not null default current_timestamp
 );
 
--- 竞争者（市场）价格
+-- 市场价格
 create table GoodsCompetitor (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,

@@ -18,7 +18,7 @@ namespace BLL
             return new MysqlBLL().Get_UserLikeTable(username, password, UserType, Userid, LikeType);
         }
 
-        /// <summary>本公司启用的公告，IsRead 是/否 为该账号是否读过</summary>
+        /// <summary>启用的公告；IsRead 是/否：该账号读过</summary>
         public string Get_HomeNotice(string username, string password, string Userid)
         {
             return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select n.ID,n.Title,n.Content,n.AddDate,if(r.ID is null,'否','是') as IsRead from PhomeMainEditHtml n"
@@ -26,18 +26,18 @@ namespace BLL
                 new Hashtable { { "Userid", Userid }, { "CustomerCode", _CustomerCode } })));
         }
 
-        /// <summary>阅读登记：每个账号每条公告只记一次</summary>
+        /// <summary>每个账号每条公告只记一次</summary>
         public string PhomeMainEditHtmlReadlyTable_insert(string username, string password, string Userid, string MainEditID)
         {
             return Answer(username, password, md => Changed(md, _CDAL.Execute("insert into PhomeMainEditHtmlReadlyTable (MainEditID,Userid) select ID,@Userid from PhomeMainEditHtml where ID=@MainEditID"
                 + " on duplicate key update ReadDate=ReadDate", new Hashtable { { "Userid", Userid }, { "MainEditID", MainEditID } }), "没有该公告"));
         }
 
-        /// <summary>每个活动主题连同它的货物：[{ActivityTheme, Goods:[...]}]</summary>
+        /// <summary>[{ActivityTheme, Goods:[...]}]</summary>
         public string Get_Phome_List_Batch(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(MysqlBLL.RowDicts(ThemeGoods(userid, "", int.MaxValue)).GroupBy(r => r["ActivityTheme"])
-                .Select(g => new Dictionary<string, object> { { "ActivityTheme", g.Key }, { "Goods", g.ToList() } }).ToList()));
+            return Answer(username, password, md => md.result = Tools.ModelToJson(ThemeGoods(userid, "", int.MaxValue).Rows.Cast<DataRow>().GroupBy(r => r["ActivityTheme"])
+                .Select(g => new Dictionary<string, object> { { "ActivityTheme", g.Key }, { "Goods", g.Select(Row) } }).ToList()));
         }
 
         public string Get_PhoneHome_List(string username, string password, string userid, string ActivityTheme, int Number)
@@ -45,33 +45,32 @@ namespace BLL
             return Answer(username, password, md => md.result = Tools.ModelToJson(ThemeGoods(userid, ActivityTheme, Number)));
         }
 
-        /// <summary>商家新品需求（ClientNo Userid Type GoodsName Content PicUrl）</summary>
         public string ClientNewGoodsApply_Upload(string username, string password, string jsonData)
         {
             return Answer(username, password, md => Changed(md, _CDAL.Execute("insert into ClientNewGoodsApply (CustomerCode,ClientNo,ClientName,Userid,Type,GoodsName,Content,PicUrl)"
                 + " select CustomerCode,ClientNo,ClientName,@Userid,@Type,@GoodsName,@Content,@PicUrl from ClientInfo where ClientNo=@ClientNo",
-                MysqlBLL.JsonFields(Tools.JsonToModel2Single<Hashtable>(jsonData), "ClientNo", "Userid", "Type", "GoodsName", "Content", "PicUrl")), "商家不存在"));
+                Pick(Tools.JsonToModel2Single<Hashtable>(jsonData), "ClientNo", "Userid", "Type", "GoodsName", "Content", "PicUrl")), "商家不存在"));
         }
 
         public string ClientNewGoodsApply_Get(string username, string password, string CustomerCode, string ClientNo, string Userid, string Type)
         {
-            return Answer(username, password, md => md.result = new MysqlBLL().ClientApplies(CustomerCode, "a.ClientNo=@ClientNo and (@Userid='' or a.Userid=@Userid) and (@Type='' or a.Type=@Type)",
-                new Hashtable { { "ClientNo", ClientNo }, { "Userid", Userid }, { "Type", Type } }));
+            return Answer(username, password, md => md.result = new MysqlBLL().ClientApplies("a.ClientNo=@ClientNo and (@Userid='' or a.Userid=@Userid) and (@Type='' or a.Type=@Type)",
+                new Hashtable { { "CustomerCode", CustomerCode }, { "ClientNo", ClientNo }, { "Userid", Userid }, { "Type", Type } }));
         }
 
-        /// <summary>该账号公司的模板，结果为保存的模板JSON</summary>
+        /// <summary>结果为该账号公司的模板JSON</summary>
         public string Get_PhomeModuleJson(string username, string password, string AccountNo, string ModuleNo)
         {
             return Answer(username, password, md =>
             {
                 DataTable dt = _CDAL.Query("select m.ModuleJson from PhomeModule m join ClientInfo c on c.CustomerCode=m.CustomerCode join ClientAccountNo a on a.ClientNo=c.ClientNo"
                     + " where a.AccountNo=@AccountNo and m.ModuleNo=@ModuleNo order by m.ID desc limit 1", new Hashtable { { "AccountNo", AccountNo }, { "ModuleNo", ModuleNo } });
-                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有该模板"; return; }
-                md.result = DataHelper.ToStringNew(dt.Rows[0]["ModuleJson"]);
+                if (dt.Rows.Count == 0) Fail(md, "没有该模板");
+                else md.result = DataHelper.ToStringNew(dt.Rows[0]["ModuleJson"]);
             });
         }
 
-        /// <summary>模板块的货物，pageRows为第几页（从1起），pageSize为每页行数；CagegoryID不为空时只要该二级类</summary>
+        /// <summary>pageRows为第几页（从1起）；CagegoryID为二级类（空为不限）</summary>
         public string Get_ModuleHomeGoods_List(string username, string password, string userid, string ConSystemType, string ConValueID, int pageRows, int pageSize, string CagegoryID)
         {
             return Answer(username, password, md => md.result = Tools.ModelToJson(ModuleGoods(md, "select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,p.Price,c.CagegoryID,c.CategoryName",
@@ -85,7 +84,7 @@ namespace BLL
                 " order by c.CagegoryID", new Hashtable())));
         }
 
-        /// <summary>账号片区内有价格的启用货物，按活动主题（空为全部）取前number个</summary>
+        /// <summary>片区内有价格的启用货物，主题空为全部</summary>
         private DataTable ThemeGoods(string userid, string theme, int number)
         {
             return _CDAL.Query("select a.ActivityTheme,g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,p.Price from PhoneHomeActivity a join Goods g on g.SignID=a.SignID and g.IsEnable='是'"
@@ -93,7 +92,7 @@ namespace BLL
                 new Hashtable { { "Area", GetClientArea(userid, _CustomerCode) }, { "CustomerCode", _CustomerCode }, { "Theme", theme }, { "Number", number } });
         }
 
-        /// <summary>模板块的条件：ConValueID是一级、二级、三级分类ID或标签名（LabRelateInfo，货物或二级类的标签）</summary>
+        /// <summary>ConValueID：分类ID或标签名（货物或二级类的标签）</summary>
         private static readonly Dictionary<string, string> ModuleCond = new Dictionary<string, string>
         {
             { "一级分类", "c.ParentCagegoryID=@ConValueID" }, { "二级分类", "c.CagegoryID=@ConValueID" }, { "三级分类", "t.ThirdCagegoryID=@ConValueID" },
@@ -101,11 +100,11 @@ namespace BLL
                 + " and (l.RelateMod='GoodsCode' and l.RelateID=g.GoodsCode or l.RelateMod='GoodsCagegoryID' and l.RelateID=c.CagegoryID))" }
         };
 
-        /// <summary>模板块在账号片区内有价格的启用货物；ConSystemType不认识时fail</summary>
+        /// <summary>片区内有价格的启用货物；类型不认识时fail</summary>
         private DataTable ModuleGoods(ReturnModel md, string select, string userid, string ConSystemType, string ConValueID, string tail, Hashtable pars)
         {
             string cond;
-            if (!ModuleCond.TryGetValue(ConSystemType ?? "", out cond)) { md.isok = "fail"; md.msg = "模板类型有误"; return new DataTable(); }
+            if (!ModuleCond.TryGetValue(ConSystemType ?? "", out cond)) { Fail(md, "模板类型有误"); return new DataTable(); }
             pars["Area"] = GetClientArea(userid, _CustomerCode);
             pars["ConValueID"] = ConValueID;
             pars["CustomerCode"] = _CustomerCode;
