@@ -150,34 +150,19 @@ insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, GoodsName
 
 -- ==== E ====
 delete from Supplier; delete from SupplierAddress; delete from PurchaseApply; delete from PurchaseApplyDetail; delete from DeliveryLine; delete from DeliveryLineArea;
-insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values
- ('cgE1', '123456', '采购E1', '采购', 'C0001'), ('cgE2', '123456', '采购E2', '采购', 'C0001'), ('cgE3', '123456', '采购E3', '采购', 'C0001');
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode) values ('KE01', '东线饭店E', 'AE', 'C0001'), ('KE02', '西线饭店E', 'AE2', 'C0001');
-insert into Goods (SignID, GoodsCode, GoodsName, DictContent, CustomerCode) values
- ('SE01', 'GE01', '测试白菜E', '斤', 'C0001'), ('SE02', 'GE01', '测试白菜E', '箱', 'C0001'), ('SE03', 'GE02', '测试土豆E', '斤', 'C0001');
-insert into GoodsPrice (SignID, Area, Price) values ('SE01', 'AE', 4), ('SE02', 'AE', 40), ('SE03', 'AE', 3);
-insert into Supplier (CustomerCode, SupplierCode, SupplierName) values ('C0001', 'GYSE1', '供应商E1'), ('C0002', 'GYSE1', '二号的供应商E1');
-insert into SupplierAddress (CustomerCode, SupplierCode, GoodsAddress) values ('C0001', 'GYSE1', '东门市场E');
-insert into DeliveryLine (ID, LineName, CustomerCode) values (1, 'E线东', 'C0001'), (2, 'E线西', 'C0001');
-insert into DeliveryLineArea (LineID, Area) values (1, 'AE'), (1, 'AE3'), (2, 'AE2');
--- CGE001今天(E1 E3 E8)，CGE002今天(规则)，CGE003/CGE005过去(E6 E7)，CGE004过去(E2)
-insert into PurchaseTicket (TicketCode, PurchaseDate, TotalQuantity, CustomerCode) values
- ('CGE001', curdate(), 15, 'C0001'), ('CGE002', curdate(), 5, 'C0001'), ('CGE003', '2020-01-02', 19, 'C0001'),
- ('CGE004', '2020-02-01', 4, 'C0001'), ('CGE005', '2020-01-03', 4, 'C0001');
-insert into PurchaseDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Quantity, BuyerUserID, BuyerName, SupplierCode, SupplierName, Price, BuyQuantity) values
- ('CGE001', 'SE01', 'GE01', '测试白菜E', '斤', 10, '', '', '', '', null, null), ('CGE001', 'SE02', 'GE01', '测试白菜E', '箱', 5, '', '', '', '', null, null),
- ('CGE002', 'SE01', 'GE01', '测试白菜E', '斤', 3, '', '', '', '', null, null), ('CGE002', 'SE03', 'GE02', '测试土豆E', '斤', 2, '', '', '', '', null, null),
- ('CGE003', 'SE01', 'GE01', '测试白菜E', '斤', 12, 'cgE3', '采购E3', 'GYSE1', '供应商E1', 2.5, 12), ('CGE003', 'SE03', 'GE02', '测试土豆E', '斤', 7, 'cgE3', '采购E3', 'GYSE1', '供应商E1', 1.8, 7),
- ('CGE004', 'SE01', 'GE01', '测试白菜E', '斤', 4, '', '', '', '', null, null),
- ('CGE005', 'SE01', 'GE01', '测试白菜E', '斤', 4, 'cgE3', '采购E3', 'GYSE1', '供应商E1', 2.6, 4);
-insert into WarehouseOutTicket (TicketCode, OrderTicketCode, PurchaseTicketCode, ClientNo, ClientName, Area, DeliveryDate, CustomerCode) values
- ('PSE001', 'DDE001', 'CGE001', 'KE01', '东线饭店E', 'AE', curdate(), 'C0001'), ('PSE002', 'DDE002', 'CGE001', 'KE02', '西线饭店E', 'AE2', curdate(), 'C0001'),
- ('PSE003', 'DDE003', 'CGE003', 'KE01', '东线饭店E', 'AE', '2020-01-02', 'C0001'), ('PSE004', 'DDE004', 'CGE003', 'KE02', '西线饭店E', 'AE2', '2020-01-02', 'C0001');
-insert into WarehouseOutTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Quantity, TrueQuantity) values
- ('PSE001', 'SE01', 'GE01', '测试白菜E', '斤', 6, null), ('PSE001', 'SE02', 'GE01', '测试白菜E', '箱', 5, null), ('PSE002', 'SE01', 'GE01', '测试白菜E', '斤', 4, null),
- ('PSE003', 'SE01', 'GE01', '测试白菜E', '斤', 6, 5), ('PSE004', 'SE01', 'GE01', '测试白菜E', '斤', 6, 6), ('PSE004', 'SE02', 'GE01', '测试白菜E', '箱', 1, 1);
-insert into PurchaseApply (TicketCode, ApplyUserID, ApplyUserName, State, CustomerCode) values ('SQE001', 'cgE1', '采购E1', '已处理', 'C0001');
-insert into PurchaseApplyDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Quantity) values ('SQE001', 'SE01', 'GE01', '测试白菜E', '斤', 5);
+insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values ('cgE1','','采购E1','采购','C0001');
+insert into Goods (SignID, GoodsCode, GoodsName) values ('SE1','GE1',''),('SE2','GE1',''),('SE3','GE2','');
+insert into Supplier (CustomerCode, SupplierCode, SupplierName) values ('C0001','GS1','E1'),('C0002','GS1','二号的E1');
+insert into DeliveryLine (ID, LineName, CustomerCode) values (1,'E线东','C0001'),(2,'E线西','C0001');
+insert into DeliveryLineArea (LineID, Area) values (1,'AE'),(2,'AE2');
+insert into PurchaseApply (TicketCode, State) values ('SQE1','已处理');
+insert into PurchaseTicket (TicketCode, PurchaseDate) values ('CE1',curdate()),('CE2',curdate()),('CE3','2020-01-02'),('CE4','2020-01-03');
+insert into PurchaseDetail (TicketCode, SignID, GoodsCode, GoodsName, Quantity, Price, BuyQuantity) values
+ ('CE1','SE1','GE1','',10,null,null),('CE1','SE2','GE1','',5,null,null),('CE2','SE1','GE1','',3,null,null),('CE2','SE3','GE2','',2,null,null),('CE3','SE1','GE1','白菜E',12,2.5,12),('CE3','SE3','GE2','',7,1.8,7),('CE4','SE1','GE1','白菜E',4,2.6,4);
+insert into WarehouseOutTicket (TicketCode, OrderTicketCode, PurchaseTicketCode, ClientNo, Area, DeliveryDate) values
+ ('PE1','','CE1','KE1','AE',curdate()),('PE2','','CE1','KE2','AE2',curdate()),('PE3','','','','','2020-01-02');
+insert into WarehouseOutTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, Quantity, TrueQuantity) values
+ ('PE1','SE1','GE1','',6,null),('PE1','SE2','GE1','',5,null),('PE2','SE1','GE1','',4,null),('PE3','SE1','GE1','白菜E',0,5),('PE3','SE2','GE1','白菜E',0,6);
 
 
 -- ==== H ====

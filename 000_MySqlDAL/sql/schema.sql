@@ -647,7 +647,6 @@ alter table WarehouseOutTicketDetail add column CkPerson varchar(50) not null de
 
 
 -- ==== E 采购 ====
--- 供应商：公司内SupplierCode唯一
 create table Supplier (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,

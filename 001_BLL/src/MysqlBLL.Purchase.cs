@@ -1,9 +1,7 @@
 using MySqlDAL;
 using MySqlDAL.CommonModel;
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 
 namespace BLL
@@ -33,11 +31,10 @@ namespace BLL
                 new Hashtable { { "userid", userid }, { "type", CgType }, { "GoodsAddress", GoodsAddress }, { "SupplierName", SupperName ?? "" } });
         }
 
-        /// <summary>入库确认：记录提货实收数量</summary>
         public string Post_GetGoods_update(string username, string password, string ID, string TrueQuantity, string ConfirmPerson)
         {
-            return Answer(username, password, md => CgExec(md, "update PurchaseDetail set TrueQuantity=@TrueQuantity, ConfirmPerson=@ConfirmPerson, ConfirmDate=now() where ID=@ID",
-                new Hashtable { { "ID", ID }, { "TrueQuantity", TrueQuantity }, { "ConfirmPerson", ConfirmPerson } }, "没有找到该采购明细"));
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update PurchaseDetail set TrueQuantity=@TrueQuantity, ConfirmPerson=@ConfirmPerson, ConfirmDate=now() where ID=@ID",
+                new Hashtable { { "ID", ID }, { "TrueQuantity", TrueQuantity }, { "ConfirmPerson", ConfirmPerson } }), "没有找到该采购明细"));
         }
 
         /// <summary>采购员的明细：type为已采购时已填价格的，否则未采购的</summary>
@@ -62,7 +59,7 @@ namespace BLL
         public string Get_Supplier_Address(string username, string password, string userid)
         {
             return CgList(username, password, "select a.ID, a.SupplierCode, s.SupplierName, a.GoodsAddress from SupplierAddress a join Supplier s on s.CustomerCode=a.CustomerCode and s.SupplierCode=a.SupplierCode"
-                + " where a.CustomerCode=@CustomerCode order by a.SupplierCode, a.ID", new Hashtable { { "CustomerCode", _CustomerCode } });
+                + " where a.CustomerCode=@CustomerCode order by a.SupplierCode, a.ID", CgCo);
         }
 
         /// <summary>采购单（ID为采购单号）的明细，带单据总数量</summary>
@@ -77,30 +74,26 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable ht = Tools.JsonToModel2Single<Hashtable>(jsondata);
-                Hashtable row = CgPick(ht, "SignID", "GoodsCode", "GoodsName", "DictContent", "Quantity", "BuyerUserID", "BuyerName", "SupplierCode", "SupplierName", "GoodsAddress", "Price", "BuyQuantity");
+                Hashtable row = CgHas(ht, "SignID", "GoodsCode", "GoodsName", "DictContent", "Quantity", "BuyerUserID", "BuyerName", "SupplierCode", "SupplierName", "GoodsAddress", "Price", "BuyQuantity");
                 string id = CgStr(ht, "ID");
                 bool isNew = id == "" || id == "0";
-                DataTable dt = isNew ? _CDAL.Query("select TicketCode from PurchaseTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", CgStr(ht, "TicketCode") } })
-                    : _CDAL.Query("select TicketCode from PurchaseDetail where ID=@ID", new Hashtable { { "ID", id } });
-                if (dt.Rows.Count == 0)
-                {
-                    md.isok = "fail"; md.msg = "没有找到该采购单或明细"; return;
-                }
+                var dt = _CDAL.Query("select TicketCode from " + (isNew ? "PurchaseTicket where TicketCode=@TicketCode" : "PurchaseDetail where ID=@ID"),
+                    new Hashtable { { "TicketCode", CgStr(ht, "TicketCode") }, { "ID", id } });
+                if (dt.Rows.Count == 0) { Fail(md, "没有找到该采购单或明细"); return; }
                 string code = dt.Rows[0]["TicketCode"].ToString();
                 row["TicketCode"] = code;
-                CgTran(md, new List<BathSqlModel> { isNew ? _CDAL.CommonInsert_ReturnBathSql("PurchaseDetail", row, "")
+                Tran(md, new List<BathSqlModel> { isNew ? _CDAL.CommonInsert_ReturnBathSql("PurchaseDetail", row, "")
                     : _CDAL.CommonUpdate_ReturnBathSql("PurchaseDetail", row, new Hashtable { { "ID", id } }, ""), CgTicketTotal(code) }, "采购明细保存失败");
             });
         }
 
         public string Post_PurchaseDetail_DeleteById(string username, string password, string ID, string TicketCode, string Quantity)
         {
-            return Answer(username, password, md => CgTran(md, new List<BathSqlModel> {
+            return Answer(username, password, md => Tran(md, new List<BathSqlModel> {
                 new BathSqlModel { Sql = "delete from PurchaseDetail where ID=@ID and TicketCode=@TicketCode", Pars = new Hashtable { { "ID", ID }, { "TicketCode", TicketCode } } },
                 CgTicketTotal(TicketCode) }, "删除采购明细失败"));
         }
 
-        /// <summary>还没有供应商的明细（未分配或已分配给userid）</summary>
         public string Get_PurchaseList_NoSupplier(string username, string password, string userid)
         {
             return CgList(username, password, "select * from PurchaseDetail where SupplierCode='' and BuyerUserID in ('',@userid) order by ID", new Hashtable { { "userid", userid } });
@@ -109,7 +102,7 @@ namespace BLL
         /// <summary>json为明细ID列表[{"ID":1}]：填供应商、提货地址，调用者为采购员</summary>
         public string Post_PurchaseWorkListUpload(string username, string password, string json, string SupplierName, string SupplierCode, string GoodsAddress, string userid)
         {
-            return Answer(username, password, md => CgTran(md, Tools.JsonToModel2<Hashtable>(json).Select(x => new BathSqlModel
+            return Answer(username, password, md => Tran(md, Tools.JsonToModel2<Hashtable>(json).Select(x => new BathSqlModel
             {
                 Sql = "update PurchaseDetail set SupplierCode=@SupplierCode, SupplierName=@SupplierName, GoodsAddress=@GoodsAddress, BuyerUserID=@UserID,"
                     + " BuyerName=(select TrueName from SysUser where UserID=@UserID) where ID=@ID",
@@ -119,48 +112,39 @@ namespace BLL
 
         public string Get_PurchaseWorker_Speed(string username, string password, string userid)
         {
-            return Answer(username, password, md =>
-            {
-                DataRow r = _CDAL.Query("select count(Price) as Done, count(*) as Total from PurchaseDetail where BuyerUserID=@userid", new Hashtable { { "userid", userid } }).Rows[0];
-                md.result = Tools.ModelToJson(new Dictionary<string, object> { { "Done", r["Done"] }, { "Total", r["Total"] } });
-            });
+            return Answer(username, password, md => One(md, _CDAL.Query("select count(Price) as Done, count(*) as Total from PurchaseDetail where BuyerUserID=@userid", new Hashtable { { "userid", userid } }), ""));
         }
 
         public string Post_PurchaseSingle_Upload(string username, string password, string userid, string useridname, string price, string quantify, string ID)
         {
-            return Answer(username, password, md =>
-            {
-                BathSqlModel b = CgBuyUpdate(ID, price, quantify, userid, useridname);
-                CgExec(md, b.Sql, b.Pars, "没有找到该采购明细");
-            });
+            var b = CgBuyUpdate(ID, price, quantify, userid, useridname);
+            return Answer(username, password, md => Changed(md, _CDAL.Execute(b.Sql, b.Pars), "没有找到该采购明细"));
         }
 
         /// <summary>json为[{"ID":1,"Price":2.5,"BuyQuantity":10}]，一个事务，全部成功或全部不变</summary>
         public string PostPurchaseBathUploadV2(string username, string password, string userid, string useridname, string json)
         {
-            return Answer(username, password, md => CgTran(md, Tools.JsonToModel2<Hashtable>(json)
+            return Answer(username, password, md => Tran(md, Tools.JsonToModel2<Hashtable>(json)
                 .Select(x => CgBuyUpdate(x["ID"], x["Price"], x["BuyQuantity"], userid, useridname)).ToList(), "批量上传失败，全部未保存"));
         }
 
-        /// <summary>采购员退回明细：清空采购员、供应商、地址和价格</summary>
         public string Post_ReturnWork(string username, string password, string ID, string userid, string useridname)
         {
-            return Answer(username, password, md => CgExec(md, "update PurchaseDetail set BuyerUserID='', BuyerName='', SupplierCode='', SupplierName='', GoodsAddress='', Price=null, BuyQuantity=null"
-                + " where ID=@ID and BuyerUserID=@UserID", new Hashtable { { "ID", ID }, { "UserID", userid } }, "只能退回自己的采购任务"));
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update PurchaseDetail set BuyerUserID='', BuyerName='', SupplierCode='', SupplierName='', GoodsAddress='', Price=null, BuyQuantity=null"
+                + " where ID=@ID and BuyerUserID=@UserID", new Hashtable { { "ID", ID }, { "UserID", userid } }), "只能退回自己的采购任务"));
         }
 
         public string Post_UpdtePurchaseer(string username, string password, string ID, string OldUserid, string OlduserName, string NewUserid, string NewUserName)
         {
-            return Answer(username, password, md => CgExec(md, "update PurchaseDetail set BuyerUserID=@NewUserID, BuyerName=@NewUserName where ID=@ID and BuyerUserID=@OldUserID",
-                new Hashtable { { "ID", ID }, { "OldUserID", OldUserid }, { "NewUserID", NewUserid }, { "NewUserName", NewUserName } }, "只有当前采购员才能转交该采购任务"));
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update PurchaseDetail set BuyerUserID=@NewUserID, BuyerName=@NewUserName where ID=@ID and BuyerUserID=@OldUserID",
+                new Hashtable { { "ID", ID }, { "OldUserID", OldUserid }, { "NewUserID", NewUserid }, { "NewUserName", NewUserName } }), "只有当前采购员才能转交该采购任务"));
         }
 
         public string Get_Purchaseer(string username, string password, string Userid)
         {
-            return CgList(username, password, "select UserID, TrueName from SysUser where Role='采购' and CustomerCode=@CustomerCode order by UserID", new Hashtable { { "CustomerCode", _CustomerCode } });
+            return CgList(username, password, "select UserID, TrueName from SysUser where Role='采购' and CustomerCode=@CustomerCode order by UserID", CgCo);
         }
 
-        /// <summary>当天采购明细按商品规格汇总</summary>
         public string Get_PurchasePreview(string username, string password, string userid, string type)
         {
             return CgList(username, password, "select d.SignID, d.GoodsCode, d.GoodsName, d.DictContent, sum(d.Quantity) as Quantity, sum(d.BuyQuantity) as BuyQuantity, g.PurchasePrice"
@@ -169,31 +153,24 @@ namespace BLL
                 new Hashtable { { "userid", userid }, { "type", type } });
         }
 
-        /// <summary>按公司内的SupplierCode新增或修改供应商，AddressList为[{"GoodsAddress":".."}]，地址整体替换</summary>
+        /// <summary>按公司内的SupplierCode新增或修改，AddressList为[{"GoodsAddress":".."}]，地址整体替换</summary>
         public string Supplier_Upload(string username, string password, string JsonData)
         {
             return Answer(username, password, md =>
             {
                 Hashtable ht = Tools.JsonToModel2Single<Hashtable>(JsonData);
-                Hashtable key = new Hashtable { { "CustomerCode", CgStr(ht, "CustomerCode") == "" ? _CustomerCode : CgStr(ht, "CustomerCode") }, { "SupplierCode", CgStr(ht, "SupplierCode") } };
-                if (CgStr(ht, "SupplierCode") == "" || CgStr(ht, "SupplierName") == "")
-                {
-                    md.isok = "fail"; md.msg = "供应商编号和名称不能为空"; return;
-                }
-                Hashtable row = CgPick(ht, "SupplierName", "Contacts", "TelNo", "AddUser");
-                List<BathSqlModel> list = new List<BathSqlModel>();
-                if (_CDAL.CommonSingleTableList("Supplier", key, new[] { "ID" }).Rows.Count > 0)
-                    list.Add(_CDAL.CommonUpdate_ReturnBathSql("Supplier", row, key, ""));
-                else
-                    list.Add(_CDAL.CommonInsert_ReturnBathSql("Supplier", new Hashtable(row) { { "CustomerCode", key["CustomerCode"] }, { "SupplierCode", key["SupplierCode"] } }, ""));
+                Hashtable key = Pick(ht, "CustomerCode", "SupplierCode"), row = CgHas(ht, "SupplierName", "Contacts", "TelNo", "AddUser");
+                if (CgStr(ht, "CustomerCode") == "") key["CustomerCode"] = _CustomerCode;
+                if (CgStr(ht, "SupplierCode") == "" || CgStr(ht, "SupplierName") == "") { Fail(md, "供应商编号和名称不能为空"); return; }
+                var list = new List<BathSqlModel> { _CDAL.CommonSingleTableList("Supplier", key, new[] { "ID" }).Rows.Count > 0 ? _CDAL.CommonUpdate_ReturnBathSql("Supplier", row, key, "")
+                    : _CDAL.CommonInsert_ReturnBathSql("Supplier", new Hashtable(row) { { "CustomerCode", key["CustomerCode"] }, { "SupplierCode", key["SupplierCode"] } }, "") };
                 list.Add(new BathSqlModel { Sql = "delete from SupplierAddress where CustomerCode=@CustomerCode and SupplierCode=@SupplierCode", Pars = key });
                 foreach (Hashtable a in Tools.JsonToModel2<Hashtable>(CgStr(ht, "AddressList")))
                     list.Add(_CDAL.CommonInsert_ReturnBathSql("SupplierAddress", new Hashtable(key) { { "GoodsAddress", CgStr(a, "GoodsAddress") } }, ""));
-                CgTran(md, list, "供应商保存失败");
+                Tran(md, list, "供应商保存失败");
             });
         }
 
-        /// <summary>公司的供应商列表，ID不为空时只取该供应商</summary>
         public string Supplier_Get(string username, string password, string CustomerCode, string ID)
         {
             return CgList(username, password, "select * from Supplier where CustomerCode=@CustomerCode and (@ID='' or ID=@ID) order by SupplierCode",
@@ -203,9 +180,9 @@ namespace BLL
         /// <summary>TiketCodeList逗号分隔；每个商品规格取这些单中最后一条有价明细的价格作为进价</summary>
         public string Post_BathUpdateGoodsPrice_ByPurchase(string username, string password, string TiketCodeList, string UserID, string TrueName)
         {
-            return Answer(username, password, md => CgExec(md, "update Goods g join PurchaseDetail d on d.SignID=g.SignID join (select max(ID) as ID from PurchaseDetail"
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update Goods g join PurchaseDetail d on d.SignID=g.SignID join (select max(ID) as ID from PurchaseDetail"
                 + " where find_in_set(TicketCode,@List) and Price is not null group by SignID) m on m.ID=d.ID set g.PurchasePrice=d.Price",
-                new Hashtable { { "List", (TiketCodeList ?? "").Replace(" ", "") } }, "所选采购单没有可更新的采购价格"));
+                new Hashtable { { "List", (TiketCodeList ?? "").Replace(" ", "") } }), "所选采购单没有可更新的采购价格"));
         }
 
         /// <summary>每天每个商品：采购数量与送达数量</summary>
@@ -236,21 +213,16 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                List<BathSqlModel> list = new List<BathSqlModel>();
-                foreach (string cc in CgSplit(NewCustomerCodeList))
-                    foreach (string s in CgSplit(SupplierList))
-                    {
-                        Hashtable p = new Hashtable { { "Old", OldCustomerCode }, { "New", cc }, { "SupplierCode", s }, { "OpUser", OpUser } };
-                        list.Add(new BathSqlModel { Sql = "insert into SupplierAddress (CustomerCode,SupplierCode,GoodsAddress) select @New,SupplierCode,GoodsAddress from SupplierAddress"
-                            + " where CustomerCode=@Old and SupplierCode=@SupplierCode and not exists (select 1 from Supplier where CustomerCode=@New and SupplierCode=@SupplierCode)", Pars = p });
-                        list.Add(new BathSqlModel { Sql = "insert ignore into Supplier (CustomerCode,SupplierCode,SupplierName,Contacts,TelNo,AddUser)"
-                            + " select @New,SupplierCode,SupplierName,Contacts,TelNo,@OpUser from Supplier where CustomerCode=@Old and SupplierCode=@SupplierCode", Pars = p });
-                    }
-                if (list.Count == 0)
+                var list = Split(NewCustomerCodeList).SelectMany(cc => Split(SupplierList).Select(s => new BathSqlModel
                 {
-                    md.isok = "fail"; md.msg = "请选择公司和供应商"; return;
-                }
-                CgTran(md, list, "供应商复制失败");
+                    Sql = "insert into SupplierAddress (CustomerCode,SupplierCode,GoodsAddress) select @New,SupplierCode,GoodsAddress from SupplierAddress"
+                        + " where CustomerCode=@Old and SupplierCode=@SupplierCode and not exists (select 1 from Supplier where CustomerCode=@New and SupplierCode=@SupplierCode);"
+                        + " insert ignore into Supplier (CustomerCode,SupplierCode,SupplierName,Contacts,TelNo,AddUser)"
+                        + " select @New,SupplierCode,SupplierName,Contacts,TelNo,@OpUser from Supplier where CustomerCode=@Old and SupplierCode=@SupplierCode",
+                    Pars = new Hashtable { { "Old", OldCustomerCode }, { "New", cc }, { "SupplierCode", s }, { "OpUser", OpUser } }
+                })).ToList();
+                if (list.Count == 0) { Fail(md, "请选择公司和供应商"); return; }
+                Tran(md, list, "供应商复制失败");
             });
         }
 
@@ -260,7 +232,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson);
-                Hashtable row = CgPick(total, "ApplyUserID", "ApplyUserName", "Note");
+                Hashtable row = CgHas(total, "ApplyUserID", "ApplyUserName", "Note");
                 string code = CgStr(total, "TicketCode");
                 List<BathSqlModel> list = new List<BathSqlModel>();
                 if (code == "")
@@ -270,22 +242,19 @@ namespace BLL
                 }
                 else
                 {
-                    DataTable dt = _CDAL.Query("select State from PurchaseApply where TicketCode=@TicketCode", new Hashtable { { "TicketCode", code } });
-                    if (dt.Rows.Count == 0 || dt.Rows[0]["State"].ToString() != "未处理")
-                    {
-                        md.isok = "fail"; md.msg = "申请单不存在或已处理，不能修改"; return;
-                    }
-                    if (row.Count > 0) list.Add(_CDAL.CommonUpdate_ReturnBathSql("PurchaseApply", row, new Hashtable { { "TicketCode", code } }, ""));
-                    list.Add(new BathSqlModel { Sql = "delete from PurchaseApplyDetail where TicketCode=@TicketCode", Pars = new Hashtable { { "TicketCode", code } } });
+                    var tc = new Hashtable { { "TicketCode", code } };
+                    var dt = _CDAL.Query("select State from PurchaseApply where TicketCode=@TicketCode", tc);
+                    if (dt.Rows.Count == 0 || dt.Rows[0]["State"].ToString() != "未处理") { Fail(md, "申请单不存在或已处理，不能修改"); return; }
+                    if (row.Count > 0) list.Add(_CDAL.CommonUpdate_ReturnBathSql("PurchaseApply", row, tc, ""));
+                    list.Add(new BathSqlModel { Sql = "delete from PurchaseApplyDetail where TicketCode=@TicketCode", Pars = tc });
                 }
                 foreach (Hashtable d in Tools.JsonToModel2<Hashtable>(DetailJson))
                     list.Add(new BathSqlModel
                     {
                         Sql = "insert into PurchaseApplyDetail (TicketCode,SignID,GoodsCode,GoodsName,DictContent,Quantity,Note) select @TicketCode,SignID,GoodsCode,GoodsName,DictContent,@Quantity,@Note from Goods where SignID=@SignID",
-                        Pars = new Hashtable { { "TicketCode", code }, { "SignID", CgStr(d, "SignID") }, { "Quantity", d["Quantity"] }, { "Note", CgStr(d, "Note") } }
+                        Pars = new Hashtable(Pick(d, "SignID", "Quantity", "Note")) { { "TicketCode", code } }
                     });
-                CgTran(md, list, "申请单保存失败");
-                if (md.isok == "ok") md.result = code;
+                if (Tran(md, list, "申请单保存失败")) md.result = code;
             });
         }
 
@@ -295,8 +264,8 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson);
-                Hashtable p = new Hashtable { { "CustomerCode", _CustomerCode } };
-                foreach (string k in new[] { "ApplyUserID", "State", "BeginDate", "EndDate" }) p[k] = CgStr(q, k);
+                Hashtable p = Pick(q, "ApplyUserID", "State", "BeginDate", "EndDate");
+                p["CustomerCode"] = _CustomerCode;
                 md.result = Tools.ModelToJson(_CDAL.Query("select * from PurchaseApply where CustomerCode=@CustomerCode and (@ApplyUserID='' or ApplyUserID=@ApplyUserID) and (@State='' or State=@State)"
                     + " and (@BeginDate='' or AddDate>=@BeginDate) and (@EndDate='' or AddDate<date_add(@EndDate, interval 1 day)) order by AddDate desc, TicketCode desc", p));
             });
@@ -305,12 +274,8 @@ namespace BLL
         /// <summary>CancelJson：TicketCode、CancelUserID；只有未处理的可作废</summary>
         public string Post_PuchaseApplyCancel(string username, string password, string CancelJson)
         {
-            return Answer(username, password, md =>
-            {
-                Hashtable c = Tools.JsonToModel2Single<Hashtable>(CancelJson);
-                CgExec(md, "update PurchaseApply set State='作废', CancelUserID=@CancelUserID where TicketCode=@TicketCode and State='未处理'",
-                    new Hashtable { { "TicketCode", CgStr(c, "TicketCode") }, { "CancelUserID", CgStr(c, "CancelUserID") } }, "申请单不存在或已处理，不能作废");
-            });
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update PurchaseApply set State='作废', CancelUserID=@CancelUserID where TicketCode=@TicketCode and State='未处理'",
+                Pick(Tools.JsonToModel2Single<Hashtable>(CancelJson), "TicketCode", "CancelUserID")), "申请单不存在或已处理，不能作废"));
         }
 
         public string Get_PuchaseApplyDetail(string username, string password, string TicketCode)
@@ -323,7 +288,7 @@ namespace BLL
         {
             return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select l.ID, l.LineName, group_concat(a.Area order by a.Area) as Areas from DeliveryLine l left join DeliveryLineArea a on a.LineID=l.ID"
                 + " where l.CustomerCode=@CustomerCode and l.LineName like concat('%',@LineName,'%') group by l.ID, l.LineName order by l.ID",
-                new Hashtable { { "CustomerCode", _CustomerCode }, { "LineName", CgStr(Tools.JsonToModel2Single<Hashtable>(json ?? ""), "LineName") } })));
+                new Hashtable(CgCo) { { "LineName", CgStr(Tools.JsonToModel2Single<Hashtable>(json ?? ""), "LineName") } })));
         }
 
         public string GetDeliveryLineSupplierV2(string username, string password, string UserID)
@@ -342,8 +307,10 @@ namespace BLL
             return CgList(username, password, "select d.SupplierCode, d.SupplierName, l.ID as LineID, l.LineName" + spec + ", sum(od.Quantity) as Quantity" + CgFrom
                 + "join WarehouseOutTicket o on o.PurchaseTicketCode=d.TicketCode join WarehouseOutTicketDetail od on od.TicketCode=o.TicketCode and od.SignID=d.SignID"
                 + " join DeliveryLineArea a on a.Area=o.Area join DeliveryLine l on l.ID=a.LineID where t.PurchaseDate=curdate() and d.Price is not null and l.CustomerCode=@CustomerCode"
-                + " group by d.SupplierCode, d.SupplierName, l.ID, l.LineName" + spec + " order by d.SupplierCode, l.ID" + spec, new Hashtable { { "CustomerCode", _CustomerCode } });
+                + " group by d.SupplierCode, d.SupplierName, l.ID, l.LineName" + spec + " order by d.SupplierCode, l.ID" + spec, CgCo);
         }
+
+        private Hashtable CgCo => new Hashtable { { "CustomerCode", _CustomerCode } };
 
         private string CgList(string username, string password, string sql, Hashtable pars)
         {
@@ -364,35 +331,15 @@ namespace BLL
             return new BathSqlModel { Sql = "update PurchaseTicket set TotalQuantity=(select ifnull(sum(Quantity),0) from PurchaseDetail where TicketCode=@TicketCode) where TicketCode=@TicketCode", Pars = new Hashtable { { "TicketCode", code } } };
         }
 
-        /// <summary>执行一条更新，没有行受影响时答fail</summary>
-        private void CgExec(ReturnModel md, string sql, Hashtable pars, string failMsg)
-        {
-            if (_CDAL.Execute(sql, pars) > 0) return;
-            md.isok = "fail"; md.msg = failMsg;
-        }
-
-        private void CgTran(ReturnModel md, List<BathSqlModel> list, string failMsg)
-        {
-            if (_CDAL.CommonTranBathSqlPar(list)) return;
-            md.isok = "fail"; md.msg = failMsg;
-        }
-
         private static string CgStr(Hashtable h, string key)
         {
             return h == null ? "" : DataHelper.ToStringNew(h[key]);
         }
 
-        /// <summary>只取允许的列（JSON的键会成为列名）</summary>
-        private static Hashtable CgPick(Hashtable src, params string[] cols)
+        /// <summary>只取JSON中有的允许列，其它列不动</summary>
+        private static Hashtable CgHas(Hashtable src, params string[] cols)
         {
-            Hashtable ht = new Hashtable();
-            foreach (string c in cols) if (src != null && src.ContainsKey(c)) ht[c] = src[c];
-            return ht;
-        }
-
-        private static IEnumerable<string> CgSplit(string list)
-        {
-            return (list ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim());
+            return Pick(src, cols.Where(c => src?.ContainsKey(c) == true).ToArray());
         }
     }
 }

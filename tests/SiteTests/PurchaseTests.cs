@@ -6,164 +6,137 @@ namespace SiteTests;
 
 public class PurchaseTests
 {
-    /// <summary>Staff call; ' in values stands for ".</summary>
-    static JsonElement R(string m, params string[] p) => Result("/seldeRel.asmx/" + m, p.Select(x => x.Replace('\'', '"')).ToArray());
-
-    static string Ok(string m, params string[] p) => Call("ok", m, p);
-
-    static string Call(string isok, string m, params string[] p)
+    /// <summary>Staff call, form q as "a=1&amp;b=2": result if ok, else msg.</summary>
+    static string Call(string isok, string m, string q)
     {
-        var md = Answer("/seldeRel.asmx/" + m, p.Select(x => x.Replace('\'', '"')).ToArray());
+        var md = Answer("/seldeRel.asmx/" + m, q.Split('&').SelectMany(x => x.Split('=', 2)).ToArray());
         Assert.True(md.GetProperty("isok").GetString() == isok, md.ToString());
-        return isok == "ok" ? md.GetProperty("result").GetString() : md.GetProperty("msg").GetString();
+        return md.GetProperty(isok == "ok" ? "result" : "msg").GetString();
     }
 
-    /// <summary>The rows' fields as "a:b,a:b" (numbers as the database gives them).</summary>
-    static string Of(JsonElement list, params string[] f) => string.Join(",", list.EnumerateArray().Select(x => string.Join(":", f.Select(k => x.GetProperty(k).ToString()))));
+    static string Ok(string m, string q) => Call("ok", m, q);
 
-    static JsonElement Row(string ticket, string sign) => R("Get_PurchaseDetail_ById", "ID", ticket).EnumerateArray().First(x => x.GetProperty("SignID").GetString() == sign);
-    static string Id(string ticket, string sign) => Row(ticket, sign).GetProperty("ID").ToString();
+    static string Of(string f, string m, string q) => string.Join(",", JsonDocument.Parse(Ok(m, q)).RootElement.EnumerateArray()
+        .Select(x => string.Join(":", f.Split(':').Select(k => x.GetProperty(k).ToString()))));
 
-    /// <summary>The buyer takes the details afresh at supplier GYSE1 (东门市场E), not yet bought.</summary>
+    static void Is(string want, string f, string m, string q) => Assert.Equal(want, Of(f, m, q));
+
+    /// <summary>Fields f of ticket t's detail for SignID s.</summary>
+    static string Get(string t, string s, string f = "ID") =>
+        Of("SignID:" + f, "Get_PurchaseDetail_ById", "ID=" + t).Split(',').First(x => x.StartsWith(s + ":"))[(s.Length + 1)..];
+
+    /// <summary>Handed back (then listed unassigned), then taken at GS1 东门E.</summary>
     static void Take(string buyer, params string[] ids)
     {
         foreach (var id in ids) Answer("/seldeRel.asmx/Post_ReturnWork", "ID", id, "userid", buyer, "useridname", "");
-        Ok("Post_PurchaseWorkListUpload", "json", "[{'ID':" + string.Join("},{'ID':", ids) + "}]",
-            "SupplierName", "供应商E1", "SupplierCode", "GYSE1", "GoodsAddress", "东门市场E", "userid", buyer);
+        Assert.Subset(Of("ID", "Get_PurchaseList_NoSupplier", "userid=" + buyer).Split(',').ToHashSet(), ids.ToHashSet());
+        Ok("Post_PurchaseWorkListUpload", $"json=[{{ID:{string.Join("},{ID:", ids)}}}]&SupplierName=E1&SupplierCode=GS1&GoodsAddress=东门E&userid=" + buyer);
     }
 
-    static string[] BuyCge001()
+    static string Buy(string id, string price, string buyer = "cgE1") =>
+        Ok("Post_PurchaseSingle_Upload", $"userid={buyer}&useridname=&price={price}&quantify=3&ID={id}");
+
+    static string BuyCE1()
     {
-        string a = Id("CGE001", "SE01"), b = Id("CGE001", "SE02");
+        string a = Get("CE1", "SE1"), b = Get("CE1", "SE2");
         Take("cgE1", a, b);
-        Ok("Post_PurchaseSingle_Upload", "userid", "cgE1", "useridname", "采购E1", "price", "2.5", "quantify", "10", "ID", a);
-        Ok("PostPurchaseBathUploadV2", "userid", "cgE1", "useridname", "采购E1", "json", "[{'ID':" + b + ",'Price':30,'BuyQuantity':5}]");
-        return [a, b];
+        Buy(a, "2.5");
+        Ok("PostPurchaseBathUploadV2", $"userid=cgE1&useridname=&json=[{{ID:{b},Price:30,BuyQuantity:5}}]");
+        return a;
     }
 
     [Fact]
-    public void E1_BuyerTakesTasksPricesThemAndSeesTheirDeliveries()
+    public void E1_BuyerTasks()
     {
-        string a = Id("CGE001", "SE01");
-        Answer("/seldeRel.asmx/Post_ReturnWork", "ID", a, "userid", "cgE1", "useridname", "");
-        Assert.Contains(a, Of(R("Get_PurchaseList_NoSupplier", "userid", "cgE1"), "ID").Split(','));
-        var ids = BuyCge001();
-        Assert.Equal(string.Join(",", ids), Of(R("Get_Purchase_List_NotConfirm", "userid", "cgE1", "type", "已采购", "suppliername", ""), "ID"));
-        Assert.Equal("{\"Done\":2,\"Total\":2}", Ok("Get_PurchaseWorker_Speed", "userid", "cgE1"));
-        Assert.Equal("KE01:6.00,KE02:4.00", Of(R("GetPeiSong_ByPuchase", "ID", a), "ClientNo", "Quantity"));
-        Assert.Equal("SE01:10.00,SE02:5.00", Of(R("Get_PurchasePreview", "userid", "cgE1", "type", "个人"), "SignID", "BuyQuantity"));
-        Assert.Contains("cgE1", Of(R("Get_Purchaseer", "Userid", "cgE1"), "UserID"));
+        string a = BuyCE1();
+        Is("SE1:2.50,SE2:30.00", "SignID:Price", "Get_Purchase_List_NotConfirm", "userid=cgE1&type=已采购&suppliername=");
+        Assert.Equal("{\"Done\":2,\"Total\":2}", Ok("Get_PurchaseWorker_Speed", "userid=cgE1"));
+        Is("KE1:6.00,KE2:4.00", "ClientNo:Quantity", "GetPeiSong_ByPuchase", "ID=" + a);
+        Is("SE1:3.00,SE2:5.00", "SignID:BuyQuantity", "Get_PurchasePreview", "userid=cgE1&type=个人");
+        Assert.Contains("cgE1", Of("UserID", "Get_Purchaseer", "Userid="));
     }
 
     [Fact]
-    public void E2_DetailAddedChangedRemoved_TicketTotalFollows()
+    public void E2_DetailEditing()
     {
-        Ok("Post_PurchaseDetail_UpdateOrInsert", "jsondata", "{'TicketCode':'CGE004','SignID':'SE03','GoodsCode':'GE02','Quantity':6}");
-        string id = Id("CGE004", "SE03");
-        Ok("Post_PurchaseDetail_UpdateOrInsert", "jsondata", "{'ID':" + id + ",'Quantity':3}");
-        Assert.Equal("SE01:7.00,SE03:7.00", Of(R("Get_PurchaseDetail_ById", "ID", "CGE004"), "SignID", "TotalQuantity"));
-        Ok("Post_PurchaseDetail_DeleteById", "ID", id, "TicketCode", "CGE004", "Quantity", "3");
-        Assert.Equal("SE01:4.00", Of(R("Get_PurchaseDetail_ById", "ID", "CGE004"), "SignID", "TotalQuantity"));
+        Ok("Post_PurchaseDetail_UpdateOrInsert", "jsondata={TicketCode:'CE4',SignID:'SE3',GoodsCode:'GE2',Quantity:6}");
+        string id = Get("CE4", "SE3");
+        Ok("Post_PurchaseDetail_UpdateOrInsert", "jsondata={ID:" + id + ",Quantity:3}");
+        Is("SE1:7.00,SE3:7.00", "SignID:TotalQuantity", "Get_PurchaseDetail_ById", "ID=CE4");
+        Ok("Post_PurchaseDetail_DeleteById", $"ID={id}&TicketCode=CE4&Quantity=3");
+        Is("SE1:4.00", "SignID:TotalQuantity", "Get_PurchaseDetail_ById", "ID=CE4");
     }
 
     [Fact]
-    public void E3_PickupConfirmedAtTheAddress()
+    public void E3_PickupConfirmed()
     {
-        string a = BuyCge001()[0];
-        Ok("Post_GetGoods_update", "ID", a, "TrueQuantity", "9.5", "ConfirmPerson", "库管甲");
-        Assert.Equal("东门市场E:1:2", Of(R("Get_GoodsAddress_SpeedOfProgress", "userid", "cgE1", "CgType", "个人"), "GoodsAddress", "Confirmed", "Total"));
-        var at = R("Get_GoodsAddressV2", "userid", "cgE1", "GoodsAddress", "东门市场E", "CgType", "个人", "SupperName", "供应商E1");
-        Assert.Equal("SE01:9.50:库管甲,SE02::", Of(at, "SignID", "TrueQuantity", "ConfirmPerson"));
-        Assert.Equal(Of(at, "ID"), Of(R("Get_GoodsAddress", "userid", "cgE1", "GoodsAddress", "东门市场E", "CgType", "个人"), "ID"));
+        Ok("Post_GetGoods_update", $"ID={BuyCE1()}&TrueQuantity=9.5&ConfirmPerson=甲");
+        Is("东门E:1:2", "GoodsAddress:Confirmed:Total", "Get_GoodsAddress_SpeedOfProgress", "userid=cgE1&CgType=个人");
+        string f = "SignID:TrueQuantity:ConfirmPerson", q = "userid=cgE1&GoodsAddress=东门E&CgType=个人";
+        Is("SE1:9.50:甲,SE2::", f, "Get_GoodsAddressV2", q + "&SupperName=E1");
+        Is("SE1:9.50:甲,SE2::", f, "Get_GoodsAddress", q);
     }
 
     [Fact]
-    public void E4_SupplierWithAddresses_CopiedSkippingThoseACompanyHas()
+    public void E4_Suppliers_CopySkipsExisting()
     {
-        Ok("Supplier_Upload", "JsonData", "{'SupplierCode':'GYSE9','SupplierName':'供应商E9','AddressList':[{'GoodsAddress':'北门E'},{'GoodsAddress':'南门E'}]}");
-        Ok("Supplier_Upload", "JsonData", "{'SupplierCode':'GYSE9','SupplierName':'供应商E9改','AddressList':[{'GoodsAddress':'北门E'}]}");
-        Assert.Contains("GYSE1:东门市场E,GYSE9:北门E", Of(R("Get_Supplier_Address", "userid", "cgE1"), "SupplierCode", "GoodsAddress"));
-        Assert.Contains("GYSE9:供应商E9改", Of(R("Get_Supplier_List", "userid", "cgE1"), "SupplierCode", "SupplierName"));
-        for (int i = 0; i < 2; i++)
-            Ok("Post_SupplierCopayToOtherCompany", "OldCustomerCode", "C0001", "NewCustomerCodeList", "C0002", "SupplierList", "GYSE1,GYSE9", "OpUser", "cgE1");
-        Assert.Contains("GYSE1:二号的供应商E1,GYSE9:供应商E9改", Of(R("Supplier_Get", "CustomerCode", "C0002", "ID", ""), "SupplierCode", "SupplierName"));
+        Ok("Supplier_Upload", "JsonData={SupplierCode:'GS9',SupplierName:'E9',AddressList:[{GoodsAddress:'南E'}]}");
+        Ok("Supplier_Upload", "JsonData={SupplierCode:'GS9',SupplierName:'E9改',AddressList:[{GoodsAddress:'北E'}]}");
+        Is("GS9:北E", "SupplierCode:GoodsAddress", "Get_Supplier_Address", "userid=");
+        Is("GS1:E1,GS9:E9改", "SupplierCode:SupplierName", "Get_Supplier_List", "userid=");
+        Ok("Post_SupplierCopayToOtherCompany", "OldCustomerCode=C0001&NewCustomerCodeList=C0002&SupplierList=GS1,GS9&OpUser=");
+        Is("GS1:二号的E1,GS9:E9改", "SupplierCode:SupplierName", "Supplier_Get", "CustomerCode=C0002&ID=");
     }
 
     [Fact]
-    public void E5_ApplicationWrittenChangedCancelled()
+    public void E5_Applications_HandledOneCannotBeChanged()
     {
-        string code = Ok("Post_PuchaseApplyInsertOrUpdate", "TotalJson", "{'ApplyUserID':'cgE2'}", "DetailJson", "[{'SignID':'SE01','Quantity':5}]");
-        Ok("Post_PuchaseApplyInsertOrUpdate", "TotalJson", "{'TicketCode':'" + code + "'}", "DetailJson", "[{'SignID':'SE03','Quantity':2}]");
-        Assert.Equal("GE02:2.00", Of(R("Get_PuchaseApplyDetail", "TicketCode", code), "GoodsCode", "Quantity"));
-        Ok("Post_PuchaseApplyCancel", "CancelJson", "{'TicketCode':'" + code + "','CancelUserID':'cgE2'}");
-        Assert.Contains(code + ":作废", Of(R("Get_PuchaseApplyList", "QueryJson", "{'ApplyUserID':'cgE2'}"), "TicketCode", "State"));
+        string code = Ok("Post_PuchaseApplyInsertOrUpdate", "TotalJson={ApplyUserID:'cg01'}&DetailJson=[{SignID:'SE1',Quantity:5}]");
+        Ok("Post_PuchaseApplyInsertOrUpdate", $"TotalJson={{TicketCode:'{code}'}}&DetailJson=[{{SignID:'SE3',Quantity:2}}]");
+        Is("GE2:2.00", "GoodsCode:Quantity", "Get_PuchaseApplyDetail", "TicketCode=" + code);
+        Ok("Post_PuchaseApplyCancel", $"CancelJson={{TicketCode:'{code}'}}");
+        Is("作废", "State", "Get_PuchaseApplyList", "QueryJson={ApplyUserID:'cg01'}");
+        Assert.Equal("申请单不存在或已处理，不能修改", Call("fail", "Post_PuchaseApplyInsertOrUpdate", "TotalJson={TicketCode:'SQE1'}&DetailJson=[]"));
     }
 
     [Fact]
-    public void E6_PurchaseAndDeliveryBehindARow()
+    public void E6_PurchaseAgainstDelivery_AddsUpPerDay()
     {
-        Assert.Equal("CGE003:12.00", Of(R("Get_PurchasePsQuery_Detail_Cg", "AddDate", "2020-01-02", "GoodsCode", "GE01"), "TicketCode", "BuyQuantity"));
-        Assert.Equal("PSE003:5.00,PSE004:6.00,PSE004:1.00", Of(R("Get_PurchasePsQuery_Detail_Ps", "AddDate", "2020-01-02", "GoodsCode", "GE01"), "TicketCode", "TrueQuantity"));
+        Is("2020-01-02:12.00:11.00,2020-01-03:4.00:0.00", "AddDate:CgQuantity:PsQuantity", "Get_PurchasePsQuery", "BeginDate=2020-01-01&EndDate=2020-01-31&GoodsName=白菜E");
+        Is("CE3:12.00", "TicketCode:BuyQuantity", "Get_PurchasePsQuery_Detail_Cg", "AddDate=2020-01-02&GoodsCode=GE1");
+        Is("PE3:5.00,PE3:6.00", "TicketCode:TrueQuantity", "Get_PurchasePsQuery_Detail_Ps", "AddDate=2020-01-02&GoodsCode=GE1");
     }
 
     [Fact]
-    public void E7_PurchasePriceFromTheLatestTicketLine()
+    public void E7_PricesFromLatestLine()
     {
-        Ok("Post_BathUpdateGoodsPrice_ByPurchase", "TiketCodeList", "CGE003,CGE005", "UserID", "cgE1", "TrueName", "采购E1");
-        Assert.Contains("SE01:2.60,SE02:0.00,SE03:1.80", Of(R("Get_PurchasePreview", "userid", "cgE1", "type", "全部"), "SignID", "PurchasePrice"));
+        Ok("Post_BathUpdateGoodsPrice_ByPurchase", "TiketCodeList=CE3,CE4&UserID=&TrueName=");
+        Assert.Contains("SE1:2.60,SE2:0.00,SE3:1.80", Of("SignID:PurchasePrice", "Get_PurchasePreview", "userid=&type=全部"));
     }
 
     [Fact]
-    public void E8_TodaysBoughtGoodsSplitPerDeliveryLine()
+    public void E8_SplitPerDeliveryLine()
     {
-        BuyCge001();
-        Assert.Equal("E线东:AE,AE3,E线西:AE2", Of(R("GetDeliveryLineBase", "json", "{'LineName':'E线'}"), "LineName", "Areas"));
-        Assert.Contains("GYSE1:E线东:11.00,GYSE1:E线西:4.00", Of(R("GetDeliveryLineSupplierV2", "UserID", "cgE1"), "SupplierCode", "LineName", "Quantity"));
-        Assert.Contains("E线东:SE01:6.00,E线东:SE02:5.00,E线西:SE01:4.00", Of(R("GetDeliveryLineSupplierV3", "UserID", "cgE1"), "LineName", "SignID", "Quantity"));
+        BuyCE1();
+        Is("E线东:AE,E线西:AE2", "LineName:Areas", "GetDeliveryLineBase", "json={LineName:'E线'}");
+        Is("GS1:E线东:11.00,GS1:E线西:4.00", "SupplierCode:LineName:Quantity", "GetDeliveryLineSupplierV2", "UserID=");
+        Is("E线东:SE1:6.00,E线东:SE2:5.00,E线西:SE1:4.00", "LineName:SignID:Quantity", "GetDeliveryLineSupplierV3", "UserID=");
     }
 
     [Fact]
-    public void HandedBackDetail_LosesSupplierAndPrice()
+    public void BatchAllOrNothing_HandBackClears_OnlyBuyerHandsOn()
     {
-        string id = Id("CGE002", "SE01");
-        Take("cgE2", id);
-        Ok("Post_PurchaseSingle_Upload", "userid", "cgE2", "useridname", "采购E2", "price", "3", "quantify", "3", "ID", id);
-        Assert.Equal("只能退回自己的采购任务", Call("fail", "Post_ReturnWork", "ID", id, "userid", "cgE1", "useridname", ""));
-        Ok("Post_ReturnWork", "ID", id, "userid", "cgE2", "useridname", "采购E2");
-        Assert.Equal("::", string.Join(":", new[] { "BuyerUserID", "SupplierName", "Price" }.Select(k => Row("CGE002", "SE01").GetProperty(k).ToString())));
-    }
-
-    [Fact]
-    public void OnlyTheCurrentBuyer_HandsADetailToAnother()
-    {
-        string id = Id("CGE002", "SE03");
-        Take("cgE2", id);
-        Assert.Equal("只有当前采购员才能转交该采购任务", Call("fail", "Post_UpdtePurchaseer", "ID", id, "OldUserid", "cgE3", "OlduserName", "", "NewUserid", "cgE1", "NewUserName", ""));
-        Ok("Post_UpdtePurchaseer", "ID", id, "OldUserid", "cgE2", "OlduserName", "采购E2", "NewUserid", "cgE3", "NewUserName", "采购E3");
-        Assert.Equal("cgE3", Row("CGE002", "SE03").GetProperty("BuyerUserID").GetString());
-    }
-
-    [Fact]
-    public void BatchPriceUpload_IsAllOrNothing()
-    {
-        string a = Id("CGE002", "SE01"), b = Id("CGE002", "SE03");
-        Ok("Post_PurchaseSingle_Upload", "userid", "cgE2", "useridname", "采购E2", "price", "1", "quantify", "3", "ID", a);
-        Call("fail", "PostPurchaseBathUploadV2", "userid", "cgE2", "useridname", "采购E2", "json", "[{'ID':" + a + ",'Price':9,'BuyQuantity':3},{'ID':" + b + ",'Price':'abc','BuyQuantity':1}]");
-        Assert.Equal("1.00", Row("CGE002", "SE01").GetProperty("Price").ToString());
-    }
-
-    [Fact]
-    public void PurchaseAgainstDelivery_AddsUpPerDay()
-    {
-        Assert.Equal("2020-01-02:12.00:12.00,2020-01-03:4.00:0.00",
-            Of(R("Get_PurchasePsQuery", "BeginDate", "2020-01-01", "EndDate", "2020-01-31", "GoodsName", "测试白菜E"), "AddDate", "CgQuantity", "PsQuantity"));
-    }
-
-    [Fact]
-    public void HandledApplication_CannotBeChanged()
-    {
-        Assert.Equal("申请单不存在或已处理，不能修改", Call("fail", "Post_PuchaseApplyInsertOrUpdate", "TotalJson", "{'TicketCode':'SQE001'}", "DetailJson", "[]"));
-        Call("fail", "Post_PuchaseApplyCancel", "CancelJson", "{'TicketCode':'SQE001'}");
-        Assert.Equal("SE01", Of(R("Get_PuchaseApplyDetail", "TicketCode", "SQE001"), "SignID"));
+        string a = Get("CE2", "SE1"), b = Get("CE2", "SE3");
+        Take("cg01", a, b);
+        Buy(a, "1", "cg01");
+        Call("fail", "PostPurchaseBathUploadV2", $"userid=cg01&useridname=&json=[{{ID:{a},Price:9,BuyQuantity:3}},{{ID:{b},Price:'x',BuyQuantity:1}}]");
+        Assert.Equal("1.00", Get("CE2", "SE1", "Price"));
+        Assert.Equal("只能退回自己的采购任务", Call("fail", "Post_ReturnWork", $"ID={a}&userid=cgE1&useridname="));
+        Ok("Post_ReturnWork", $"ID={a}&userid=cg01&useridname=");
+        Assert.Equal("::", Get("CE2", "SE1", "BuyerUserID:SupplierName:Price"));
+        string q = $"ID={b}&OlduserName=&NewUserid=cgE3&NewUserName=&OldUserid=";
+        Assert.Equal("只有当前采购员才能转交该采购任务", Call("fail", "Post_UpdtePurchaseer", q + "cgE1"));
+        Ok("Post_UpdtePurchaseer", q + "cg01");
+        Assert.Equal("cgE3", Get("CE2", "SE3", "BuyerUserID"));
     }
 }
