@@ -126,26 +126,13 @@ insert into ServiceStandardInf (Area, BeginMoney, EndMoney, Fee) values ('AD', 0
 
 -- ==== G ====
 delete from FilDateInfo; delete from HkConfirm; delete from UserConnectPrint; delete from TiketCodeRankInfo; delete from PsPrintOrder;
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, TelNo, Address, LongitudeAndLatitude, XsUserID, XsUserTrueName) values
- ('KG01', '配送测试饭店', 'AG', 'C0001', '13800000701', '西大街7号', '120.1,30.2', 'xs01', '销售甲');
-insert into ClientStore (StoreNo, ClientNo, StoreName, Address, Area, AuditState) values ('STG01', 'KG01', '配送测试总店', '西大街7号', 'AG', '已通过');
-insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, StoreNo) values ('UG01', 'KG01', '123456', 'STG01');
--- DDG001/DDG002 同一规格SG03（只在这两单）；DDG003未审核，DDG004作废；DDG007已在线支付
-insert into WareHouseOrderTicket (TicketCode, ClientNo, ClientName, StoreNo, AccountNo, Area, Address, TotalMoney, TotalServiceCharge, State, CustomerCode, PayState) values
- ('DDG001', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 15, 2, '已审核', 'C0001', '未支付'),
- ('DDG002', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 7.5, 0, '已审核', 'C0001', '未支付'),
- ('DDG003', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 2.5, 0, '未审核', 'C0001', '未支付'),
- ('DDG004', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 2.5, 0, '作废', 'C0001', '未支付'),
- ('DDG005', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 16, 0, '已审核', 'C0001', '未支付'),
- ('DDG006', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 20, 3, '已审核', 'C0001', '未支付'),
- ('DDG007', 'KG01', '配送测试饭店', 'STG01', 'UG01', 'AG', '西大街7号', 5, 0, '已审核', 'C0001', '已支付');
-insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Price, Quantity, Money) values
- ('DDG001', 'SG03', 'GG03', '测试菠菜', '斤', 2.5, 2, 5), ('DDG001', 'SG02', 'GG02', '测试土豆', '斤', 5, 2, 10),
- ('DDG002', 'SG03', 'GG03', '测试菠菜', '斤', 2.5, 3, 7.5),
- ('DDG003', 'SG01', 'GG01', '测试白菜', '斤', 2.5, 1, 2.5), ('DDG004', 'SG01', 'GG01', '测试白菜', '斤', 2.5, 1, 2.5),
- ('DDG005', 'SG01', 'GG01', '测试白菜', '斤', 2.5, 2, 5), ('DDG005', 'SG02', 'GG02', '测试土豆', '斤', 5, 2.2, 11),
- ('DDG006', 'SG01', 'GG01', '测试白菜', '斤', 2.5, 4, 10), ('DDG006', 'SG02', 'GG02', '测试土豆', '斤', 5, 2, 10),
- ('DDG007', 'SG02', 'GG02', '测试土豆', '斤', 5, 1, 5);
+insert into ClientInfo (ClientNo, ClientName, CustomerCode, LongitudeAndLatitude) values ('KG01','G饭店','C0001','120.1,30.2');
+insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, Price, Quantity, Money) values
+ ('DDG001','SG03','',2.5,2,5),('DDG001','SG02','',5,2,10),('DDG002','SG03','',2.5,3,7.5),('DDG005','SG01','',2.5,2,5),
+ ('DDG005','SG02','',5,2.2,11),('DDG006','SG01','',2.5,4,10),('DDG006','SG02','',5,2,10);
+insert into WareHouseOrderTicket (TicketCode, State, ClientNo) values ('DDG001','已审核','KG01'),('DDG002','已审核','KG01'),('DDG003','未审核','KG01'),
+ ('DDG004','作废','KG01'),('DDG005','已审核','KG01'),('DDG006','已审核','KG01'),('DDG007','已审核','KG01');
+update WareHouseOrderTicket set AccountNo='UG01', Area='AG', CustomerCode='C0001', PayState=if(TicketCode='DDG007', '已支付', '未支付') where ClientNo='KG01';
 
 
 -- ==== E ====

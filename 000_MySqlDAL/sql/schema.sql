@@ -593,7 +593,6 @@ create table FilDateInfo (
   CancelName varchar(50) not null default ''
 );
 
--- HK核对行
 create table HkConfirm (
   ID int auto_increment primary key,
   Area varchar(50) not null default '',
@@ -609,7 +608,6 @@ create table HkConfirm (
   AddDate datetime not null default current_timestamp
 );
 
--- 打印机连接记录
 create table UserConnectPrint (
   ID int auto_increment primary key,
   UserID varchar(50) not null,
@@ -620,15 +618,13 @@ create table UserConnectPrint (
   AddDate datetime not null default current_timestamp
 );
 
--- 打印次数统计
 create table TiketCodeRankInfo (
   ClientNo varchar(50) primary key,
   ClientName varchar(200) not null default '',
   ClientArea varchar(50) not null default '',
   Num int not null default 0,
   UserID varchar(50) not null default '',
-  UserName varchar(50) not null default '',
-  UpdateDate datetime not null default current_timestamp on update current_timestamp
+  UserName varchar(50) not null default ''
 );
 
 -- 打印队列：State 未打印/已打印

@@ -1,7 +1,5 @@
 using MySqlDAL;
 using System.Collections;
-using System.Data;
-using System.Linq;
 
 namespace BLL
 {
@@ -19,12 +17,8 @@ namespace BLL
 
         public string Get_WarehouseOutTicket_Total(string username, string password, string TicketCode)
         {
-            return Answer(username, password, md =>
-            {
-                DataTable dt = _CDAL.Query("select * from WarehouseOutTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", TicketCode } });
-                if (dt.Rows.Count == 0) { md.isok = "fail"; md.msg = "没有找到该配送单"; return; }
-                md.result = Tools.ModelToJson(dt.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => dt.Rows[0][c]));
-            });
+            return Answer(username, password, md => One(md, _CDAL.Query("select * from WarehouseOutTicket where TicketCode=@TicketCode",
+                new Hashtable { { "TicketCode", TicketCode } }), "没有找到该配送单"));
         }
 
         public string Get_WarehouseOutTicket_Detail(string username, string password, string TicketCode)
