@@ -75,6 +75,7 @@ create table Goods (
   CustomerCode varchar(50) not null default '',
   Introduce varchar(2000) not null default '',
   PurchasePrice decimal(18,2) not null default 0,
+  PictureNum int not null default 0,
   key (GoodsCode)
 );
 
@@ -253,6 +254,8 @@ create table WarehouseOutTicket (
   ConfirmUserID varchar(50) not null default '',
   ConfirmUserName varchar(50) not null default '',
   ConfirmDate datetime null,
+  PlatNumber varchar(50) not null default '',
+  IsPrint varchar(2) not null default '否',
   CustomerCode varchar(50) not null default ''
 );
 
@@ -268,6 +271,10 @@ create table WarehouseOutTicketDetail (
   Quantity decimal(18,2) not null default 0,
   CkQuantity decimal(18,2) null,
   TrueQuantity decimal(18,2) null,
+  CkPerson varchar(50) not null default '',
+  CarQuantity decimal(18,2) null,
+  ZcQuantity decimal(18,2) null,
+  IsPack varchar(2) not null default '否',
   Money decimal(18,2) not null default 0,
   key (TicketCode)
 );
@@ -300,6 +307,8 @@ create table PurchaseDetail (
   Price decimal(18,2) null,
   BuyQuantity decimal(18,2) null,
   TrueQuantity decimal(18,2) null,
+  ConfirmPerson varchar(50) not null default '',
+  ConfirmDate datetime null,
   key (TicketCode)
 );
 
@@ -417,7 +426,6 @@ create table CompanyWxPushMsgUser (
   UserID varchar(50) not null
 );
 
-
 -- ==== C 商家与门店 ====
 -- 商家门头照片
 create table ClientPicture (
@@ -461,8 +469,6 @@ create table ClientFqApply (
   CustomerCode varchar(50) not null,
   AddDate datetime not null default current_timestamp
 );
-
-
 
 -- ==== B 商品 ====
 -- 商品图片：IsCover 是/否，每个商品编码只一张封面
@@ -511,8 +517,6 @@ create table GoodsBanRecord (
 );
 
 -- 商品图片数量
-alter table Goods add column PictureNum int not null default 0;
-
 
 -- ==== D 订单 ====
 -- 商家余额流水：Money 正为充值/退回，负为订单抵用
@@ -581,7 +585,6 @@ create table ClientMoneyRecord (
   AddDate datetime not null default current_timestamp
 );
 
-
 -- ==== G 订单处理与配送 ====
 -- 过滤日期（不处理订单的日期）：State 正常/作废
 create table FilDateInfo (
@@ -637,10 +640,6 @@ create table PsPrintOrder (
 );
 
 -- 核对、装车、装包、打印
-alter table WarehouseOutTicket add column PlatNumber varchar(50) not null default '', add column IsPrint varchar(2) not null default '否';
-alter table WarehouseOutTicketDetail add column CkPerson varchar(50) not null default '', add column CarQuantity decimal(18,2) null,
-  add column ZcQuantity decimal(18,2) null, add column IsPack varchar(2) not null default '否';
-
 
 -- ==== E 采购 ====
 create table Supplier (
@@ -701,8 +700,6 @@ create table DeliveryLineArea (
 );
 
 -- 提货确认人
-alter table PurchaseDetail add column ConfirmPerson varchar(50) not null default '', add column ConfirmDate datetime null;
-
 
 -- ==== H 库房 ====
 -- 入库单：State 未审核/已审核/作废；SourceTicketCode 生成它的采购单
@@ -817,7 +814,6 @@ create table ClientStockTicketDetail (
   key (SysTicketCode)
 );
 
-
 -- ==== R 应收与退货 ====
 -- 还款记录：State 正常/作废；作废后应收款的PaidMoney减回
 create table ChargeRecord (
@@ -899,7 +895,6 @@ create table ClientPurchasingCycleRecord (
   LastOrderDate datetime null,
   unique key (RecordDate, ClientNo)
 );
-
 
 -- ==== I 首页与统计 ====
 -- 首页轮播图、公告及阅读登记
@@ -1024,7 +1019,6 @@ create table NewGoodsApplyPicture (
   ApplyID int not null,
   PicUrl varchar(500) not null
 );
-
 
 -- ==== W 微信与支付 ====
 -- 公司的消息模板
