@@ -102,26 +102,18 @@ insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode) values ('
 
 -- ==== D ====
 delete from ClientCapital; delete from CouponAnnounce; delete from CouponAnnounceGrant; delete from ServiceStandardInf;
-delete from ClientPurchaseCarTable; delete from ClientMoneyRecord;
-insert into ClientInfo (ClientNo, ClientName, Area, CustomerCode, XsUserID, XsUserTrueName) values
- ('KD01', '订单测试饭店', 'AD', 'C0001', 'xsD1', '销售丁'), ('KD02', '订单测试二店', 'AD', 'C0001', '', '');
-insert into ClientStore (StoreNo, ClientNo, StoreName, Address, Area, AuditState) values ('STD01', 'KD01', '订单测试饭店总店', '南街1号', 'AD', '已通过');
-insert into ClientAccountNo (AccountNo, ClientNo, LoginPassword, StoreNo) values ('UD01', 'KD01', '123456', 'STD01');
-insert into SysUser (UserID, UserPwd, TrueName, Role, CustomerCode) values ('xsD1', '123456', '销售丁', '销售', 'C0001');
-insert into UserArea (UserID, Area) values ('xsD1', 'AD');
-insert into GoodsPrice (SignID, Area, Price) values ('S01', 'AD', 4), ('S04', 'AD', 9);
-insert into ClientCapital (ClientNo, TicketCode, Money, Note) values ('KD01', '', 100, '充值');
-insert into CouponAnnounce (CouponID, CouponName, CouponMoney, MinOrderMoney, BeginDate, EndDate, CustomerCode) values
- ('CD01', '满10减2', 2, 10, '2020-01-01', '2099-12-31', 'C0001'), ('CD02', '满500减50', 50, 500, '2020-01-01', '2099-12-31', 'C0001');
-insert into WareHouseOrderTicket (TicketCode, ClientNo, ClientName, StoreNo, AccountNo, Area, TotalMoney, CouponMoney, State, CustomerCode) values
- ('DDD0001', 'KD01', '订单测试饭店', 'STD01', 'UD01', 'AD', 20, 2, '已处理', 'C0001');
-insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, GoodsName, DictContent, Price, Quantity, Money) values
- ('DDD0001', 'S01', 'G1001', '菠菜', '斤', 4, 5, 20);
-insert into WarehouseOutTicket (TicketCode, OrderTicketCode, ClientNo, ClientName, StoreNo, AccountNo, Area, TotalMoney, State, DeliveryDate, CustomerCode) values
- ('PSD0001', 'DDD0001', 'KD01', '订单测试饭店', 'STD01', 'UD01', 'AD', 20, '已送达', '2026-01-05', 'C0001');
-insert into CouponAnnounceGrant (ID, CouponID, ClientNo, UseState, TicketCode) values
- (402, 'CD02', 'KD01', '未使用', ''), (403, 'CD01', 'KD02', '未使用', ''), (404, 'CD01', 'KD01', '已使用', 'DDD0001');
-insert into ServiceStandardInf (Area, BeginMoney, EndMoney, Fee) values ('AD', 0, 50, 8), ('AD', 50, 200, 5), ('AD', 200, 999999, 0);
+delete from ClientMoneyRecord;
+insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode) values ('KD01','D饭店','AD','C0001');
+insert into ClientStore (StoreNo,ClientNo,StoreName,Area,AuditState) values ('STD01','KD01','D总店','AD','已通过');
+insert into ClientAccountNo (AccountNo,ClientNo,StoreNo) values ('UD01','KD01','STD01');
+insert into UserArea (UserID,Area) values ('xsD1','AD');
+insert into GoodsPrice (SignID,Area,Price) values ('S01','AD',4),('S04','AD',9);
+insert into ClientCapital (ClientNo,Money) values ('KD01',100);
+insert into CouponAnnounce values ('CD01','满10减2',2,10,'2020-1-1','2099-1-1','C0001');
+insert into WareHouseOrderTicket (TicketCode,ClientNo,State) values ('DDD0001','KD01','已处理');
+insert into WarehouseOutTicket (TicketCode,OrderTicketCode,ClientNo,State,DeliveryDate) values ('PSD0001','DDD0001','KD01','已送达','2026-1-5');
+insert into CouponAnnounceGrant (ID,CouponID,ClientNo,UseState,TicketCode) values (402,'CD01','KD01','未使用',''),(403,'CD01','K002','未使用',''),(404,'CD01','KD01','已使用','DDD0001');
+insert into ServiceStandardInf (Area,BeginMoney,EndMoney,Fee) values ('AD',0,50,8),('AD',50,9999,5);
 
 
 -- ==== G ====

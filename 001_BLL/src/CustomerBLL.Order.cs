@@ -2,29 +2,19 @@ using MySqlDAL;
 using MySqlDAL.CommonModel;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace BLL
 {
     public partial class CustomerBLL : BaseBLL
     {
-        /// <summary>订单的查询与记账与员工端共用</summary>
-        private readonly MysqlBLL _OrderBLL = new MysqlBLL();
+        readonly MysqlBLL _OrderBLL = new MysqlBLL();
+        const string MyClient = "(select ClientNo from ClientAccountNo where AccountNo=@U)";
 
-        public string Post_UploadOrder(string username, string password, string ClientNo, string address, string StoreNo, string des, string userid, string json, string TotalServiceCharge, string yeMoney, string zkjIDList)
-        {
-            return Answer(username, password, md => _OrderBLL.PlaceOrder(md, ClientNo, StoreNo ?? "", "", userid, address, des, userid, json, TotalServiceCharge, yeMoney ?? "", zkjIDList ?? ""));
-        }
+        public string Post_UploadOrder(string username, string password, string ClientNo, string address, string StoreNo, string des, string userid, string json, string TotalServiceCharge, string yeMoney, string zkjIDList) => Answer(username, password, md => _OrderBLL.PlaceOrder(md, ClientNo, StoreNo ?? "", "", userid, address, des, userid, json, TotalServiceCharge, yeMoney ?? "", zkjIDList ?? ""));
 
-        public string Get_WareHouseOrderTicket_List(string username, string password, string userid)
-        {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select * from WareHouseOrderTicket where ClientNo=(select ClientNo from ClientAccountNo where AccountNo=@U) and State in ('未审核','已审核') order by AddDate desc,TicketCode desc",
-                    new Hashtable { { "U", userid } }));
-            });
-        }
+        public string Get_WareHouseOrderTicket_List(string username, string password, string userid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select * from WareHouseOrderTicket where ClientNo=" + MyClient
+            + " and State in ('未审核','已审核') order by AddDate desc,TicketCode desc", new Hashtable { { "U", userid } })));
 
         public string Get_WareHouseOrderTicket_List_New(string username, string password, string Json)
         {
@@ -35,132 +25,58 @@ namespace BLL
             });
         }
 
-        public string Get_WareHouseOrderTicket_ByTicketCode(string username, string password, string ticketcode)
-        {
-            return _OrderBLL.Get_WareHouseOrderTicket_ByTicketCode(username, password, ticketcode);
-        }
+        public string Get_WareHouseOrderTicket_ByTicketCode(string username, string password, string ticketcode) => _OrderBLL.Get_WareHouseOrderTicket_ByTicketCode(username, password, ticketcode);
 
-        public string Get_WareHouseOrderTicketDetail_ByTicketCode(string username, string password, string ticketcode)
-        {
-            return _OrderBLL.Get_WareHouseOrderTicketDetail_ByTicketCode(username, password, ticketcode);
-        }
+        public string Get_WareHouseOrderTicketDetail_ByTicketCode(string username, string password, string ticketcode) => _OrderBLL.Get_WareHouseOrderTicketDetail_ByTicketCode(username, password, ticketcode);
 
-        public string Post_WareHouseOrderTicket_UpdateState(string username, string password, string ticketcode, string state)
-        {
-            return _OrderBLL.Post_WareHouseOrderTicket_UpdateState(username, password, ticketcode, state);
-        }
+        public string Post_WareHouseOrderTicket_UpdateState(string username, string password, string ticketcode, string state) => _OrderBLL.Post_WareHouseOrderTicket_UpdateState(username, password, ticketcode, state);
 
         /// <summary>逗号分隔的多张订单一起审核</summary>
-        public string Post_BatchUpdateOrderState(string username, string password, string TicketCode)
-        {
-            return _OrderBLL.Post_WareHouseOrderTicket_UpdateState(username, password, TicketCode, "已审核");
-        }
+        public string Post_BatchUpdateOrderState(string username, string password, string TicketCode) => _OrderBLL.Post_WareHouseOrderTicket_UpdateState(username, password, TicketCode, "已审核");
 
-        public string Get_WareHouseOrderTicket_ByTicketCode_ToGetFee(string username, string password, string ticketcode)
-        {
-            return _OrderBLL.Get_WareHouseOrderTicket_ByTicketCode_ToGetFee(username, password, ticketcode);
-        }
+        public string Get_WareHouseOrderTicket_ByTicketCode_ToGetFee(string username, string password, string ticketcode) => _OrderBLL.Get_WareHouseOrderTicket_ByTicketCode_ToGetFee(username, password, ticketcode);
 
-        public string Get_WareHouseOrderTicketDetailByTicketCode(string username, string password, string QueryJson)
-        {
-            return _OrderBLL.Get_WareHouseOrderTicketDetailByTicketCode(username, password, QueryJson);
-        }
+        public string Get_WareHouseOrderTicketDetailByTicketCode(string username, string password, string QueryJson) => _OrderBLL.Get_WareHouseOrderTicketDetailByTicketCode(username, password, QueryJson);
 
         /// <summary>账号所属商家未支付的订单（未审核/已审核）和配送单（应收未付清）</summary>
-        public string Get_ClientNotPay_List(string username, string password, string userid)
-        {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select '订货单' as TicketType,TicketCode,AddDate,TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as Money from WareHouseOrderTicket"
-                    + " where ClientNo=(select ClientNo from ClientAccountNo where AccountNo=@U) and State in ('未审核','已审核') and PayState='未支付'"
-                    + " union all select '配送单',w.TicketCode,w.AddDate,w.TotalMoney+w.ServiceCharge-ifnull(cc.PaidMoney,0) from WarehouseOutTicket w"
-                    + " join WareHouseOrderTicket o on o.TicketCode=w.OrderTicketCode left join ClientCharge cc on cc.TicketCode=w.TicketCode"
-                    + " where w.ClientNo=(select ClientNo from ClientAccountNo where AccountNo=@U) and o.PayState='未支付' and (cc.TicketCode is null or cc.PaidMoney<cc.Money) order by AddDate desc",
-                    new Hashtable { { "U", userid } }));
-            });
-        }
+        public string Get_ClientNotPay_List(string username, string password, string userid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select '订货单' as TicketType,TicketCode,AddDate,TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as Money from WareHouseOrderTicket"
+                + " where ClientNo=" + MyClient + " and State in ('未审核','已审核') and PayState='未支付'"
+                + " union all select '配送单',w.TicketCode,w.AddDate,w.TotalMoney+w.ServiceCharge-ifnull(cc.PaidMoney,0) from WarehouseOutTicket w"
+                + " join WareHouseOrderTicket o on o.TicketCode=w.OrderTicketCode left join ClientCharge cc on cc.TicketCode=w.TicketCode"
+                + " where w.ClientNo=" + MyClient + " and o.PayState='未支付' and (cc.TicketCode is null or cc.PaidMoney<cc.Money) order by AddDate desc",
+                new Hashtable { { "U", userid } })));
 
-        public string Get_GoodsDetail_list_OrderUpdate(string username, string password, string ParentCagegoryName, string ticketcode)
-        {
-            return _OrderBLL.Get_GoodsDetail_list_OrderUpdate(username, password, ParentCagegoryName, ticketcode, "");
-        }
+        public string Get_GoodsDetail_list_OrderUpdate(string username, string password, string ParentCagegoryName, string ticketcode) => _OrderBLL.Get_GoodsDetail_list_OrderUpdate(username, password, ParentCagegoryName, ticketcode, "");
 
-        public string Get_clientInfo_ByTicketCode(string username, string password, string ticketcode)
-        {
-            return _OrderBLL.Get_clientInfo_ByTicketCode(username, password, ticketcode);
-        }
+        public string Get_clientInfo_ByTicketCode(string username, string password, string ticketcode) => _OrderBLL.Get_clientInfo_ByTicketCode(username, password, ticketcode);
 
-        public string Post_UploadOrder_OrderUpdate(string username, string password, string ticketCode, string des, string userid, string json, string TotalServiceCharge, string yeMoney, string zkjIDList)
-        {
-            return Answer(username, password, md => _OrderBLL.PlaceOrder(md, null, null, ticketCode, null, null, des, userid, json, TotalServiceCharge, yeMoney ?? "", zkjIDList ?? ""));
-        }
+        public string Post_UploadOrder_OrderUpdate(string username, string password, string ticketCode, string des, string userid, string json, string TotalServiceCharge, string yeMoney, string zkjIDList) => Answer(username, password, md => _OrderBLL.PlaceOrder(md, null, null, ticketCode, null, null, des, userid, json, TotalServiceCharge, yeMoney ?? "", zkjIDList ?? ""));
 
-        public string ClientPurchaseMoneyRecordBySignleDay(string username, string password, string month, string AccountNo)
-        {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select date_format(TicketCodeDate,'%Y-%m-%d') as Day,sum(allMoney) as allMoney,count(*) as Num from ClientMoneyRecord"
-                    + " where AccountNo=@A and date_format(TicketCodeDate,'%Y-%m')=@Month group by Day order by Day", new Hashtable { { "A", AccountNo }, { "Month", month } }));
-            });
-        }
+        public string ClientPurchaseMoneyRecordBySignleDay(string username, string password, string month, string AccountNo) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select date_format(TicketCodeDate,'%Y-%m-%d') as Day,sum(allMoney) as allMoney,count(*) as Num from ClientMoneyRecord"
+            + " where AccountNo=@A and date_format(TicketCodeDate,'%Y-%m')=@Month group by Day order by Day", new Hashtable { { "A", AccountNo }, { "Month", month } })));
 
-        public string Post_ClientMoneyRecord_insert(string username, string password, string TicketCodeDate, string CustomerName, string allMoney, string AccountNo)
-        {
-            return Answer(username, password, md =>
-            {
-                _CDAL.Execute("insert into ClientMoneyRecord (AccountNo,TicketCodeDate,CustomerName,allMoney) values (@A,@D,@N,@M)",
-                    new Hashtable { { "A", AccountNo }, { "D", TicketCodeDate }, { "N", CustomerName }, { "M", Convert.ToDecimal(allMoney) } });
-            });
-        }
+        public string Post_ClientMoneyRecord_insert(string username, string password, string TicketCodeDate, string CustomerName, string allMoney, string AccountNo) => Answer(username, password, md => _CDAL.Execute("insert into ClientMoneyRecord (AccountNo,TicketCodeDate,CustomerName,allMoney) values (@A,@D,@N,@M)",
+            new Hashtable { { "A", AccountNo }, { "D", TicketCodeDate }, { "N", CustomerName }, { "M", Convert.ToDecimal(allMoney) } }));
 
-        /// <summary>账号记下的金额记录（含客户名），新的在前</summary>
-        public string Get_ClientRecordCustomerList(string username, string password, string AccountNo)
-        {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select ID,date_format(TicketCodeDate,'%Y-%m-%d') as TicketCodeDate,CustomerName,allMoney from ClientMoneyRecord where AccountNo=@A order by TicketCodeDate desc,ID desc",
-                    new Hashtable { { "A", AccountNo } }));
-            });
-        }
+        public string Get_ClientRecordCustomerList(string username, string password, string AccountNo) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select ID,date_format(TicketCodeDate,'%Y-%m-%d') as TicketCodeDate,CustomerName,allMoney from ClientMoneyRecord where AccountNo=@A order by TicketCodeDate desc,ID desc",
+            new Hashtable { { "A", AccountNo } })));
 
-        public string Post_clientRecord_Delete(string username, string password, string AccountNo, string ID)
-        {
-            return Answer(username, password, md =>
-            {
-                if (_CDAL.Execute("delete from ClientMoneyRecord where ID=@ID and AccountNo=@A", new Hashtable { { "ID", ID }, { "A", AccountNo } }) == 0)
-                {
-                    md.isok = "fail"; md.msg = "没有找到该记录";
-                }
-            });
-        }
+        public string Post_clientRecord_Delete(string username, string password, string AccountNo, string ID) => Answer(username, password, md => Changed(md, _CDAL.Execute("delete from ClientMoneyRecord where ID=@ID and AccountNo=@A", new Hashtable { { "ID", ID }, { "A", AccountNo } }), "没有找到该记录"));
 
         /// <summary>jsonData：[{SignID,Quantity}]，数量为0的删除</summary>
-        public string Post_ClientPurchaseCarTable_insertOrUpdate(string username, string password, string useid, string jsonData)
+        public string Post_ClientPurchaseCarTable_insertOrUpdate(string username, string password, string useid, string jsonData) => Answer(username, password, md => Tran(md, Tools.JsonToModel2<Hashtable>(jsonData).Select(x => new BathSqlModel
         {
-            return Answer(username, password, md =>
-            {
-                List<BathSqlModel> list = Tools.JsonToModel2<Hashtable>(jsonData).Select(x => new BathSqlModel
-                {
-                    Sql = Convert.ToDecimal(x["Quantity"]) > 0
-                        ? "insert into ClientPurchaseCarTable (AccountNo,SignID,Quantity) values (@A,@S,@Q) on duplicate key update Quantity=@Q"
-                        : "delete from ClientPurchaseCarTable where AccountNo=@A and SignID=@S",
-                    Pars = new Hashtable { { "A", useid }, { "S", x["SignID"] }, { "Q", Convert.ToDecimal(x["Quantity"]) } }
-                }).ToList();
-                if (!_CDAL.CommonTranBathSqlPar(list)) { md.isok = "fail"; md.msg = "保存购物车失败"; }
-            });
-        }
+            Sql = Num(x["Quantity"]) > 0
+                ? "insert into ClientPurchaseCarTable (AccountNo,SignID,Quantity) values (@A,@S,@Q) on duplicate key update Quantity=@Q"
+                : "delete from ClientPurchaseCarTable where AccountNo=@A and SignID=@S",
+            Pars = new Hashtable { { "A", useid }, { "S", x["SignID"] }, { "Q", Num(x["Quantity"]) } }
+        }).ToList(), "保存购物车失败"));
 
         /// <summary>购物车，价格为账号所在片区（门店片区，无门店时商家片区）今天的价格</summary>
-        public string Get_ClientPurchaseCarTable_SingleCustomerInfo(string username, string password, string useid)
-        {
-            return Answer(username, password, md =>
-            {
-                md.result = Tools.ModelToJson(_CDAL.Query("select t.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,t.Quantity,p.Price,round(p.Price*t.Quantity,2) as Money"
-                    + " from ClientPurchaseCarTable t join Goods g on g.SignID=t.SignID left join GoodsPrice p on p.SignID=t.SignID and p.Area="
-                    + "(select ifnull(s.Area,c.Area) from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@A)"
-                    + " where t.AccountNo=@A order by t.AddDate,t.SignID", new Hashtable { { "A", useid } }));
-            });
-        }
+        public string Get_ClientPurchaseCarTable_SingleCustomerInfo(string username, string password, string useid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select t.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,t.Quantity,p.Price,round(p.Price*t.Quantity,2) as Money"
+                + " from ClientPurchaseCarTable t join Goods g on g.SignID=t.SignID left join GoodsPrice p on p.SignID=t.SignID and p.Area="
+                + "(select ifnull(s.Area,c.Area) from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@A)"
+                + " where t.AccountNo=@A order by t.AddDate,t.SignID", new Hashtable { { "A", useid } })));
 
         public string GetClientCapitalDetail(string username, string password, string ClientNo, string EndDate, int skipsize, int pageSize)
         {
@@ -173,15 +89,9 @@ namespace BLL
         }
 
         /// <summary>余额；给出订单号时含该订单已用的余额</summary>
-        public string GetClientCapitalTotalMoney(string username, string password, string ClientNo, string TicketCode)
-        {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(new { TotalMoney = _OrderBLL.OrderBalance(ClientNo, TicketCode) }));
-        }
+        public string GetClientCapitalTotalMoney(string username, string password, string ClientNo, string TicketCode) => Answer(username, password, md => md.result = Tools.ModelToJson(new { TotalMoney = _OrderBLL.OrderBalance(ClientNo, TicketCode) }));
 
-        public string GetCouponReceiveUseList(string username, string password, string ClientNo, decimal orderMoney, string TicketCode)
-        {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_OrderBLL.OrderCoupons(ClientNo, orderMoney, TicketCode)));
-        }
+        public string GetCouponReceiveUseList(string username, string password, string ClientNo, decimal orderMoney, string TicketCode) => Answer(username, password, md => md.result = Tools.ModelToJson(_OrderBLL.OrderCoupons(ClientNo, orderMoney, TicketCode)));
 
         /// <summary>退回订单所用的余额和优惠券（订单处理前）</summary>
         public string Post_CouponTikcketUseRevoke(string username, string password, string Type, string UserID, string TicketCode)
@@ -189,10 +99,8 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 string state = _OrderBLL.OrderState(TicketCode);
-                if ((state != "未审核" && state != "已审核") || !_CDAL.CommonTranBathSqlPar(MysqlBLL.OrderRevoke(TicketCode, "撤回抵用")))
-                {
-                    md.isok = "fail"; md.msg = "订单" + (state ?? "不存在") + "，不能撤回";
-                }
+                if (state != "未审核" && state != "已审核") Fail(md, "订单" + (state ?? "不存在") + "，不能撤回");
+                else Tran(md, MysqlBLL.OrderRevoke(TicketCode, "撤回抵用"), "撤回失败");
             });
         }
     }
