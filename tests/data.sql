@@ -98,7 +98,7 @@ insert into WareHouseOrderTicketDetail (TicketCode,SignID,GoodsCode) values ('DD
 
 -- ==== D ====
 delete from ClientCapital; delete from CouponAnnounce; delete from CouponAnnounceGrant; delete from ServiceStandardInf;
-delete from ClientMoneyRecord;
+delete from ClientMoneyRecord; delete from ClientPurchaseCarTable;
 insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode) values ('KD01','D饭店','AD','C0001');
 insert into ClientStore (StoreNo,ClientNo,StoreName,Area,AuditState) values ('STD01','KD01','D总店','AD','已通过');
 insert into ClientAccountNo (AccountNo,ClientNo,StoreNo) values ('UD01','KD01','STD01');
