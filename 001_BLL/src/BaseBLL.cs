@@ -81,6 +81,12 @@ namespace BLL
             md.msg = msg;
         }
 
+        /// <summary>应答查询到的行（JSON数组）</summary>
+        protected string AnswerRows(string username, string password, string sql, Hashtable pars = null)
+        {
+            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(sql, pars)));
+        }
+
         /// <summary>单行结果：没有行时fail并给msg</summary>
         protected static void One(ReturnModel md, DataTable dt, string msg)
         {

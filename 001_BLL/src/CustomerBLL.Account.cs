@@ -7,14 +7,14 @@ namespace BLL
     {
         public string GetQuestionInfo(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select ID,Question,Answer from QuestionInfo where CustomerCode=@CustomerCode order by Sort,ID",
-                new Hashtable { { "CustomerCode", _CustomerCode } })));
+            return AnswerRows(username, password, "select ID,Question,Answer from QuestionInfo where CustomerCode=@CustomerCode order by Sort,ID",
+                new Hashtable { { "CustomerCode", _CustomerCode } });
         }
 
         public string GetWxOpneidByClientNoToPushMsg(string username, string password, string ClientNo)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select AccountNo,ClientNo,openid,unionid from ClientAccountNo where ClientNo=@ClientNo order by AccountNo",
-                new Hashtable { { "ClientNo", ClientNo } })));
+            return AnswerRows(username, password, "select AccountNo,ClientNo,openid,unionid from ClientAccountNo where ClientNo=@ClientNo order by AccountNo",
+                new Hashtable { { "ClientNo", ClientNo } });
         }
 
         public string GetClientResponsiblePersonNameOpenid(string username, string password, string ClientNo)
@@ -70,8 +70,8 @@ namespace BLL
 
         public string Get_menu_byUserID(string username, string password, string userid, string menuname)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select m.MenuID,m.MenuName,m.Url,m.Icon from SysMenu m join ClientAccountNo a on a.AccountType=m.Role"
-                + " where a.AccountNo=@AccountNo and m.MenuName like concat('%',@MenuName,'%') order by m.Sort,m.ID", new Hashtable { { "AccountNo", userid }, { "MenuName", menuname ?? "" } })));
+            return AnswerRows(username, password, "select m.MenuID,m.MenuName,m.Url,m.Icon from SysMenu m join ClientAccountNo a on a.AccountType=m.Role"
+                + " where a.AccountNo=@AccountNo and m.MenuName like concat('%',@MenuName,'%') order by m.Sort,m.ID", new Hashtable { { "AccountNo", userid }, { "MenuName", menuname ?? "" } });
         }
 
         public string GetHtmlContent(string username, string password, string Userid, string ModuleName, string Sign)

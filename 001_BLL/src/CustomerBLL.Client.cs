@@ -30,8 +30,8 @@ namespace BLL
 
         /// <summary>申请所属公司的“商家注册”推送接收人</summary>
         public string Get_ClientApplySendMsg_AimUser(string username, string password, string openid) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select p.UserID,u.TrueName,u.openid from CompanyWxPushMsgUser p join SysUser u on u.UserID=p.UserID" +
-                " where p.Type='商家注册' and p.CustomerCode=(select CustomerCode from ClientApply where openid=@openid order by ID desc limit 1) order by p.UserID", new Hashtable { { "openid", openid } })));
+            AnswerRows(username, password, "select p.UserID,u.TrueName,u.openid from CompanyWxPushMsgUser p join SysUser u on u.UserID=p.UserID" +
+                " where p.Type='商家注册' and p.CustomerCode=(select CustomerCode from ClientApply where openid=@openid order by ID desc limit 1) order by p.UserID", new Hashtable { { "openid", openid } });
 
         public string Get_ClientAccountStoreSingleInfo(string username, string password, string AccountNo) =>
             Answer(username, password, md => One(md, _CDAL.Query("select a.AccountNo,a.AccountType,a.ClientNo,c.ClientName,s.StoreNo,s.StoreName,s.Area,s.Address" +
@@ -39,8 +39,8 @@ namespace BLL
 
         /// <summary>主账号见商家的全部门店，门店账号只见自己的门店；IsAll -1 含未审核的，否则只有已通过的</summary>
         public string Get_ClientStoreList(string username, string password, string AccountType, string IsAll, string UserID) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select s.* from ClientAccountNo a join ClientStore s on s.ClientNo=a.ClientNo and (a.AccountType='主账号' or s.StoreNo=a.StoreNo)" +
-                " where a.AccountNo=@UserID and (@IsAll='-1' or s.AuditState='已通过') order by s.StoreNo", new Hashtable { { "UserID", UserID }, { "IsAll", IsAll ?? "" } })));
+            AnswerRows(username, password, "select s.* from ClientAccountNo a join ClientStore s on s.ClientNo=a.ClientNo and (a.AccountType='主账号' or s.StoreNo=a.StoreNo)" +
+                " where a.AccountNo=@UserID and (@IsAll='-1' or s.AuditState='已通过') order by s.StoreNo", new Hashtable { { "UserID", UserID }, { "IsAll", IsAll ?? "" } });
 
         /// <summary>主账号新增门店（待审核）；Json: StoreName, Address, Area（空为商家片区）；答StoreNo</summary>
         public string Post_ClientStoreInsert(string username, string password, string Json, string UserID) => Answer(username, password, md =>
@@ -69,8 +69,8 @@ namespace BLL
         });
 
         public string Get_ClientStoreAccountNoList(string username, string password, string UserID, string StoreNo) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(MysqlBLL.ClientAccountSql + "a.StoreNo=@StoreNo and a.ClientNo=(select ClientNo from ClientAccountNo where AccountNo=@UserID) order by a.AccountNo",
-                new Hashtable { { "UserID", UserID }, { "StoreNo", StoreNo } })));
+            AnswerRows(username, password, MysqlBLL.ClientAccountSql + "a.StoreNo=@StoreNo and a.ClientNo=(select ClientNo from ClientAccountNo where AccountNo=@UserID) order by a.AccountNo",
+                new Hashtable { { "UserID", UserID }, { "StoreNo", StoreNo } });
 
         /// <summary>主账号改本商家的账号，Type：密码 改为NewPassword；门店 换到本商家已通过的门店aimStoreNo；锁定；解锁</summary>
         public string Post_ClientStoreAccountNoUpdate(string username, string password, string UserID, string AccountNo, string Type, string NewPassword, string aimStoreNo) => Answer(username, password, md =>

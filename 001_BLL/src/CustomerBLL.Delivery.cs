@@ -23,8 +23,8 @@ namespace BLL
 
         public string Get_WarehouseOutTicket_Detail(string username, string password, string TicketCode)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select * from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
-                new Hashtable { { "TicketCode", TicketCode } })));
+            return AnswerRows(username, password, "select * from WarehouseOutTicketDetail where TicketCode=@TicketCode order by ID",
+                new Hashtable { { "TicketCode", TicketCode } });
         }
 
         public string Get_WarehouseOutTicket_List_Today(string username, string password, string Userid, string beginDate, string endDate)

@@ -21,9 +21,9 @@ namespace BLL
         /// <summary>启用的公告；IsRead 是/否：该账号读过</summary>
         public string Get_HomeNotice(string username, string password, string Userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select n.ID,n.Title,n.Content,n.AddDate,if(r.ID is null,'否','是') as IsRead from PhomeMainEditHtml n"
+            return AnswerRows(username, password, "select n.ID,n.Title,n.Content,n.AddDate,if(r.ID is null,'否','是') as IsRead from PhomeMainEditHtml n"
                 + " left join PhomeMainEditHtmlReadlyTable r on r.MainEditID=n.ID and r.Userid=@Userid where n.CustomerCode=@CustomerCode and n.IsEnable='是' order by n.AddDate desc,n.ID desc",
-                new Hashtable { { "Userid", Userid }, { "CustomerCode", _CustomerCode } })));
+                new Hashtable { { "Userid", Userid }, { "CustomerCode", _CustomerCode } });
         }
 
         /// <summary>每个账号每条公告只记一次</summary>

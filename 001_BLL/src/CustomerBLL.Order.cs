@@ -13,8 +13,8 @@ namespace BLL
 
         public string Post_UploadOrder(string username, string password, string ClientNo, string address, string StoreNo, string des, string userid, string json, string TotalServiceCharge, string yeMoney, string zkjIDList) => Answer(username, password, md => _OrderBLL.PlaceOrder(md, ClientNo, StoreNo ?? "", "", userid, address, des, userid, json, TotalServiceCharge, yeMoney ?? "", zkjIDList ?? ""));
 
-        public string Get_WareHouseOrderTicket_List(string username, string password, string userid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select * from WareHouseOrderTicket where ClientNo=" + MyClient
-            + " and State in ('未审核','已审核') order by AddDate desc,TicketCode desc", new Hashtable { { "U", userid } })));
+        public string Get_WareHouseOrderTicket_List(string username, string password, string userid) => AnswerRows(username, password, "select * from WareHouseOrderTicket where ClientNo=" + MyClient
+            + " and State in ('未审核','已审核') order by AddDate desc,TicketCode desc", new Hashtable { { "U", userid } });
 
         public string Get_WareHouseOrderTicket_List_New(string username, string password, string Json)
         {
@@ -39,12 +39,12 @@ namespace BLL
         public string Get_WareHouseOrderTicketDetailByTicketCode(string username, string password, string QueryJson) => _OrderBLL.Get_WareHouseOrderTicketDetailByTicketCode(username, password, QueryJson);
 
         /// <summary>账号所属商家未支付的订单（未审核/已审核）和配送单（应收未付清）</summary>
-        public string Get_ClientNotPay_List(string username, string password, string userid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select '订货单' as TicketType,TicketCode,AddDate,TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as Money from WareHouseOrderTicket"
+        public string Get_ClientNotPay_List(string username, string password, string userid) => AnswerRows(username, password, "select '订货单' as TicketType,TicketCode,AddDate,TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as Money from WareHouseOrderTicket"
                 + " where ClientNo=" + MyClient + " and State in ('未审核','已审核') and PayState='未支付'"
                 + " union all select '配送单',w.TicketCode,w.AddDate,w.TotalMoney+w.ServiceCharge-ifnull(cc.PaidMoney,0) from WarehouseOutTicket w"
                 + " join WareHouseOrderTicket o on o.TicketCode=w.OrderTicketCode left join ClientCharge cc on cc.TicketCode=w.TicketCode"
                 + " where w.ClientNo=" + MyClient + " and o.PayState='未支付' and (cc.TicketCode is null or cc.PaidMoney<cc.Money) order by AddDate desc",
-                new Hashtable { { "U", userid } })));
+                new Hashtable { { "U", userid } });
 
         public string Get_GoodsDetail_list_OrderUpdate(string username, string password, string ParentCagegoryName, string ticketcode) => _OrderBLL.Get_GoodsDetail_list_OrderUpdate(username, password, ParentCagegoryName, ticketcode, "");
 
@@ -52,14 +52,14 @@ namespace BLL
 
         public string Post_UploadOrder_OrderUpdate(string username, string password, string ticketCode, string des, string userid, string json, string TotalServiceCharge, string yeMoney, string zkjIDList) => Answer(username, password, md => _OrderBLL.PlaceOrder(md, null, null, ticketCode, null, null, des, userid, json, TotalServiceCharge, yeMoney ?? "", zkjIDList ?? ""));
 
-        public string ClientPurchaseMoneyRecordBySignleDay(string username, string password, string month, string AccountNo) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select date_format(TicketCodeDate,'%Y-%m-%d') as Day,sum(allMoney) as allMoney,count(*) as Num from ClientMoneyRecord"
-            + " where AccountNo=@A and date_format(TicketCodeDate,'%Y-%m')=@Month group by Day order by Day", new Hashtable { { "A", AccountNo }, { "Month", month } })));
+        public string ClientPurchaseMoneyRecordBySignleDay(string username, string password, string month, string AccountNo) => AnswerRows(username, password, "select date_format(TicketCodeDate,'%Y-%m-%d') as Day,sum(allMoney) as allMoney,count(*) as Num from ClientMoneyRecord"
+            + " where AccountNo=@A and date_format(TicketCodeDate,'%Y-%m')=@Month group by Day order by Day", new Hashtable { { "A", AccountNo }, { "Month", month } });
 
         public string Post_ClientMoneyRecord_insert(string username, string password, string TicketCodeDate, string CustomerName, string allMoney, string AccountNo) => Answer(username, password, md => _CDAL.Execute("insert into ClientMoneyRecord (AccountNo,TicketCodeDate,CustomerName,allMoney) values (@A,@D,@N,@M)",
             new Hashtable { { "A", AccountNo }, { "D", TicketCodeDate }, { "N", CustomerName }, { "M", Convert.ToDecimal(allMoney) } }));
 
-        public string Get_ClientRecordCustomerList(string username, string password, string AccountNo) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select ID,date_format(TicketCodeDate,'%Y-%m-%d') as TicketCodeDate,CustomerName,allMoney from ClientMoneyRecord where AccountNo=@A order by TicketCodeDate desc,ID desc",
-            new Hashtable { { "A", AccountNo } })));
+        public string Get_ClientRecordCustomerList(string username, string password, string AccountNo) => AnswerRows(username, password, "select ID,date_format(TicketCodeDate,'%Y-%m-%d') as TicketCodeDate,CustomerName,allMoney from ClientMoneyRecord where AccountNo=@A order by TicketCodeDate desc,ID desc",
+            new Hashtable { { "A", AccountNo } });
 
         public string Post_clientRecord_Delete(string username, string password, string AccountNo, string ID) => Answer(username, password, md => Changed(md, _CDAL.Execute("delete from ClientMoneyRecord where ID=@ID and AccountNo=@A", new Hashtable { { "ID", ID }, { "A", AccountNo } }), "没有找到该记录"));
 
@@ -73,10 +73,10 @@ namespace BLL
         }).ToList(), "保存购物车失败"));
 
         /// <summary>购物车，价格为账号所在片区（门店片区，无门店时商家片区）今天的价格</summary>
-        public string Get_ClientPurchaseCarTable_SingleCustomerInfo(string username, string password, string useid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select t.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,t.Quantity,p.Price,round(p.Price*t.Quantity,2) as Money"
+        public string Get_ClientPurchaseCarTable_SingleCustomerInfo(string username, string password, string useid) => AnswerRows(username, password, "select t.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,t.Quantity,p.Price,round(p.Price*t.Quantity,2) as Money"
                 + " from ClientPurchaseCarTable t join Goods g on g.SignID=t.SignID left join GoodsPrice p on p.SignID=t.SignID and p.Area="
                 + "(select ifnull(s.Area,c.Area) from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@A)"
-                + " where t.AccountNo=@A order by t.AddDate,t.SignID", new Hashtable { { "A", useid } })));
+                + " where t.AccountNo=@A order by t.AddDate,t.SignID", new Hashtable { { "A", useid } });
 
         public string GetClientCapitalDetail(string username, string password, string ClientNo, string EndDate, int skipsize, int pageSize)
         {

@@ -41,20 +41,20 @@ namespace BLL
 
         public string GetSystemParameter(string username, string password, string type)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select ParaType,ParaValue from SystemParameter where CustomerCode=@CustomerCode and ParaType=@ParaType order by Sort,ID",
-                new Hashtable { { "CustomerCode", _CustomerCode }, { "ParaType", type } })));
+            return AnswerRows(username, password, "select ParaType,ParaValue from SystemParameter where CustomerCode=@CustomerCode and ParaType=@ParaType order by Sort,ID",
+                new Hashtable { { "CustomerCode", _CustomerCode }, { "ParaType", type } });
         }
 
         public string Get_CustomerArea(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select a.Area from CustomerArea a join SysUser u on u.CustomerCode=a.CustomerCode where u.UserID=@UserID order by a.ID",
-                new Hashtable { { "UserID", userid } })));
+            return AnswerRows(username, password, "select a.Area from CustomerArea a join SysUser u on u.CustomerCode=a.CustomerCode where u.UserID=@UserID order by a.ID",
+                new Hashtable { { "UserID", userid } });
         }
 
         public string Get_AreaInfo(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select Area from UserArea where UserID=@UserID order by Area",
-                new Hashtable { { "UserID", userid } })));
+            return AnswerRows(username, password, "select Area from UserArea where UserID=@UserID order by Area",
+                new Hashtable { { "UserID", userid } });
         }
 
         public string Get_Area_ByUserid(string username, string password, string userid)
@@ -133,14 +133,14 @@ namespace BLL
 
         public string Get_menu_byUserID(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select m.MenuID,m.MenuName,m.Url,m.Icon from SysMenu m join SysUser u on u.Role=m.Role where u.UserID=@UserID order by m.Sort,m.ID",
-                new Hashtable { { "UserID", userid } })));
+            return AnswerRows(username, password, "select m.MenuID,m.MenuName,m.Url,m.Icon from SysMenu m join SysUser u on u.Role=m.Role where u.UserID=@UserID order by m.Sort,m.ID",
+                new Hashtable { { "UserID", userid } });
         }
 
         public string Get_MobileMenu_ByUserID(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select m.MenuID,m.MenuName,m.Url,m.Icon,if(c.ID is null,'否','是') as IsCommon from MobileMenu m join SysUser u on u.Role=m.Role and u.UserID=@UserID"
-                + " left join MobileMenuUserCommon c on c.MenuID=m.MenuID and c.UserID=@UserID order by m.Sort,m.MenuID", new Hashtable { { "UserID", userid } })));
+            return AnswerRows(username, password, "select m.MenuID,m.MenuName,m.Url,m.Icon,if(c.ID is null,'否','是') as IsCommon from MobileMenu m join SysUser u on u.Role=m.Role and u.UserID=@UserID"
+                + " left join MobileMenuUserCommon c on c.MenuID=m.MenuID and c.UserID=@UserID order by m.Sort,m.MenuID", new Hashtable { { "UserID", userid } });
         }
 
         public string Post_MobileMenu_UserCommonUse(string username, string password, string userid, string MenuIDList)
@@ -156,8 +156,8 @@ namespace BLL
 
         public string Get_CompanyWxPushMsgUserView(string username, string password, string Type)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select p.Type,p.UserID,u.TrueName,u.openid,u.unionid from CompanyWxPushMsgUser p join SysUser u on u.UserID=p.UserID where p.CustomerCode=@CustomerCode and p.Type=@Type order by p.ID",
-                new Hashtable { { "CustomerCode", _CustomerCode }, { "Type", Type } })));
+            return AnswerRows(username, password, "select p.Type,p.UserID,u.TrueName,u.openid,u.unionid from CompanyWxPushMsgUser p join SysUser u on u.UserID=p.UserID where p.CustomerCode=@CustomerCode and p.Type=@Type order by p.ID",
+                new Hashtable { { "CustomerCode", _CustomerCode }, { "Type", Type } });
         }
 
         private const string ByOpenid = "openid=@openid and @openid<>''";

@@ -105,11 +105,11 @@ namespace BLL
                 new Hashtable { { "ClientNo", ClientNo }, { "Url", Url }, { "UserID", userid } }), "没有找到该商家"));
 
         public string Get_ClientPicture_ByClient(string username, string password, string ClientNo, string userid) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select * from ClientPicture where ClientNo=@ClientNo order by ID", new Hashtable { { "ClientNo", ClientNo } })));
+            AnswerRows(username, password, "select * from ClientPicture where ClientNo=@ClientNo order by ID", new Hashtable { { "ClientNo", ClientNo } });
 
         /// <summary>按商家电话、商家编号或登录账号找账号</summary>
         public string Get_ClientAccountNo_ByClientNo(string username, string password, string TelNo) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(ClientAccountSql + "c.TelNo=@TelNo or c.ClientNo=@TelNo or a.AccountNo=@TelNo order by a.AccountNo", new Hashtable { { "TelNo", TelNo } })));
+            AnswerRows(username, password, ClientAccountSql + "c.TelNo=@TelNo or c.ClientNo=@TelNo or a.AccountNo=@TelNo order by a.AccountNo", new Hashtable { { "TelNo", TelNo } });
 
         /// <summary>state：是 锁定，否 解锁；TelNo为登录账号</summary>
         public string Post_ClientAccountNo_UpdateIsLock(string username, string password, string ClientNo, string TelNo, string userid, string state) =>
@@ -120,7 +120,7 @@ namespace BLL
             Answer(username, password, md => Changed(md, _CDAL.Execute("update ClientInfo set LongitudeAndLatitude=@L where ClientNo=@ClientNo", new Hashtable { { "L", LongitudeAndLatitude }, { "ClientNo", ClientNo } }), "没有找到该商家"));
 
         public string GetAllAccountInClient(string username, string password, string userid, string ClientNo) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(ClientAccountSql + "a.ClientNo=@ClientNo order by a.AccountNo", new Hashtable { { "ClientNo", ClientNo } })));
+            AnswerRows(username, password, ClientAccountSql + "a.ClientNo=@ClientNo order by a.AccountNo", new Hashtable { { "ClientNo", ClientNo } });
 
         /// <summary>type：密码 重置为123456；微信 解除微信绑定</summary>
         public string ResetAccountInfo(string username, string password, string userid, string AccountNo, string type) => Answer(username, password, md =>
@@ -210,8 +210,8 @@ namespace BLL
         });
 
         public string ClientFq_Get(string username, string password, string CustomerCode, string StrWhere) =>
-            Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select * from ClientFqApply where CustomerCode=@CustomerCode and ClientName like @Name order by ID desc",
-                new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode }, { "Name", "%" + StrWhere + "%" } })));
+            AnswerRows(username, password, "select * from ClientFqApply where CustomerCode=@CustomerCode and ClientName like @Name order by ID desc",
+                new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode }, { "Name", "%" + StrWhere + "%" } });
 
         /// <summary>Type 1：ID为门店编号的一个门店；否则ID为审核状态（空为待审核）的门店列表</summary>
         public string Post_ClientStoreList(string username, string password, string UserID, string Type, string ID) => Answer(username, password, md =>

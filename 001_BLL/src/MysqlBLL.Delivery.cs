@@ -12,12 +12,6 @@ namespace BLL
         private const string PsFrom = " from WarehouseOutTicketDetail d join WarehouseOutTicket t on t.TicketCode=d.TicketCode where ",
             PsLines = "select d.*, t.ClientNo, t.ClientName, t.Area" + PsFrom, PsCk = "t.State='待配送' and d.CkQuantity is null";
 
-        /// <summary>只答一个列表</summary>
-        private string PsAnswer(string username, string password, string sql, Hashtable p = null)
-        {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(sql, p)));
-        }
-
         /// <summary>配送明细按商品规格汇总的查询</summary>
         private static string DeliveryGoodsSum(string where)
         {
@@ -27,28 +21,26 @@ namespace BLL
         /// <summary>q中有值的列加为等值条件（列名取点号之后）</summary>
         private static string DeliveryFilters(Hashtable q, Hashtable p, params string[] cols)
         {
-            string sql = "";
-            foreach (string c in cols)
+            return string.Concat(cols.Select(c =>
             {
-                string k = c.Substring(c.IndexOf('.') + 1), v = DataHelper.ToStringNew(q[k]);
-                if (v != "") { sql += " and " + c + "=@" + k; p[k] = v; }
-            }
-            return sql;
+                string k = c.Substring(c.IndexOf('.') + 1);
+                return OrderCond(p, c + "=@" + k, k, DataHelper.ToStringNew(q[k]));
+            }));
         }
 
         public string Get_CkConfirmArea(string username, string password, string userid)
         {
-            return PsAnswer(username, password, "select t.Area, count(*) as Num" + PsFrom + PsCk + " group by t.Area order by t.Area");
+            return AnswerRows(username, password, "select t.Area, count(*) as Num" + PsFrom + PsCk + " group by t.Area order by t.Area");
         }
 
         public string Get_CkConfirmGoods(string username, string password, string userid)
         {
-            return PsAnswer(username, password, DeliveryGoodsSum(PsCk));
+            return AnswerRows(username, password, DeliveryGoodsSum(PsCk));
         }
 
         public string Get_NeedConfirmCkDetail(string username, string password, string userid, string ClientArea)
         {
-            return PsAnswer(username, password, PsLines + PsCk + " and t.Area=@Area order by t.ClientNo, d.ID",
+            return AnswerRows(username, password, PsLines + PsCk + " and t.Area=@Area order by t.ClientNo, d.ID",
                 new Hashtable { { "Area", ClientArea } });
         }
 
@@ -99,7 +91,7 @@ namespace BLL
 
         public string Get_CkCarClientList(string username, string password, string userid)
         {
-            return PsAnswer(username, password, "select t.ClientNo, t.ClientName, t.Area, count(*) as Total, sum(d.CarQuantity is not null) as Checked, round(sum(d.CarQuantity is not null)*100/count(*)) as Percent" + PsFrom + "t.DeliveryDate=curdate() group by t.ClientNo, t.ClientName, t.Area order by t.ClientNo");
+            return AnswerRows(username, password, "select t.ClientNo, t.ClientName, t.Area, count(*) as Total, sum(d.CarQuantity is not null) as Checked, round(sum(d.CarQuantity is not null)*100/count(*)) as Percent" + PsFrom + "t.DeliveryDate=curdate() group by t.ClientNo, t.ClientName, t.Area order by t.ClientNo");
         }
 
         /// <summary>当天配送明细的车辆核对：type 是=已核对 否=未核对，其余为筛选</summary>
@@ -133,12 +125,12 @@ namespace BLL
 
         public string Get_CurrentDayClientName(string username, string password, string userid)
         {
-            return PsAnswer(username, password, CurrentDayClients("", ""));
+            return AnswerRows(username, password, CurrentDayClients("", ""));
         }
 
         public string Get_CurrentDayClientNameToMap(string username, string password, string userid)
         {
-            return PsAnswer(username, password, CurrentDayClients(", c.Address, c.TelNo, c.LongitudeAndLatitude", " left join ClientInfo c on c.ClientNo=t.ClientNo"));
+            return AnswerRows(username, password, CurrentDayClients(", c.Address, c.TelNo, c.LongitudeAndLatitude", " left join ClientInfo c on c.ClientNo=t.ClientNo"));
         }
 
         public string Post_PeiSongQueRen_upload(string username, string password, string ticketcode, string note, string jsondata, string userid, string useridname, string ServerCharge)
@@ -165,12 +157,12 @@ namespace BLL
 
         public string GetNeedPrintTicket(string username, string password, string userid)
         {
-            return PsAnswer(username, password, "select * from WarehouseOutTicket where IsPrint='否' order by Area, ClientNo, TicketCode");
+            return AnswerRows(username, password, "select * from WarehouseOutTicket where IsPrint='否' order by Area, ClientNo, TicketCode");
         }
 
         public string GetNeedPrintGoods(string username, string password, string userid, string ClientNo)
         {
-            return PsAnswer(username, password, PsLines + "t.IsPrint='否' and t.ClientNo=@ClientNo order by d.TicketCode, d.ID",
+            return AnswerRows(username, password, PsLines + "t.IsPrint='否' and t.ClientNo=@ClientNo order by d.TicketCode, d.ID",
                 new Hashtable { { "ClientNo", ClientNo } });
         }
 
@@ -204,7 +196,7 @@ namespace BLL
 
         public string Get_PrintOrder_List(string username, string password, string userid, string type)
         {
-            return PsAnswer(username, password, "select q.*, t.ClientNo, t.ClientName, t.Area from PsPrintOrder q join WarehouseOutTicket t on t.TicketCode=q.TicketCode where q.State=@State order by q.ID",
+            return AnswerRows(username, password, "select q.*, t.ClientNo, t.ClientName, t.Area from PsPrintOrder q join WarehouseOutTicket t on t.TicketCode=q.TicketCode where q.State=@State order by q.ID",
                 new Hashtable { { "State", type } });
         }
 
@@ -227,12 +219,12 @@ namespace BLL
 
         public string Get_WarehouseDelivery_CurrentDay(string username, string password, string userid)
         {
-            return PsAnswer(username, password, "select * from WarehouseOutTicket where DeliveryDate=curdate() order by Area, ClientNo, TicketCode");
+            return AnswerRows(username, password, "select * from WarehouseOutTicket where DeliveryDate=curdate() order by Area, ClientNo, TicketCode");
         }
 
         public string Get_EveryDayDeliveryDemand(string username, string password, string userid)
         {
-            return PsAnswer(username, password, DeliveryGoodsSum("t.DeliveryDate=curdate()"));
+            return AnswerRows(username, password, DeliveryGoodsSum("t.DeliveryDate=curdate()"));
         }
 
         /// <summary>
@@ -290,7 +282,7 @@ namespace BLL
 
         public string Get_OrderHandRecordList(string username, string password)
         {
-            return PsAnswer(username, password, "select * from OrderHandRecord where HandDate>=curdate() order by ID desc");
+            return AnswerRows(username, password, "select * from OrderHandRecord where HandDate>=curdate() order by ID desc");
         }
 
         public string Post_FilDataInsert(string username, string password, string FilDate, string AddUser)
@@ -311,12 +303,12 @@ namespace BLL
 
         public string Get_FilData_List(string username, string password)
         {
-            return PsAnswer(username, password, "select * from FilDateInfo where State='正常' order by FilDate");
+            return AnswerRows(username, password, "select * from FilDateInfo where State='正常' order by FilDate");
         }
 
         public string GetOutLoadingCarTicketList(string username, string password, string Userid, string type)
         {
-            return PsAnswer(username, password, "select t.* from WarehouseOutTicket t where t.State='待配送' and exists (select 1 from WarehouseOutTicketDetail d where d.TicketCode=t.TicketCode and d.ZcQuantity is null)<>@Done order by t.Area, t.ClientNo, t.TicketCode",
+            return AnswerRows(username, password, "select t.* from WarehouseOutTicket t where t.State='待配送' and exists (select 1 from WarehouseOutTicketDetail d where d.TicketCode=t.TicketCode and d.ZcQuantity is null)<>@Done order by t.Area, t.ClientNo, t.TicketCode",
                 new Hashtable { { "Done", type == "是" ? 1 : 0 } });
         }
 
@@ -341,7 +333,7 @@ namespace BLL
 
         public string Get_PackOutConfirmList(string username, string password, string UserID)
         {
-            return PsAnswer(username, password, PsLines + "t.State='待配送' and d.IsPack='否' order by t.Area, t.ClientNo, d.ID");
+            return AnswerRows(username, password, PsLines + "t.State='待配送' and d.IsPack='否' order by t.Area, t.ClientNo, d.ID");
         }
 
         public string Post_PackOutConfirmUpload(string username, string password, string UserID, string UserTrueName, string DetailJson)

@@ -10,8 +10,8 @@ namespace BLL
 {
     public partial class MysqlBLL : BaseBLL
     {
-        public string Get_CouponAnnounce_List(string username, string password, string userid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(
-            "select * from CouponAnnounce where CustomerCode=@CC order by BeginDate desc,CouponID", new Hashtable { { "CC", _CustomerCode } })));
+        public string Get_CouponAnnounce_List(string username, string password, string userid) => AnswerRows(username, password, 
+            "select * from CouponAnnounce where CustomerCode=@CC order by BeginDate desc,CouponID", new Hashtable { { "CC", _CustomerCode } });
 
         public string Post_GrantCouponAnnounce(string username, string password, string UserID, string TrueName, string CouponID, string ClientNoList)
         {
@@ -89,11 +89,11 @@ namespace BLL
             });
         }
 
-        public string Get_GoodsDetail_list_OrderUpdate(string username, string password, string ParentCagegoryName, string ticketcode, string userid) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,p.Price,ifnull(d.Quantity,0) as Quantity from WareHouseOrderTicket o"
+        public string Get_GoodsDetail_list_OrderUpdate(string username, string password, string ParentCagegoryName, string ticketcode, string userid) => AnswerRows(username, password, "select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,p.Price,ifnull(d.Quantity,0) as Quantity from WareHouseOrderTicket o"
                 + " join GoodsPrice p on p.Area=o.Area join Goods g on g.SignID=p.SignID and g.IsEnable='是'"
                 + " left join WareHouseOrderTicketDetail d on d.TicketCode=o.TicketCode and d.SignID=g.SignID"
                 + " where o.TicketCode=@T and (@P='' or g.ParentCagegoryName=@P) order by g.GoodsCode,g.SignID",
-                new Hashtable { { "T", ticketcode }, { "P", ParentCagegoryName ?? "" } })));
+                new Hashtable { { "T", ticketcode }, { "P", ParentCagegoryName ?? "" } });
 
         public string Get_clientInfo_ByTicketCode(string username, string password, string ticketcode) => Answer(username, password, md => OrderRow(md, "select c.*,o.StoreNo,ifnull(s.StoreName,'') as StoreName,o.Address as OrderAddress from WareHouseOrderTicket o join ClientInfo c on c.ClientNo=o.ClientNo left join ClientStore s on s.StoreNo=o.StoreNo where o.TicketCode=@T", ticketcode));
 
@@ -102,7 +102,7 @@ namespace BLL
         public string Get_ServiceStandardInf_List(string username, string password, string userid, string ClientNo, string Number) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(ServiceRulesSql + " and @Money>=s.BeginMoney and @Money<s.EndMoney",
             new Hashtable { { "ClientNo", ClientNo }, { "Money", Convert.ToDecimal(Number) } })));
 
-        public string Get_ServiceStandardInf_table(string username, string password, string userid, string ClientNo) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(ServiceRulesSql + " order by s.BeginMoney", new Hashtable { { "ClientNo", ClientNo } })));
+        public string Get_ServiceStandardInf_table(string username, string password, string userid, string ClientNo) => AnswerRows(username, password, ServiceRulesSql + " order by s.BeginMoney", new Hashtable { { "ClientNo", ClientNo } });
 
         const string ServiceRulesSql = "select s.* from ServiceStandardInf s join ClientInfo c on c.Area=s.Area where c.ClientNo=@ClientNo";
 

@@ -14,7 +14,7 @@ namespace BLL
 
         public string Get_GoodsAddress_SpeedOfProgress(string username, string password, string userid, string CgType)
         {
-            return CgList(username, password, "select d.GoodsAddress, count(d.TrueQuantity) as Confirmed, count(*) as Total" + CgFrom
+            return AnswerRows(username, password, "select d.GoodsAddress, count(d.TrueQuantity) as Confirmed, count(*) as Total" + CgFrom
                 + "where t.PurchaseDate=curdate() and d.GoodsAddress<>''" + CgScope + " group by d.GoodsAddress order by d.GoodsAddress",
                 new Hashtable { { "userid", userid }, { "type", CgType } });
         }
@@ -26,7 +26,7 @@ namespace BLL
 
         public string Get_GoodsAddressV2(string username, string password, string userid, string GoodsAddress, string CgType, string SupperName)
         {
-            return CgList(username, password, "select d.*" + CgFrom + "where t.PurchaseDate=curdate() and d.GoodsAddress=@GoodsAddress and (@SupplierName='' or d.SupplierName=@SupplierName)"
+            return AnswerRows(username, password, "select d.*" + CgFrom + "where t.PurchaseDate=curdate() and d.GoodsAddress=@GoodsAddress and (@SupplierName='' or d.SupplierName=@SupplierName)"
                 + CgScope + " order by d.SupplierName, d.ID",
                 new Hashtable { { "userid", userid }, { "type", CgType }, { "GoodsAddress", GoodsAddress }, { "SupplierName", SupperName ?? "" } });
         }
@@ -40,13 +40,13 @@ namespace BLL
         /// <summary>采购员的明细：type为已采购时已填价格的，否则未采购的</summary>
         public string Get_Purchase_List_NotConfirm(string username, string password, string userid, string type, string suppliername)
         {
-            return CgList(username, password, "select * from PurchaseDetail where BuyerUserID=@userid and (Price is not null)=(@type='已采购') and (@SupplierName='' or SupplierName=@SupplierName) order by ID",
+            return AnswerRows(username, password, "select * from PurchaseDetail where BuyerUserID=@userid and (Price is not null)=(@type='已采购') and (@SupplierName='' or SupplierName=@SupplierName) order by ID",
                 new Hashtable { { "userid", userid }, { "type", type }, { "SupplierName", suppliername ?? "" } });
         }
 
         public string GetPeiSong_ByPuchase(string username, string password, int ID)
         {
-            return CgList(username, password, "select o.TicketCode, o.ClientNo, o.ClientName, o.Area, o.State, od.SignID, od.Quantity from PurchaseDetail d"
+            return AnswerRows(username, password, "select o.TicketCode, o.ClientNo, o.ClientName, o.Area, o.State, od.SignID, od.Quantity from PurchaseDetail d"
                 + " join WarehouseOutTicket o on o.PurchaseTicketCode=d.TicketCode join WarehouseOutTicketDetail od on od.TicketCode=o.TicketCode and od.SignID=d.SignID where d.ID=@ID order by o.TicketCode",
                 new Hashtable { { "ID", ID } });
         }
@@ -58,14 +58,14 @@ namespace BLL
 
         public string Get_Supplier_Address(string username, string password, string userid)
         {
-            return CgList(username, password, "select a.ID, a.SupplierCode, s.SupplierName, a.GoodsAddress from SupplierAddress a join Supplier s on s.CustomerCode=a.CustomerCode and s.SupplierCode=a.SupplierCode"
+            return AnswerRows(username, password, "select a.ID, a.SupplierCode, s.SupplierName, a.GoodsAddress from SupplierAddress a join Supplier s on s.CustomerCode=a.CustomerCode and s.SupplierCode=a.SupplierCode"
                 + " where a.CustomerCode=@CustomerCode order by a.SupplierCode, a.ID", CgCo);
         }
 
         /// <summary>采购单（ID为采购单号）的明细，带单据总数量</summary>
         public string Get_PurchaseDetail_ById(string username, string password, string ID)
         {
-            return CgList(username, password, "select d.*, t.TotalQuantity" + CgFrom + "where d.TicketCode=@TicketCode order by d.ID", new Hashtable { { "TicketCode", ID } });
+            return AnswerRows(username, password, "select d.*, t.TotalQuantity" + CgFrom + "where d.TicketCode=@TicketCode order by d.ID", new Hashtable { { "TicketCode", ID } });
         }
 
         /// <summary>有ID改明细，无ID给采购单加明细；采购单总数量随之重算</summary>
@@ -96,7 +96,7 @@ namespace BLL
 
         public string Get_PurchaseList_NoSupplier(string username, string password, string userid)
         {
-            return CgList(username, password, "select * from PurchaseDetail where SupplierCode='' and BuyerUserID in ('',@userid) order by ID", new Hashtable { { "userid", userid } });
+            return AnswerRows(username, password, "select * from PurchaseDetail where SupplierCode='' and BuyerUserID in ('',@userid) order by ID", new Hashtable { { "userid", userid } });
         }
 
         /// <summary>json为明细ID列表[{"ID":1}]：填供应商、提货地址，调用者为采购员</summary>
@@ -142,12 +142,12 @@ namespace BLL
 
         public string Get_Purchaseer(string username, string password, string Userid)
         {
-            return CgList(username, password, "select UserID, TrueName from SysUser where Role='采购' and CustomerCode=@CustomerCode order by UserID", CgCo);
+            return AnswerRows(username, password, "select UserID, TrueName from SysUser where Role='采购' and CustomerCode=@CustomerCode order by UserID", CgCo);
         }
 
         public string Get_PurchasePreview(string username, string password, string userid, string type)
         {
-            return CgList(username, password, "select d.SignID, d.GoodsCode, d.GoodsName, d.DictContent, sum(d.Quantity) as Quantity, sum(d.BuyQuantity) as BuyQuantity, g.PurchasePrice"
+            return AnswerRows(username, password, "select d.SignID, d.GoodsCode, d.GoodsName, d.DictContent, sum(d.Quantity) as Quantity, sum(d.BuyQuantity) as BuyQuantity, g.PurchasePrice"
                 + CgFrom + "left join Goods g on g.SignID=d.SignID where t.PurchaseDate=curdate()" + CgScope
                 + " group by d.SignID, d.GoodsCode, d.GoodsName, d.DictContent, g.PurchasePrice order by d.GoodsCode, d.SignID",
                 new Hashtable { { "userid", userid }, { "type", type } });
@@ -173,7 +173,7 @@ namespace BLL
 
         public string Supplier_Get(string username, string password, string CustomerCode, string ID)
         {
-            return CgList(username, password, "select * from Supplier where CustomerCode=@CustomerCode and (@ID='' or ID=@ID) order by SupplierCode",
+            return AnswerRows(username, password, "select * from Supplier where CustomerCode=@CustomerCode and (@ID='' or ID=@ID) order by SupplierCode",
                 new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode }, { "ID", ID ?? "" } });
         }
 
@@ -188,7 +188,7 @@ namespace BLL
         /// <summary>每天每个商品：采购数量与送达数量</summary>
         public string Get_PurchasePsQuery(string username, string password, string BeginDate, string EndDate, string GoodsName)
         {
-            return CgList(username, password, "select date_format(D,'%Y-%m-%d') as AddDate, GoodsCode, max(GoodsName) as GoodsName, sum(CgQuantity) as CgQuantity, sum(PsQuantity) as PsQuantity from ("
+            return AnswerRows(username, password, "select date_format(D,'%Y-%m-%d') as AddDate, GoodsCode, max(GoodsName) as GoodsName, sum(CgQuantity) as CgQuantity, sum(PsQuantity) as PsQuantity from ("
                 + "select t.PurchaseDate as D, d.GoodsCode, d.GoodsName, ifnull(d.BuyQuantity,0) as CgQuantity, 0 as PsQuantity" + CgFrom
                 + "union all select o.DeliveryDate, od.GoodsCode, od.GoodsName, 0, ifnull(od.TrueQuantity,0) from WarehouseOutTicketDetail od join WarehouseOutTicket o on o.TicketCode=od.TicketCode"
                 + ") x where D between @BeginDate and @EndDate and GoodsName like concat('%',@GoodsName,'%') group by D, GoodsCode order by D, GoodsCode",
@@ -197,13 +197,13 @@ namespace BLL
 
         public string Get_PurchasePsQuery_Detail_Cg(string username, string password, string AddDate, string GoodsCode)
         {
-            return CgList(username, password, "select d.*" + CgFrom + "where t.PurchaseDate=@AddDate and d.GoodsCode=@GoodsCode order by d.ID",
+            return AnswerRows(username, password, "select d.*" + CgFrom + "where t.PurchaseDate=@AddDate and d.GoodsCode=@GoodsCode order by d.ID",
                 new Hashtable { { "AddDate", AddDate }, { "GoodsCode", GoodsCode } });
         }
 
         public string Get_PurchasePsQuery_Detail_Ps(string username, string password, string AddDate, string GoodsCode)
         {
-            return CgList(username, password, "select o.TicketCode, o.ClientNo, o.ClientName, o.Area, od.SignID, od.GoodsName, od.DictContent, od.Quantity, od.TrueQuantity"
+            return AnswerRows(username, password, "select o.TicketCode, o.ClientNo, o.ClientName, o.Area, od.SignID, od.GoodsName, od.DictContent, od.Quantity, od.TrueQuantity"
                 + " from WarehouseOutTicketDetail od join WarehouseOutTicket o on o.TicketCode=od.TicketCode where o.DeliveryDate=@AddDate and od.GoodsCode=@GoodsCode order by o.TicketCode, od.ID",
                 new Hashtable { { "AddDate", AddDate }, { "GoodsCode", GoodsCode } });
         }
@@ -280,7 +280,7 @@ namespace BLL
 
         public string Get_PuchaseApplyDetail(string username, string password, string TicketCode)
         {
-            return CgList(username, password, "select * from PurchaseApplyDetail where TicketCode=@TicketCode order by ID", new Hashtable { { "TicketCode", TicketCode } });
+            return AnswerRows(username, password, "select * from PurchaseApplyDetail where TicketCode=@TicketCode order by ID", new Hashtable { { "TicketCode", TicketCode } });
         }
 
         /// <summary>配送线路及其片区（Areas逗号分隔），json可带LineName</summary>
@@ -304,18 +304,13 @@ namespace BLL
         /// <summary>当天已采购的商品按供应商汇总，按各线路片区的配送单分到线路；spec为按规格再分的列</summary>
         private string CgLineSplit(string username, string password, string spec)
         {
-            return CgList(username, password, "select d.SupplierCode, d.SupplierName, l.ID as LineID, l.LineName" + spec + ", sum(od.Quantity) as Quantity" + CgFrom
+            return AnswerRows(username, password, "select d.SupplierCode, d.SupplierName, l.ID as LineID, l.LineName" + spec + ", sum(od.Quantity) as Quantity" + CgFrom
                 + "join WarehouseOutTicket o on o.PurchaseTicketCode=d.TicketCode join WarehouseOutTicketDetail od on od.TicketCode=o.TicketCode and od.SignID=d.SignID"
                 + " join DeliveryLineArea a on a.Area=o.Area join DeliveryLine l on l.ID=a.LineID where t.PurchaseDate=curdate() and d.Price is not null and l.CustomerCode=@CustomerCode"
                 + " group by d.SupplierCode, d.SupplierName, l.ID, l.LineName" + spec + " order by d.SupplierCode, l.ID" + spec, CgCo);
         }
 
         private Hashtable CgCo => new Hashtable { { "CustomerCode", _CustomerCode } };
-
-        private string CgList(string username, string password, string sql, Hashtable pars)
-        {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(sql, pars)));
-        }
 
         private BathSqlModel CgBuyUpdate(object ID, object Price, object BuyQuantity, string userid, string useridname)
         {

@@ -13,11 +13,6 @@ namespace BLL
         private const string ChargeColumns = "select c.*,c.Money-c.PaidMoney as OweMoney" + ChargeFrom;
         private const string ChargeFrom = " from ClientCharge c join ClientInfo k on k.ClientNo=c.ClientNo where k.CustomerCode=@CustomerCode";
 
-        private string AnswerRows(string username, string password, string sql, Hashtable p)
-        {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(sql, p)));
-        }
-
         /// <summary>欠款列表：Type 未还款/已还款；没有商家时为用户片区的；leaduser 负责销售（全部不限）</summary>
         public string Get_charged_byClienNo(string username, string password, string clientNo, string userid, string Type, string CurrentDate, string area, string leaduser)
         {
@@ -41,7 +36,7 @@ namespace BLL
 
         private static string ChargeWhere(Hashtable p, string clientNo, string Type, string BeginDate, string EndDate, string area, string lead, string cwqrState)
         {
-            return Eq(p, "c.ClientNo", clientNo) + Eq(p, "c.Area", area) + Eq(p, "c.XsUserID", lead) + Eq(p, "c.CwqrState", cwqrState) + Range(p, "c.AddDate", BeginDate, EndDate)
+            return Eq(p, "c.ClientNo", clientNo) + Eq(p, "c.Area", area) + Eq(p, "c.XsUserID", lead) + Eq(p, "c.CwqrState", cwqrState) + OrderDates(p, "c.AddDate", BeginDate, EndDate)
                 + (Type == "已还款" ? " and c.PaidMoney>=c.Money" : Type == "未还款" ? " and c.PaidMoney<c.Money" : "");
         }
 
@@ -49,18 +44,7 @@ namespace BLL
         private static string Eq(Hashtable p, string col, object val)
         {
             string v = Convert.ToString(val);
-            if (string.IsNullOrEmpty(v) || v == "全部") return "";
-            string name = col.Replace(".", "_");
-            p[name] = v;
-            return " and " + col + "=@" + name;
-        }
-
-        private static string Range(Hashtable p, string col, string BeginDate, string EndDate)
-        {
-            string s = "";
-            if (!string.IsNullOrEmpty(BeginDate)) { p["BeginDate"] = BeginDate; s += " and date(" + col + ")>=@BeginDate"; }
-            if (!string.IsNullOrEmpty(EndDate)) { p["EndDate"] = EndDate; s += " and date(" + col + ")<=@EndDate"; }
-            return s;
+            return v == "全部" ? "" : OrderCond(p, col + "=@" + col.Replace(".", "_"), col.Replace(".", "_"), v);
         }
 
         /// <summary>应收款及其还款记录</summary>
@@ -138,7 +122,7 @@ namespace BLL
         {
             Hashtable p = new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
             return AnswerRows(username, password, "select c.XsUserID,ifnull((select TrueName from SysUser where UserID=c.XsUserID),'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney"
-                + ChargeFrom + Range(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID order by c.XsUserID", p);
+                + ChargeFrom + OrderDates(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID order by c.XsUserID", p);
         }
 
         /// <summary>用户收到的钱，按账户类型（现金等）</summary>
@@ -183,7 +167,7 @@ namespace BLL
             {
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
                 md.result = Tools.ModelToJson(_CDAL.Query(sql + string.Concat(cols.Select(c => Eq(p, "t." + c, q[c])))
-                    + Range(p, "t." + date, Convert.ToString(q["BeginDate"]), Convert.ToString(q["EndDate"])) + " order by t." + date + " desc" + order, p));
+                    + OrderDates(p, "t." + date, q["BeginDate"], q["EndDate"]) + " order by t." + date + " desc" + order, p));
             });
         }
 

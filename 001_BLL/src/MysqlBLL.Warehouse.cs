@@ -72,13 +72,13 @@ namespace BLL
         }
 
         public string Get_StockTaskingList(string username, string password, string Userid)
-            => WhRows(username, password, "select * from StockTaking where State='盘点中' and CustomerCode=@CustomerCode order by AddDate desc,TicketCode desc", WhCompany());
+            => AnswerRows(username, password, "select * from StockTaking where State='盘点中' and CustomerCode=@CustomerCode order by AddDate desc,TicketCode desc", WhCompany());
 
         public string Get_StockTasking(string username, string password, string Userid, string Type, string TicketCode)
         {
             string col = WhCountColumn(Type);
             if (col == null) return Answer(username, password, md => Fail(md, "盘点类型应为初盘或复盘"));
-            return WhRows(username, password, "select d.ID,d.TicketCode,s.SignID,s.GoodsCode,s.GoodsName,s.DictContent,s.StockQuantity BookQuantity,d.FirstNum,d.ReviewNum,d." + col + "Num Num from StockTakingDetail d join ("
+            return AnswerRows(username, password, "select d.ID,d.TicketCode,s.SignID,s.GoodsCode,s.GoodsName,s.DictContent,s.StockQuantity BookQuantity,d.FirstNum,d.ReviewNum,d." + col + "Num Num from StockTakingDetail d join ("
                 + WhStockSql + ") s on s.SignID=d.SignID where d.TicketCode=@TicketCode order by d.ID", WhCode(TicketCode));
         }
 
@@ -129,7 +129,7 @@ namespace BLL
         }
 
         public string StoreHouseLocationGetList(string username, string password)
-            => WhRows(username, password, "select ID,StoreHouseName,LocationName from StoreHouseLocation where CustomerCode=@CustomerCode order by ID", WhCompany());
+            => AnswerRows(username, password, "select ID,StoreHouseName,LocationName from StoreHouseLocation where CustomerCode=@CustomerCode order by ID", WhCompany());
 
         public string Get_InventoryViewStore(string username, string password, string json)
             => WhStock(username, password, json, "select l.ID StoreHouseLocationID,l.StoreHouseName,l.LocationName,s.* from StoreHouseLocation l join GoodsLocation gl on gl.StoreHouseLocationID=l.ID join ("
@@ -154,8 +154,6 @@ namespace BLL
             });
         }
 
-        private string WhRows(string username, string password, string sql, Hashtable pars) => Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query(sql, pars)));
-
         private Hashtable WhCompany() => new Hashtable { { "CustomerCode", _CustomerCode } };
 
         private static Hashtable WhCode(string code) => new Hashtable { { "TicketCode", code } };
@@ -174,12 +172,12 @@ namespace BLL
         private static string WhDetailInsert(string kind) => "insert into " + WhTable(kind) + "Detail (TicketCode,SignID,GoodsCode,GoodsName,DictContent," + kind + "Quantity,Price,Money) ";
 
         private string WhTemplate(string username, string password, string kind)
-            => WhRows(username, password, "select SignID,GoodsCode,GoodsName,DictContent,'' " + kind + "Quantity,PurchasePrice Price from Goods where IsEnable='是' order by GoodsCode,SignID", null);
+            => AnswerRows(username, password, "select SignID,GoodsCode,GoodsName,DictContent,'' " + kind + "Quantity,PurchasePrice Price from Goods where IsEnable='是' order by GoodsCode,SignID", null);
 
         private string WhList(string username, string password, string kind, string beginDate, string endDate, string TCpx)
         {
             string order = TCpx == "asc" || TCpx == "升序" ? "asc" : "desc";
-            return WhRows(username, password, "select * from " + WhTable(kind) + " where CustomerCode=@CustomerCode and (@Begin='' or AddDate>=@Begin) and (@End='' or AddDate<date_add(@End,interval 1 day))"
+            return AnswerRows(username, password, "select * from " + WhTable(kind) + " where CustomerCode=@CustomerCode and (@Begin='' or AddDate>=@Begin) and (@End='' or AddDate<date_add(@End,interval 1 day))"
                 + " order by AddDate " + order + ",TicketCode " + order, new Hashtable { { "CustomerCode", _CustomerCode }, { "Begin", beginDate ?? "" }, { "End", endDate ?? "" } });
         }
 

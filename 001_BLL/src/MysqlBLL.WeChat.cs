@@ -39,8 +39,8 @@ namespace BLL
 
         public string Wx_GetMouldValue(string username, string password, string userid, string CustomerCode, string MouldName)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select MouldName,MouldID from WxMould where CustomerCode=@CustomerCode and MouldName=@MouldName",
-                new Hashtable { { "CustomerCode", CustomerCode }, { "MouldName", MouldName } })));
+            return AnswerRows(username, password, "select MouldName,MouldID from WxMould where CustomerCode=@CustomerCode and MouldName=@MouldName",
+                new Hashtable { { "CustomerCode", CustomerCode }, { "MouldName", MouldName } });
         }
 
         /// <summary>

@@ -165,8 +165,8 @@ namespace BLL
 
         public string GetXcxModuleID(string username, string password, string Type)
         {
-            return Answer(username, password, md => md.result = Tools.ModelToJson(_CDAL.Query("select MouldName,MouldID from WxMould where CustomerCode=@CustomerCode and MouldName=@MouldName",
-                new Hashtable { { "CustomerCode", _CustomerCode }, { "MouldName", Type } })));
+            return AnswerRows(username, password, "select MouldName,MouldID from WxMould where CustomerCode=@CustomerCode and MouldName=@MouldName",
+                new Hashtable { { "CustomerCode", _CustomerCode }, { "MouldName", Type } });
         }
 
         public string GetQrCodeXcx(string username, string password, string userid, string json)
