@@ -40,7 +40,7 @@ redis-cli -h 127.0.0.1 -p 6379 ping >/dev/null 2>&1 ||
   redis-server --port 6379 --bind 127.0.0.1 --save '' --daemonize yes --dir "$RUN" --logfile "$RUN/redis.log"
 
 # the stand-in for the WeChat API and the payment gateway (stubs/), started anew
-[ -f "$RUN/stub.pid" ] && kill "$(cat "$RUN/stub.pid")" 2>/dev/null
+[ -f "$RUN/stub.pid" ] && kill "$(cat "$RUN/stub.pid")" 2>/dev/null && sleep 1
 setsid dotnet "$ROOT/stubs/WxPayStub/bin/Debug/net10.0/WxPayStub.dll" 8070 >"$RUN/stub.log" 2>&1 < /dev/null &
 echo $! > "$RUN/stub.pid"
 
