@@ -100,10 +100,10 @@ insert into WareHouseOrderTicketDetail (TicketCode,SignID,GoodsCode) values ('DD
 delete from ClientCapital; delete from CouponAnnounce; delete from CouponAnnounceGrant; delete from ServiceStandardInf;
 delete from ClientMoneyRecord; delete from ClientPurchaseCarTable;
 insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode) values ('KD01','D饭店','AD','C0001');
-insert into ClientStore (StoreNo,ClientNo,StoreName,Area,AuditState) values ('STD01','KD01','D总店','AD','已通过');
-insert into ClientAccountNo (AccountNo,ClientNo,StoreNo) values ('UD01','KD01','STD01');
+insert into ClientStore (StoreNo,ClientNo,StoreName,Area,AuditState) values ('STD01','KD01','D总店','AD','已通过'),('STD02','KD01','D西店','AD2','已通过');
+insert into ClientAccountNo (AccountNo,ClientNo,StoreNo) values ('UD01','KD01','STD01'),('UD02','KD01','STD02');
 insert into UserArea (UserID,Area) values ('xsD1','AD');
-insert into GoodsPrice (SignID,Area,Price) values ('S01','AD',4),('S04','AD',9);
+insert into GoodsPrice (SignID,Area,Price) values ('S01','AD',4),('S04','AD',9),('S01','AD2',6);
 insert into ClientCapital (ClientNo,Money) values ('KD01',100);
 insert into CouponAnnounce values ('CD01','满10减2',2,10,'2020-1-1','2099-1-1','C0001');
 insert into WareHouseOrderTicket (TicketCode,ClientNo,State) values ('DDD0001','KD01','已处理');
@@ -115,12 +115,13 @@ insert into ServiceStandardInf (Area,BeginMoney,EndMoney,Fee) values ('AD',0,50,
 -- ==== G ====
 delete from FilDateInfo; delete from HkConfirm; delete from UserConnectPrint; delete from TiketCodeRankInfo; delete from PsPrintOrder;
 insert into ClientInfo (ClientNo, ClientName, CustomerCode, LongitudeAndLatitude) values ('KG01','G饭店','C0001','120.1,30.2');
+insert into ClientAccountNo (AccountNo,ClientNo) values ('UG01','KG01');
 insert into WareHouseOrderTicketDetail (TicketCode, SignID, GoodsCode, Price, Quantity, Money) values
  ('DDG001','SG03','',2.5,2,5),('DDG001','SG02','',5,2,10),('DDG002','SG03','',2.5,3,7.5),('DDG005','SG01','',2.5,2,5),
  ('DDG005','SG02','',5,2.2,11),('DDG006','SG01','',2.5,4,10),('DDG006','SG02','',5,2,10);
 insert into WareHouseOrderTicket (TicketCode, State, ClientNo) values ('DDG001','已审核','KG01'),('DDG002','已审核','KG01'),('DDG003','未审核','KG01'),
  ('DDG004','作废','KG01'),('DDG005','已审核','KG01'),('DDG006','已审核','KG01'),('DDG007','已审核','KG01');
-update WareHouseOrderTicket set AccountNo='UG01', Area='AG', CustomerCode='C0001', PayState=if(TicketCode='DDG007', '已支付', '未支付') where ClientNo='KG01';
+update WareHouseOrderTicket set AccountNo=if(TicketCode='DDG002','','UG01'), Area='AG', CustomerCode='C0001', PayState=if(TicketCode='DDG007', '已支付', '未支付') where ClientNo='KG01';
 
 
 -- ==== E ====
@@ -148,7 +149,8 @@ insert into Goods (SignID,GoodsCode,GoodsName) values ('SH01','GH01','库房1'),
 insert into GoodsPrice (SignID,Area,Price) values ('SH01','AH',3);
 insert into ClientInfo (ClientNo,ClientName,Area,CustomerCode) values ('KH01','H','AH','C0001');
 insert into ClientAccountNo (AccountNo,ClientNo) values ('UH01','KH01');
-insert into PurchaseTicket (TicketCode,PurchaseDate) values ('CGH1','2026-01-05');
+insert into PurchaseTicket (TicketCode,PurchaseDate,AddDate) values ('CGH1','2026-01-05',now()),('CGG1',curdate(),'2000-01-01');
+insert into WarehouseInTrueTicket (TicketCode,SourceTicketCode) values ('RKG1','CGG1');
 insert into PurchaseDetail (TicketCode,SignID,GoodsCode,Price,BuyQuantity) values ('CGH1','SH01','GH01',1.5,20),('CGH1','SH02','GH02',null,null);
 insert into WarehouseOutTicket (TicketCode,OrderTicketCode,ClientNo,State,DeliveryDate) values ('PSH1','','KH01','已送达','2026-01-05');
 insert into WarehouseOutTicketDetail (TicketCode,SignID,GoodsCode,Price,TrueQuantity) values ('PSH1','SH01','GH01',3,4);

@@ -81,11 +81,11 @@ namespace MySqlDAL
         }
 
         /// <summary>
-        /// 出库数量按商品和规格汇总；商品编码为空时汇总全部
+        /// 出库数量（不含作废出库单）按商品和规格汇总；商品编码为空时汇总全部
         /// </summary>
         public DataTable GetGoodsSalesVolume(string GoodsCode)
         {
-            return Query("select GoodsCode,DictContent,sum(OutQuantity) OutTotalQuantity from WarehouseOutTrueTicketDetail where (@GoodsCode='' or GoodsCode=@GoodsCode) group by GoodsCode,DictContent",
+            return Query("select GoodsCode,DictContent,sum(OutQuantity) OutTotalQuantity from WarehouseOutTrueTicketDetail d where (@GoodsCode='' or GoodsCode=@GoodsCode) and not exists (select 1 from WarehouseOutTrueTicket t where t.TicketCode=d.TicketCode and t.State='作废') group by GoodsCode,DictContent",
                 new Hashtable { { "GoodsCode", GoodsCode } });
         }
     }

@@ -28,12 +28,15 @@ namespace BLL
                 && password == ConfigurationManager.AppSettings["InterfacePassword"];
         }
 
+        /// <summary>账号的片区：账号门店有片区时为门店的，否则为商家的（c商家 s门店）</summary>
+        protected const string AccountArea = "coalesce(nullif(s.Area,''),c.Area)";
+
         /// <summary>
         /// 商家账号所属片区；找不到为空
         /// </summary>
         protected string GetClientArea(string userid, string CustomerCode)
         {
-            DataTable dt = _CDAL.Query("select c.Area from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo where a.AccountNo=@AccountNo and c.CustomerCode=@CustomerCode",
+            DataTable dt = _CDAL.Query("select " + AccountArea + " as Area from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@AccountNo and c.CustomerCode=@CustomerCode",
                 new Hashtable { { "AccountNo", userid }, { "CustomerCode", CustomerCode } });
             return dt.Rows.Count > 0 ? DataHelper.ToStringNew(dt.Rows[0]["Area"]) : "";
         }

@@ -20,8 +20,7 @@ namespace BLL
         /// <summary>json: openid, unionid, ClientName, LinkMan, TelNo, Address, Area；答申请ID</summary>
         public string Post_ClientApplay_Insert(string username, string password, string json) => Answer(username, password, md =>
         {
-            Hashtable ht = Tools.JsonToModel2Single<Hashtable>(json);
-            ht.Remove("ID");
+            Hashtable ht = Pick(Tools.JsonToModel2Single<Hashtable>(json), "openid", "unionid", "ClientName", "LinkMan", "TelNo", "Address", "Area");
             ht["CustomerCode"] = _CustomerCode;
             ht["CheckState"] = "待审核";
             BathSqlModel b = _CDAL.CommonInsert_ReturnBathSql("ClientApply", ht, "");

@@ -12,7 +12,7 @@ namespace BLL
 
         public string Get_WarehouseOutTicket_List(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = OutTicketList("AccountNo=@AccountNo", new Hashtable { { "AccountNo", userid } }));
+            return Answer(username, password, md => md.result = OutTicketList("ClientNo=" + MyClient, new Hashtable { { "U", userid } }));
         }
 
         public string Get_WarehouseOutTicket_Total(string username, string password, string TicketCode)
@@ -29,8 +29,8 @@ namespace BLL
 
         public string Get_WarehouseOutTicket_List_Today(string username, string password, string Userid, string beginDate, string endDate)
         {
-            return Answer(username, password, md => md.result = OutTicketList("AccountNo=@AccountNo and DeliveryDate between @Begin and @End",
-                new Hashtable { { "AccountNo", Userid }, { "Begin", beginDate }, { "End", endDate } }));
+            return Answer(username, password, md => md.result = OutTicketList("ClientNo=" + MyClient + " and DeliveryDate between @Begin and @End",
+                new Hashtable { { "U", Userid }, { "Begin", beginDate }, { "End", endDate } }));
         }
 
         public string Get_WarehouseOutTicketDetail_List_Today(string username, string password, string TicketCode)

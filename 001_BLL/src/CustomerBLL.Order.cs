@@ -72,10 +72,10 @@ namespace BLL
             Pars = new Hashtable { { "A", useid }, { "S", x["SignID"] }, { "Q", Num(x["Quantity"]) } }
         }).ToList(), "保存购物车失败"));
 
-        /// <summary>购物车，价格为账号所在片区（门店片区，无门店时商家片区）今天的价格</summary>
+        /// <summary>购物车，价格为账号所在片区（门店有片区时为门店的，否则为商家的）今天的价格</summary>
         public string Get_ClientPurchaseCarTable_SingleCustomerInfo(string username, string password, string useid) => AnswerRows(username, password, "select t.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,t.Quantity,p.Price,round(p.Price*t.Quantity,2) as Money"
                 + " from ClientPurchaseCarTable t join Goods g on g.SignID=t.SignID left join GoodsPrice p on p.SignID=t.SignID and p.Area="
-                + "(select ifnull(s.Area,c.Area) from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@A)"
+                + "(select " + AccountArea + " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@A)"
                 + " where t.AccountNo=@A order by t.AddDate,t.SignID", new Hashtable { { "A", useid } });
 
         public string GetClientCapitalDetail(string username, string password, string ClientNo, string EndDate, int skipsize, int pageSize)

@@ -164,7 +164,7 @@ namespace BLL
 
         /// <summary>员工与商家账号的登录信息（UserID为员工号或账号，UserType 员工/商家），条件接在后面</summary>
         private const string StaffSql = "select * from (select UserID,TrueName,Role,CustomerCode,TelNo,openid,unionid,IsLock,UserPwd as Pwd,'员工' as UserType from SysUser) t where ";
-        private const string AccountSql = "select * from (select a.AccountNo as UserID,a.ClientNo,c.ClientName,c.Area,a.StoreNo,s.StoreName,a.AccountType,c.CustomerCode,a.openid,a.unionid,a.IsLock,a.LoginPassword as Pwd,'商家' as UserType"
+        private const string AccountSql = "select * from (select a.AccountNo as UserID,a.ClientNo,c.ClientName," + AccountArea + " as Area,a.StoreNo,s.StoreName,a.AccountType,c.CustomerCode,a.openid,a.unionid,a.IsLock,a.LoginPassword as Pwd,'商家' as UserType"
             + " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo) t where ";
 
         /// <summary>

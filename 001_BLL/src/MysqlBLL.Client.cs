@@ -37,13 +37,14 @@ namespace BLL
             });
         }
 
-        /// <summary>按json更新一行：key列选出行，其余列为新值</summary>
-        private void UpdateByJson(ReturnModel md, string table, string key, string json, string msg)
+        /// <summary>商家表可由JSON给的列</summary>
+        private static readonly string[] ClientCols = { "ClientName", "Area", "TelNo", "Address", "LongitudeAndLatitude", "XsUserID", "XsUserTrueName", "State", "IsVis", "PurchasingCycle", "OrderLimit" };
+
+        /// <summary>按json更新一行：key列选出行，cols中json给了的列为新值，其它键不用</summary>
+        private void UpdateByJson(ReturnModel md, string table, string key, string json, string msg, params string[] cols)
         {
-            Hashtable set = Tools.JsonToModel2Single<Hashtable>(json);
-            Hashtable where = new Hashtable { { key, set[key] } };
-            set.Remove(key);
-            BathSqlModel b = _CDAL.CommonUpdate_ReturnBathSql(table, set, where, "");
+            Hashtable ht = Tools.JsonToModel2Single<Hashtable>(json), set = CgHas(ht, cols);
+            BathSqlModel b = _CDAL.CommonUpdate_ReturnBathSql(table, set, new Hashtable { { key, ht[key] } }, "");
             if (set.Count == 0 || _CDAL.Execute(b.Sql, b.Pars) == 0) Fail(md, msg);
         }
 
@@ -68,7 +69,7 @@ namespace BLL
         /// <summary>销售新增商家，首个账号为商家电话，密码123456；答ClientNo</summary>
         public string Post_ClientInfo_Insert(string username, string password, string jsonData, string userid) => Answer(username, password, md =>
         {
-            Hashtable ht = Tools.JsonToModel2Single<Hashtable>(jsonData);
+            Hashtable ht = CgHas(Tools.JsonToModel2Single<Hashtable>(jsonData), ClientCols);
             if (LoginTakenC(_CDAL, ht["TelNo"])) { Fail(md, "电话为空或已是登录账号"); return; }
             string clientNo = NewTicketCode("KH");
             ht["ClientNo"] = clientNo;
@@ -98,7 +99,7 @@ namespace BLL
             Answer(username, password, md => One(md, _CDAL.Query("select * from ClientInfo where ClientNo=@ClientNo", new Hashtable { { "ClientNo", clientno } }), "没有找到该商家"));
 
         public string Post_ClientInfo_Update(string username, string password, string jsonData, string userid) =>
-            Answer(username, password, md => UpdateByJson(md, "ClientInfo", "ClientNo", jsonData, "没有找到该商家"));
+            Answer(username, password, md => UpdateByJson(md, "ClientInfo", "ClientNo", jsonData, "没有找到该商家", ClientCols));
 
         public string Post_ClientPicture(string username, string password, string ClientNo, string userid, string Url) =>
             Answer(username, password, md => Changed(md, _CDAL.Execute("insert into ClientPicture (ClientNo,Url,AddUser) select ClientNo,@Url,@UserID from ClientInfo where ClientNo=@ClientNo",
@@ -227,8 +228,8 @@ namespace BLL
             Answer(username, password, md => Changed(md, _CDAL.Execute("update ClientStore set AuditState=@A,AuditNote=@N where StoreNo=@StoreNo and AuditState='待审核' and @A in ('已通过','未通过')",
                 new Hashtable { { "A", AuditResult }, { "N", AuditNote ?? "" }, { "StoreNo", ID } }), "没有待审核的该门店，或结果不是已通过/未通过"));
 
-        /// <summary>Json: StoreNo及要改的列</summary>
+        /// <summary>Json: StoreNo及要改的列（StoreName、Address、Area）</summary>
         public string Post_ClientStoreDetail_Upload(string username, string password, string UserID, string Json) =>
-            Answer(username, password, md => UpdateByJson(md, "ClientStore", "StoreNo", Json, "没有找到该门店"));
+            Answer(username, password, md => UpdateByJson(md, "ClientStore", "StoreNo", Json, "没有找到该门店", "StoreName", "Address", "Area"));
     }
 }

@@ -240,8 +240,8 @@ namespace BLL
             if (orders.Rows.Count == 0 && codes != null) { Fail(md, "没有可处理的已审核订单"); return; }
             var list = new List<BathSqlModel>();
             string cg = "";
-            // 并入当天最早的采购单，没有时新建
-            if (!repair && orders.Rows.Count > 0 && (cg = DataHelper.ToStringNew(_CDAL.Query("select (select TicketCode from PurchaseTicket where PurchaseDate=curdate() order by AddDate, TicketCode limit 1)", null).Rows[0][0])) == "")
+            // 并入当天最早的、还没生成入库单的采购单，没有时新建
+            if (!repair && orders.Rows.Count > 0 && (cg = DataHelper.ToStringNew(_CDAL.Query("select (select TicketCode from PurchaseTicket p where PurchaseDate=curdate() and not exists (select 1 from WarehouseInTrueTicket i where i.SourceTicketCode=p.TicketCode and i.State<>'作废') order by AddDate, TicketCode limit 1)", null).Rows[0][0])) == "")
                 list.Add(new BathSqlModel { Sql = "insert into PurchaseTicket (TicketCode,PurchaseDate,AddUser,CustomerCode) values (@CG,curdate(),@UserID,@CustomerCode)", Pars = new Hashtable { { "CG", cg = NewTicketCode("CG") }, { "UserID", UserID }, { "CustomerCode", _CustomerCode } } });
             var done = new List<Dictionary<string, string>>();
             foreach (DataRow r in orders.Rows)

@@ -139,9 +139,10 @@ namespace BLL
             });
         }
 
+        /// <summary>删图；删的是商品的封面时清空商品ImgUrl</summary>
         public string DeletePicture_Goods(string username, string password, string userid, string ID, string GoodsName)
         {
-            return Answer(username, password, md => Changed(md, _CDAL.Execute("delete from GoodsPicture where ID=@ID", new Hashtable { { "ID", ID } }), "没有找到该图片"));
+            return Answer(username, password, md => Changed(md, _CDAL.Execute("update Goods g join GoodsPicture p on p.GoodsCode=g.GoodsCode and p.ID=@ID set g.ImgUrl='' where g.ImgUrl=p.PicUrl; delete from GoodsPicture where ID=@ID", new Hashtable { { "ID", ID } }), "没有找到该图片"));
         }
 
         /// <summary>该图设为封面（每个商品只一张），商品ImgUrl随之改</summary>

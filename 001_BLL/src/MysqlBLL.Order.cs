@@ -181,7 +181,7 @@ namespace BLL
             bool isNew = string.IsNullOrEmpty(ticketCode);
             Hashtable k = new Hashtable { { "C", clientNo }, { "S", storeNo }, { "U", accountNo }, { "T", ticketCode } };
             DataTable dt = _CDAL.Query(isNew
-                ? "select c.ClientNo,c.ClientName,ifnull(s.Address,c.Address) as Address,ifnull(s.StoreNo,'') as StoreNo,ifnull(s.Area,c.Area) as Area,0 as YeMoney,'' as Coupons from ClientInfo c"
+                ? "select c.ClientNo,c.ClientName,ifnull(s.Address,c.Address) as Address,ifnull(s.StoreNo,'') as StoreNo," + AccountArea + " as Area,0 as YeMoney,'' as Coupons from ClientInfo c"
                     + " left join ClientStore s on s.ClientNo=c.ClientNo and s.StoreNo=if(@S='',(select StoreNo from ClientAccountNo where AccountNo=@U),@S) where c.ClientNo=@C"
                 : "select ClientNo,Area,YeMoney,ifnull((select group_concat(ID) from CouponAnnounceGrant g where g.TicketCode=o.TicketCode and g.UseState='已使用'),'') as Coupons from WareHouseOrderTicket o where TicketCode=@T", k);
             if (dt.Rows.Count == 0) { Fail(md, isNew ? "商家不存在" : "订单不存在"); return; }

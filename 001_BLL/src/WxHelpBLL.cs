@@ -104,10 +104,10 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                DataTable dt = _CDAL.Query("select TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as PayMoney,PayState from WareHouseOrderTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", TicketCode } });
-                if (dt.Rows.Count == 0 || dt.Rows[0]["PayState"].ToString() == "已支付")
+                DataTable dt = _CDAL.Query("select TotalMoney+TotalServiceCharge-YeMoney-CouponMoney as PayMoney,PayState,State from WareHouseOrderTicket where TicketCode=@TicketCode", new Hashtable { { "TicketCode", TicketCode } });
+                if (dt.Rows.Count == 0 || dt.Rows[0]["PayState"].ToString() == "已支付" || dt.Rows[0]["State"].ToString() == "作废")
                 {
-                    Fail(md, dt.Rows.Count == 0 ? "没有找到该订单" : "该订单已支付");
+                    Fail(md, dt.Rows.Count == 0 ? "没有找到该订单" : dt.Rows[0]["State"].ToString() == "作废" ? "该订单已作废" : "该订单已支付");
                     return;
                 }
                 string lsh = NewTicketCode("ZF"), reqDate = DateTime.Now.ToString("yyyyMMdd");
@@ -138,8 +138,15 @@ namespace BLL
                     Fail(md, "订单未支付：" + (resp.Value<string>("resp_desc") ?? resp.Value<string>("trans_stat")));
                     return;
                 }
+                // 记在发起支付的订单上（mer_priv的TicketCode）
+                string paid = JObject.Parse(resp.Value<string>("mer_priv") ?? "{}").Value<string>("TicketCode");
+                if (paid != TicketCode)
+                {
+                    Fail(md, "该支付不是订单" + TicketCode + "的");
+                    return;
+                }
                 ReturnModel pay = Tools.JsonToModel2Single<ReturnModel>(new MysqlBLL().Post_WareHouseOrderTicket_PayUpdate(username, password, resp.Value<string>("hf_seq_id"),
-                    resp.Value<decimal>("trans_amt"), resp.Value<string>("end_time"), TicketCode, org_req_seq_id));
+                    resp.Value<decimal>("trans_amt"), resp.Value<string>("end_time"), paid, org_req_seq_id));
                 md.isok = pay.isok;
                 md.msg = pay.msg;
                 md.result = resp.ToString(Formatting.None);

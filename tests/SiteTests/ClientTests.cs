@@ -26,10 +26,10 @@ public class ClientTests
     [Fact]
     public void C2_AddClientThenDefaultStore()
     {
-        string[] add = ["jsonData", "{\"ClientName\":\"新店C\",\"Area\":\"AC3\",\"TelNo\":\"tC2\"}", "userid", "xsC2"];
+        string[] add = ["jsonData", "{\"ClientName\":\"新店C\",\"Area\":\"AC3\",\"TelNo\":\"tC2\",\"LinkMan\":\"王\"}", "userid", "xsC2"];
         string no = Result(S + "Post_ClientInfo_Insert", add).GetString();
         Is("fail", S + "Post_ClientInfo_Insert", add);
-        Is("ok", S + "Post_ClientInfo_Update", "jsonData", $"{{\"ClientNo\":\"{no}\",\"Address\":\"南路\"}}", "userid", "xsC2");
+        Is("ok", S + "Post_ClientInfo_Update", "jsonData", $"{{\"ClientNo\":\"{no}\",\"Address\":\"南路\",\"LinkMan\":\"王\"}}", "userid", "xsC2");
         string store = Result(S + "PC_AddClient_InitStoreInfo", "ClientNo", no, "CustomerCode", "", "UserID", "xsC2").GetString();
         var info = Result(C + "Get_ClientAccountStoreSingleInfo", "AccountNo", "tC2");
         Assert.Equal(store + " AC3 南路", $"{Str(info, "StoreNo")} {Str(info, "Area")} {Str(info, "Address")}");
@@ -55,7 +55,7 @@ public class ClientTests
     [Fact]
     public void C5_ApplicationAuditedOnce()
     {
-        string id = Result(C + "Post_ClientApplay_Insert", "json", "{\"openid\":\"oC5\",\"ClientName\":\"申请店\",\"TelNo\":\"tC5\",\"Area\":\"AC3\"}").ToString();
+        string id = Result(C + "Post_ClientApplay_Insert", "json", "{\"openid\":\"oC5\",\"ClientName\":\"申请店\",\"TelNo\":\"tC5\",\"Area\":\"AC3\",\"Note\":\"x\"}").ToString();
         Assert.Equal(["xsC2"], V("UserID", C + "Get_ClientApplySendMsg_AimUser", "openid", "oC5"));
         Assert.Equal(["申请店"], V("ClientName", S + "Get_ClientApplyV2", "json", "{\"CheckState\":\"待审核\",\"TelNo\":\"tC5\"}"));
         string[] audit = ["ID", id, "CheckState", "已通过", "userid", "xsC2", "CheckNote", ""];

@@ -38,6 +38,7 @@ public class DeliveryTests
         Assert.Equal(5m, Dec(sg03, "Quantity"));
         var t = Ticket("DDG001");
         Assert.Equal(("待配送", P(sg03, "TicketCode")), (P(t, "State"), P(t, "PurchaseTicketCode")));
+        Assert.NotEqual("CGG1", P(t, "PurchaseTicketCode")); // CGG1 is already an in-ticket
         Assert.Equal(["SG03", "SG02"], Values(Lines(P(t, "TicketCode")), "SignID"));
         Assert.NotEqual(0, S("Get_OrderHandRecordList").GetArrayLength());
     }
@@ -132,6 +133,7 @@ public class DeliveryTests
     {
         string code = Code("DDG001");
         Assert.Contains(code, Codes(C("Get_WarehouseOutTicket_List", "userid", "UG01")));
+        Assert.Contains(Code("DDG002"), Codes(C("Get_WarehouseOutTicket_List", "userid", "UG01"))); // a staff order, no AccountNo
         Assert.Contains(code, Codes(C("Get_WarehouseOutTicket_List_Today", "Userid", "UG01", "beginDate", Today, "endDate", Today)));
         Assert.Equal("KG01", P(C("Get_WarehouseOutTicket_Total", "TicketCode", code), "ClientNo"));
         Assert.Equal(["SG03", "SG02"], Values(C("Get_WarehouseOutTicketDetail_List_Today", "TicketCode", code), "SignID"));

@@ -71,6 +71,7 @@ public class GoodsTests
         string Del() => IsOk(S + "DeletePicture_Goods", "userid", "xs01", "ID", id, "GoodsName", "");
         Assert.Equal(("ok", "fail"), (Del(), Del()));
         Assert.DoesNotContain("b3.jpg", Col(Result(C + "Get_GoodsAllPicture", "userid", "UB01"), "PicUrl"));
+        Assert.Equal("", F(Row(Result(S + "Get_AllGoodsNew"), "SignID", "SB02"), "ImgUrl"));
     }
 
     [Fact]

@@ -38,6 +38,18 @@ public class OrderTests
     }
 
     [Fact]
+    public void StoreAccount_LoginCatalogCartAndOrderUseTheStoreArea()
+    {
+        Assert.Equal("AD2", Result(C + "UserLoginVis", "UserID", "UD02", "UserPwd", "").GetProperty("Area").GetString());
+        Assert.Equal("6.00", Result(C + "V2GetGoodDetail", "userid", "UD02", "GoodsCode", "G1001").GetProperty("Price").GetString());
+        Ok(C + "Post_ClientPurchaseCarTable_insertOrUpdate", "useid", "UD02", "jsonData", S01x3);
+        Assert.Equal(18m, Dec(Result(C + "Get_ClientPurchaseCarTable_SingleCustomerInfo", "useid", "UD02")[0], "Money"));
+        string[] p = Place(S01x3);
+        p[9] = "UD02";
+        Assert.Equal(18m, Dec(Order(Code(Up, p)), "TotalMoney"));
+    }
+
+    [Fact]
     public void FailedOrder_WritesNothing_CouponsAboveThresholdUsedOrOthersRefused()
     {
         int Count() => Result(C + "Get_WareHouseOrderTicket_List", "userid", "UD01").GetArrayLength();

@@ -130,8 +130,10 @@ public class WarehouseTests
     {
         int Sales() => Result("/CustomerWebservice.asmx/V2GetGoodDetail", "userid", "UH01", "GoodsCode", "GH01").GetProperty("SaleNumber").GetInt32();
         int sales = Sales();
-        Auto("ok", "PsTicketAutoHandleToOutTicket", "PSH1");
+        string ck = JsonSerializer.Deserialize<string[]>(Auto("ok", "PsTicketAutoHandleToOutTicket", "PSH1"))[0];
         Auto("fail", "PsTicketAutoHandleToOutTicket", "PSH1");
         Assert.Equal(sales + 4, Sales());
+        Audit("Out", ck, "作废");
+        Assert.Equal(sales, Sales());
     }
 }

@@ -69,12 +69,15 @@ public class WeChatTests
         Assert.Equal("fail", Answer(Staff + "Get_WareHouseOrderTicket_ByPayTransaction_id", "PayTransaction_id", hf).GetProperty("isok").GetString());
 
         StubCall("/hfpay/test/paid", "{\"req_seq_id\":\"" + lsh + "\"}");
+        Assert.Equal("fail", Answer(Staff + "QueryOrder", [.. query[..^1], "DDW002"]).GetProperty("isok").GetString());
         Assert.Equal("ok", Answer(Staff + "QueryOrder", query).GetProperty("isok").GetString());
         Assert.Equal("RECV_ORD_ID_" + lsh, Call(Notify, "resp_data", respData, "sign", "x"));
         var order = Result(Staff + "Get_WareHouseOrderTicket_ByPayTransaction_id", "PayTransaction_id", hf);
         Assert.Equal(("已支付", 95.00m, lsh), (order.GetProperty("PayState").GetString(), order.GetProperty("PayMoney").GetDecimal(), order.GetProperty("Paytrade_no").GetString()));
         Assert.Equal("该订单已支付", Answer(Staff + "GetWxPayInfo", "userid", "UW01", "openid", "", "TicketCode", "DDW001", "trade_type", "T_MINIAPP").GetProperty("msg").GetString());
 
+        Answer(Staff + "Post_WareHouseOrderTicket_UpdateState", "ticketcode", "DDW002", "state", "作废");
+        Assert.Equal("该订单已作废", Answer(Staff + "GetWxPayInfo", "userid", "UW01", "openid", "", "TicketCode", "DDW002", "trade_type", "T_MINIAPP").GetProperty("msg").GetString());
         Assert.Equal("ok", Answer(Staff + "Post_WareHouseOrderTicket_PayStateUpdate", "state", "已支付", "orderTicket", "DDW002").GetProperty("isok").GetString());
         Assert.Equal("fail", Answer(Staff + "Post_WareHouseOrderTicket_PayStateUpdate", "state", "已支付", "orderTicket", "NOPE").GetProperty("isok").GetString());
 
