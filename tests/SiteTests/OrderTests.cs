@@ -14,7 +14,7 @@ public class OrderTests
 
     static string Ok(string path, params string[] pairs) => Answer(path, pairs).GetProperty("isok").GetString();
     static decimal Dec(JsonElement x, string f) => x.GetProperty(f).GetDecimal();
-    static string[] Place(string json, string ye = "0", string coupons = "") => ["ClientNo", "KD01", "address", "", "StoreNo", "", "des", "", "userid", "UD01",
+    static string[] Place(string json, string ye = "0", string coupons = "", string user = "UD01") => ["ClientNo", "KD01", "address", "", "StoreNo", "", "des", "", "userid", user,
         "json", json, "TotalServiceCharge", "0", "yeMoney", ye, "zkjIDList", coupons];
     static string Code(string path, params string[] pairs) => Result(path, pairs).GetProperty("TicketCode").GetString();
     static JsonElement Order(string code) => Result(S + "Get_WareHouseOrderTicket_ByTicketCode_ToGetFee", "ticketcode", code);
@@ -44,9 +44,7 @@ public class OrderTests
         Assert.Equal("6.00", Result(C + "V2GetGoodDetail", "userid", "UD02", "GoodsCode", "G1001").GetProperty("Price").GetString());
         Ok(C + "Post_ClientPurchaseCarTable_insertOrUpdate", "useid", "UD02", "jsonData", S01x3);
         Assert.Equal(18m, Dec(Result(C + "Get_ClientPurchaseCarTable_SingleCustomerInfo", "useid", "UD02")[0], "Money"));
-        string[] p = Place(S01x3);
-        p[9] = "UD02";
-        Assert.Equal(18m, Dec(Order(Code(Up, p)), "TotalMoney"));
+        Assert.Equal(18m, Dec(Order(Code(Up, Place(S01x3, user: "UD02"))), "TotalMoney"));
     }
 
     [Fact]
