@@ -14,18 +14,26 @@ namespace seldeRel
     [System.Web.Script.Services.ScriptService]
     public class UploadService : System.Web.Services.WebService
     {
+        /// <summary>
+        /// 允许上传的文件类型：图片与文档，不收服务器可执行的页面
+        /// </summary>
+        private static readonly string[] AllowedExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".pdf", ".txt", ".doc", ".docx", ".xls", ".xlsx" };
 
         [WebMethod]
         public string UploadFile(byte[] content, string fileName,string DirName)
         {
             int index = fileName.LastIndexOf(".");
-            if (index == 0)
+            if (index <= 0)
             {
                 return "Error:没有扩展名";
             }
             if ((index + 1) == fileName.Length)
             {
                 return "Error:没有文件名";
+            }
+            if (Array.IndexOf(AllowedExtensions, Path.GetExtension(fileName).ToLowerInvariant()) < 0)
+            {
+                return "Error:不允许的文件类型";
             }
             try
             {
@@ -63,7 +71,7 @@ namespace seldeRel
         {
             byte[] resultData;
             int index = fileName.LastIndexOf(".");
-            if (index == 0)
+            if (index <= 0)
             {
                 resultData = System.Text.Encoding.UTF8.GetBytes("Error:没有扩展名");
                 return resultData;
@@ -89,11 +97,13 @@ namespace seldeRel
                 }
                 if (File.Exists(serverfilepath))
                 {
-                    FileStream stream = File.OpenRead(serverfilepath);
-                    byte[] pdfBytes = new byte[stream.Length];
-                    stream.Read(pdfBytes, 0, pdfBytes.Length);
-                    stream.Close();
-                    return pdfBytes;
+                    using (FileStream stream = File.OpenRead(serverfilepath))
+                    {
+                        byte[] pdfBytes = new byte[stream.Length];
+                        stream.Read(pdfBytes, 0, pdfBytes.Length);
+                        stream.Close();
+                        return pdfBytes;
+                    }
                 }
             }
             catch (Exception ex)
@@ -109,7 +119,7 @@ namespace seldeRel
         public string DeleteFile(string fileName)
         {
             int index = fileName.LastIndexOf(".");
-            if (index == 0)
+            if (index <= 0)
             {
                 return "Error:没有扩展名";
             }
@@ -170,16 +180,23 @@ namespace seldeRel
                 }
                 if (file != null)
                 {
-                    Bitmap sourceimg = (Bitmap)Image.FromStream(file.InputStream);  //图片的原大小
-                    relativepath = relativepath + ClientNo + "_" + UserID + "_" + Imgindex + "_" + file.FileName;
-                    var dir = HttpContext.Current.Server.MapPath("~");
-                    if (!IsInsideFolder(filedir, dir + relativepath))
+                    if (Array.IndexOf(AllowedExtensions, Path.GetExtension(file.FileName).ToLowerInvariant()) < 0)
                     {
-                        HttpContext.Current.Response.Write("Error:文件路径无效");
+                        HttpContext.Current.Response.Write("Error:不允许的文件类型");
                         return;
                     }
-                    System.Diagnostics.Debug.WriteLine("saving " + dir + relativepath);
-                    sourceimg.Save(dir + relativepath);  //将文件保存到服务器目录中，供页面调用
+                    using (Bitmap sourceimg = (Bitmap)Image.FromStream(file.InputStream))  //图片的原大小
+                    {
+                        relativepath = relativepath + ClientNo + "_" + UserID + "_" + Imgindex + "_" + file.FileName;
+                        var dir = HttpContext.Current.Server.MapPath("~");
+                        if (!IsInsideFolder(filedir, dir + relativepath))
+                        {
+                            HttpContext.Current.Response.Write("Error:文件路径无效");
+                            return;
+                        }
+                        System.Diagnostics.Debug.WriteLine("saving " + dir + relativepath);
+                        sourceimg.Save(dir + relativepath);  //将文件保存到服务器目录中，供页面调用
+                    }
                 }
                 HttpContext.Current.Response.Write(relativepath); //返回图片URL
             }

@@ -48,22 +48,22 @@ namespace seldeRel
                     stream.Close();
                     stream.Dispose();
 
-                    string str = HttpUtility.UrlDecode(sb.ToString());
+                    string str = sb.ToString();
 
-                    Tools.WriteLog(str.ToString(), "【汇付异步通知resp_data】");
+                    Tools.WriteLog(HttpUtility.UrlDecode(str), "【汇付异步通知resp_data】");
                     string[] temp = str.Split('&');
 
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     foreach (var item in temp)
                     {
-                        string[] temp2 = item.Split('=');
+                        string[] temp2 = item.Split(new[] { '=' }, 2);
                         if (temp2.Length == 2)
                         {
-                            dic.Add(temp2[0].ToString(), temp2[1].ToString());
+                            dic.Add(HttpUtility.UrlDecode(temp2[0]), HttpUtility.UrlDecode(temp2[1]));
                         }
                         if (item.IndexOf("sign=") >= 0)
                         {
-                            dic["sign"] = item.Replace("sign=", "");
+                            dic["sign"] = HttpUtility.UrlDecode(item.Replace("sign=", ""));
                         }
                     }
                     GraspPayData resp = new GraspPayData();

@@ -103,6 +103,7 @@ public class FoundationTests
         Assert.Equal("aGk=", Call(Upload + "DownloadFile", "fileName", $"/{dir}/a.txt"));
         Assert.Equal("", Call(Upload + "DeleteFile", "fileName", $"/{dir}/a.txt"));
         Assert.StartsWith("找不到该附件", Call(Upload + "DeleteFile", "fileName", $"/{dir}/a.txt"));
+        Assert.Equal("Error:不允许的文件类型", Call(Upload + "UploadFile", "content", "104", "fileName", "a.aspx", "DirName", dir));
 
         var png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8DwHwAFBQIAX8jx0gAAAABJRU5ErkJggg==");
         var form = new MultipartFormDataContent { { new ByteArrayContent(png), "FileName", "p.png" } };

@@ -61,7 +61,7 @@ public class WeChatTests
         string lsh = pay.GetProperty("req_seq_id").GetString(), date = pay.GetProperty("req_date").GetString(), hf = pay.GetProperty("hf_seq_id").GetString();
         Assert.Contains("prepay_id=" + hf, pay.GetProperty("pay_info").GetString());
         string[] query = ["userid", "UW01", "org_req_date", date, "org_req_seq_id", lsh, "TicketCode", "DDW001"];
-        var respData = new JsonObject { ["req_date"] = date, ["mer_priv"] = new JsonObject { ["CustomerCode"] = User, ["lsh"] = lsh, ["TicketCode"] = "DDW001" }.ToJsonString() }.ToJsonString();
+        var respData = new JsonObject { ["req_date"] = date, ["resp_desc"] = "a=b&c", ["mer_priv"] = new JsonObject { ["CustomerCode"] = User, ["lsh"] = lsh, ["TicketCode"] = "DDW001" }.ToJsonString() }.ToJsonString();
 
         // unpaid: nothing recorded, the notify answers ""
         Assert.Equal("fail", Answer(Staff + "QueryOrder", query).GetProperty("isok").GetString());
