@@ -4,7 +4,7 @@
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")" && pwd)
 RUN=$ROOT/.run
-SITE=$ROOT/002_seldeRel
+SITE=$ROOT/seldeRel
 PORT=8088
 SQL="mysql --socket=$RUN/mysql.sock -uroot"
 mkdir -p "$RUN/nginx"
@@ -33,7 +33,7 @@ if ! $SQL -e "use seldeRel" 2>/dev/null; then
   $SQL -e "create database seldeRel character set utf8mb4;
     create user if not exists seldeRel@'127.0.0.1' identified by 'seldeRel';
     grant all on seldeRel.* to seldeRel@'127.0.0.1';"
-  $SQL seldeRel < "$ROOT/000_MySqlDAL/sql/schema.sql"
+  $SQL seldeRel < "$ROOT/MySqlDAL/sql/schema.sql"
 fi
 
 redis-cli -h 127.0.0.1 -p 6379 ping >/dev/null 2>&1 ||
