@@ -757,30 +757,30 @@ namespace BLL
         private int GetGoodsSalesVolume(string GoodsCode, string DictContent, DataTable dt)
         {
 
-            int intnumer = Tools.GetNumberByGoodsCode(GoodsCode);
+            int virtualSales = Tools.GetNumberByGoodsCode(GoodsCode);
 
-            if (intnumer > 500)
+            if (virtualSales > 500)
             {
-                intnumer = 500;
+                virtualSales = 500;
             }
-            else if (intnumer < 200)
+            else if (virtualSales < 200)
             {
-                intnumer = 200 + intnumer;
+                virtualSales = 200 + virtualSales;
             }
             // With no sales table, or no row that matches both code and DictContent, only the
-            // clamped base is returned.
-            if (dt == null) return DataHelper.ToInt(intnumer);//虚拟销量
+            // virtual sales are returned.
+            if (dt == null) return virtualSales;//虚拟销量
             //获取真实销量，到这里的话，就直接加上去就好
             var dtRealRow = dt.AsEnumerable().Where(x => x.Field<string>("GoodsCode") == GoodsCode && x.Field<string>("DictContent") == DictContent).FirstOrDefault();
             if (dtRealRow == null)
             {
-                return DataHelper.ToInt(intnumer);//虚拟销量
+                return virtualSales;//虚拟销量
             }
             else
             {
                 // OutTotalQuantity is read as decimal, so the sum is decimal before it is
                 // converted to int.
-                var number = intnumer + dtRealRow.Field<decimal>("OutTotalQuantity");
+                var number = virtualSales + dtRealRow.Field<decimal>("OutTotalQuantity");
                 return DataHelper.ToInt(number);
             }
 
@@ -823,7 +823,7 @@ namespace BLL
         /// </summary>
         /// <param name="queryModel"></param>
         /// <returns></returns>
-        public Dictionary<string, int> GetGetParentGoodsCategorySortDic(ParentGoodsCategoryQueryModel queryModel)
+        public Dictionary<string, int> GetParentGoodsCategorySortDic(ParentGoodsCategoryQueryModel queryModel)
         {
             // Only rows that are not deleted (IsDel 0) for this menu type and customer count. If
             // an ID appears twice, the first Sort value wins.
@@ -851,7 +851,7 @@ namespace BLL
         /// <returns></returns>
         public List<ParentGoodsCategoryModel> GetParentGoodsCategorySortList(ParentGoodsCategoryQueryModel queryModel, string area = "")
         {
-            var sortDict = GetGetParentGoodsCategorySortDic(queryModel);
+            var sortDict = GetParentGoodsCategorySortDic(queryModel);
             var list = MapParentGoodsCategoryFromDal("");
 
             // With no area, every first-level category is returned. With an area, only those valid
@@ -862,12 +862,11 @@ namespace BLL
                 list = FilterParentCategoryList(list, tree);
             }
 
-            list = list.OrderBy(x =>
+            return list.OrderBy(x =>
             {
                 int s;
                 return sortDict.TryGetValue(x.ParentCagegoryID, out s) ? s : int.MaxValue;
             }).ToList();
-            return list;
         }
 
         public string PostParentGoodsCategorySort(string username, string password, string UserName, string PostJson)
@@ -906,17 +905,17 @@ namespace BLL
                 //先删除原来的
 
 
-                Hashtable attributeNew = new Hashtable();
-                attributeNew["CustomerCode"] = _CustomerCode;
-                attributeNew["MenuType"] = ListModel[0].MenuType;
-
                 Hashtable attributeWhere = new Hashtable();
-                attributeWhere["IsDel"] = 1;
+                attributeWhere["CustomerCode"] = _CustomerCode;
+                attributeWhere["MenuType"] = ListModel[0].MenuType;
+
+                Hashtable attributeNew = new Hashtable();
+                attributeNew["IsDel"] = 1;
 
 
                 BathList.Add(_CDAL.CommonUpdate_ReturnBathSql(
                      "ParentGoodsCategoryCustomSort",
-                     attributeWhere, attributeNew, ""
+                     attributeNew, attributeWhere, ""
                      ));
                 // One timestamp is shared by all the rows inserted in this call.
                 DateTime dat = DateTime.Now;

@@ -1058,7 +1058,7 @@ namespace seldeRel
         }
 
         /// <summary>
-        /// 得到门店下的账号信息
+        /// 修改门店账号：密码、门店、锁定或解锁
         /// </summary>
         /// <param name="username"></param>
         /// <param name="password"></param>

@@ -57,8 +57,8 @@ namespace seldeRel
                     return "Error:该文件已存在";
                 }
                 File.WriteAllBytes(serverfilepath, content);
-                int index2 = root.LastIndexOf("UploadFile");
-                string webroot = root.Substring(index2 + 10);
+                int uploadFolderIndex = root.LastIndexOf("UploadFile");
+                string webroot = root.Substring(uploadFolderIndex + 10);
                 return "成功" + webroot;
             }
             catch (Exception ex)
@@ -69,50 +69,43 @@ namespace seldeRel
         [WebMethod]
         public byte[] DownloadFile(string fileName)
         {
-            byte[] resultData;
             int index = fileName.LastIndexOf(".");
             if (index <= 0)
             {
-                resultData = System.Text.Encoding.UTF8.GetBytes("Error:没有扩展名");
-                return resultData;
+                return System.Text.Encoding.UTF8.GetBytes("Error:没有扩展名");
             }
             if ((index + 1) == fileName.Length)
             {
-                resultData = System.Text.Encoding.UTF8.GetBytes("Error:没有文件名");
-                return resultData;
+                return System.Text.Encoding.UTF8.GetBytes("Error:没有文件名");
             }
             try
             {
                 string root = Server.MapPath("~/UploadFile");
                 if (!Directory.Exists(root))
                 {
-                    resultData = System.Text.Encoding.UTF8.GetBytes("Error:附件目录不存在");
-                    return resultData;
+                    return System.Text.Encoding.UTF8.GetBytes("Error:附件目录不存在");
                 }
                 string serverfilepath = root + fileName;
                 if (!IsInsideFolder(root, serverfilepath))
                 {
-                    resultData = System.Text.Encoding.UTF8.GetBytes("Error:文件路径无效");
-                    return resultData;
+                    return System.Text.Encoding.UTF8.GetBytes("Error:文件路径无效");
                 }
                 if (File.Exists(serverfilepath))
                 {
                     using (FileStream stream = File.OpenRead(serverfilepath))
                     {
-                        byte[] pdfBytes = new byte[stream.Length];
-                        stream.Read(pdfBytes, 0, pdfBytes.Length);
+                        byte[] fileBytes = new byte[stream.Length];
+                        stream.Read(fileBytes, 0, fileBytes.Length);
                         stream.Close();
-                        return pdfBytes;
+                        return fileBytes;
                     }
                 }
             }
             catch (Exception ex)
             {
-                resultData = System.Text.Encoding.UTF8.GetBytes("Error:读取文件发生异常" + ex.Message);
-                return resultData;
+                return System.Text.Encoding.UTF8.GetBytes("Error:读取文件发生异常" + ex.Message);
             }
-            resultData = System.Text.Encoding.UTF8.GetBytes("Error:找不到附件");
-            return resultData;
+            return System.Text.Encoding.UTF8.GetBytes("Error:找不到附件");
         }
 
         [WebMethod]

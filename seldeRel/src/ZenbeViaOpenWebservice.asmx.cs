@@ -48,18 +48,18 @@ namespace seldeRel
                     stream.Close();
                     stream.Dispose();
 
-                    string str = sb.ToString();
+                    string body = sb.ToString();
 
-                    Tools.WriteLog(HttpUtility.UrlDecode(str), "【汇付异步通知resp_data】");
-                    string[] temp = str.Split('&');
+                    Tools.WriteLog(HttpUtility.UrlDecode(body), "【汇付异步通知resp_data】");
+                    string[] pairs = body.Split('&');
 
                     Dictionary<string, string> dic = new Dictionary<string, string>();
-                    foreach (var item in temp)
+                    foreach (var item in pairs)
                     {
-                        string[] temp2 = item.Split(new[] { '=' }, 2);
-                        if (temp2.Length == 2)
+                        string[] keyValue = item.Split(new[] { '=' }, 2);
+                        if (keyValue.Length == 2)
                         {
-                            dic.Add(HttpUtility.UrlDecode(temp2[0]), HttpUtility.UrlDecode(temp2[1]));
+                            dic.Add(HttpUtility.UrlDecode(keyValue[0]), HttpUtility.UrlDecode(keyValue[1]));
                         }
                         if (item.IndexOf("sign=") >= 0)
                         {
@@ -68,13 +68,13 @@ namespace seldeRel
                     }
                     GraspPayData resp = new GraspPayData();
                     resp.FromJson(dic["resp_data"]);
-                    var dict = resp.getDic(resp.GetValue("mer_priv").ToString());
-                    string aaa = new WxHelpBLL().QueryOrder(dict["CustomerCode"].ToString(), System.Web.Configuration.WebConfigurationManager.AppSettings["InterfacePassword"], "", resp.GetValue("req_date").ToString(), dict["lsh"].ToString(), dict["TicketCode"].ToString(), "回调");
-                    ReturnModel returnmodel = Tools.JsonToModel2Single<ReturnModel>(aaa);
-                    Tools.WriteLog(aaa, "【汇付异步通知处理结果】");
+                    var merPriv = resp.getDic(resp.GetValue("mer_priv").ToString());
+                    string queryResult = new WxHelpBLL().QueryOrder(merPriv["CustomerCode"].ToString(), System.Web.Configuration.WebConfigurationManager.AppSettings["InterfacePassword"], "", resp.GetValue("req_date").ToString(), merPriv["lsh"].ToString(), merPriv["TicketCode"].ToString(), "回调");
+                    ReturnModel returnmodel = Tools.JsonToModel2Single<ReturnModel>(queryResult);
+                    Tools.WriteLog(queryResult, "【汇付异步通知处理结果】");
                     if (returnmodel.isok == "ok")
                     {
-                        return "RECV_ORD_ID_" + dict["lsh"].ToString();
+                        return "RECV_ORD_ID_" + merPriv["lsh"].ToString();
                     }
                     else
                     {
