@@ -59,7 +59,7 @@ namespace BLL
         /// <summary>主账号给本商家的门店新建门店账号，登录账号不能重复</summary>
         public string Post_ClientStoreAccountInsert(string username, string password, string AddUserID, string AddName, string AddPassword, string StoreNo, string UserID) => Answer(username, password, md =>
         {
-            if (MysqlBLL.LoginTakenC(_CDAL, AddUserID)) { Fail(md, "登录账号为空或已存在"); return; }
+            if (MysqlBLL.LoginEmptyOrTaken(_CDAL, AddUserID)) { Fail(md, "登录账号为空或已存在"); return; }
             DataTable dt = _CDAL.Query("select s.ClientNo from ClientStore s join ClientAccountNo a on a.ClientNo=s.ClientNo where s.StoreNo=@StoreNo and a.AccountNo=@UserID and a.AccountType='主账号'",
                 new Hashtable { { "StoreNo", StoreNo }, { "UserID", UserID } });
             if (dt.Rows.Count == 0) { Fail(md, "没有找到该商家的门店"); return; }

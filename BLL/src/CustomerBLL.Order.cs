@@ -72,7 +72,7 @@ namespace BLL
             Pars = new Hashtable { { "A", useid }, { "S", x["SignID"] }, { "Q", Num(x["Quantity"]) } }
         }).ToList(), "保存购物车失败"));
 
-        /// <summary>购物车，价格为账号所在片区（门店有片区时为门店的，否则为商家的）今天的价格</summary>
+        /// <summary>购物车，价格为账号所在片区的（门店有片区时为门店的，否则为商家的）</summary>
         public string Get_ClientPurchaseCarTable_SingleCustomerInfo(string username, string password, string useid) => AnswerRows(username, password, "select t.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,t.Quantity,p.Price,round(p.Price*t.Quantity,2) as Money"
                 + " from ClientPurchaseCarTable t join Goods g on g.SignID=t.SignID left join GoodsPrice p on p.SignID=t.SignID and p.Area="
                 + "(select " + AccountArea + " from ClientAccountNo a join ClientInfo c on c.ClientNo=a.ClientNo left join ClientStore s on s.StoreNo=a.StoreNo where a.AccountNo=@A)"
@@ -83,8 +83,8 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable p = new Hashtable { { "C", ClientNo } };
-                md.result = Tools.ModelToJson(_CDAL.Query("select * from ClientCapital where ClientNo=@C" + MysqlBLL.OrderCond(p, "AddDate<@EndDate+interval 1 day", "EndDate", EndDate)
-                    + " order by AddDate desc,ID desc" + MysqlBLL.OrderLimit(p, skipsize, pageSize), p));
+                md.result = Tools.ModelToJson(_CDAL.Query("select * from ClientCapital where ClientNo=@C" + MysqlBLL.AndIf(p, "AddDate<@EndDate+interval 1 day", "EndDate", EndDate)
+                    + " order by AddDate desc,ID desc" + MysqlBLL.PageLimit(p, skipsize, pageSize), p));
             });
         }
 

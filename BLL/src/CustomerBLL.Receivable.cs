@@ -5,7 +5,7 @@ namespace BLL
 {
     public partial class CustomerBLL : BaseBLL
     {
-        /// <summary>欠款加本次金额是否在下单额度内，答两个数</summary>
+        /// <summary>欠款加本次金额是否在下单额度内，答 {IsCan, Reason, OweMoney, OrderLimit}</summary>
         public string GetOrderLimit(string username, string password, string ClientNo, string CurrentMoney)
         {
             return Answer(username, password, md => new MysqlBLL().OrderLimitAnswer(md, ClientNo, CurrentMoney, false));

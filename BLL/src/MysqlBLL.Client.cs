@@ -20,7 +20,7 @@ namespace BLL
             Pars = new Hashtable { { "AccountNo", accountNo }, { "ClientNo", clientNo }, { "StoreNo", storeNo }, { "AccountType", type }, { "LoginPassword", pwd }, { "openid", openid }, { "unionid", unionid } }
         };
 
-        internal static bool LoginTakenC(CommonDAL dal, object accountNo) =>
+        internal static bool LoginEmptyOrTaken(CommonDAL dal, object accountNo) =>
             DataHelper.ToStringNew(accountNo) == "" || dal.Query("select AccountNo from ClientAccountNo where AccountNo=@AccountNo", new Hashtable { { "AccountNo", accountNo } }).Rows.Count > 0;
 
         /// <summary>本公司商家列表：where为附加条件；size>0时分页，total时答{Total,Rows}</summary>
@@ -43,7 +43,7 @@ namespace BLL
         /// <summary>按json更新一行：key列选出行，cols中json给了的列为新值，其它键不用</summary>
         private void UpdateByJson(ReturnModel md, string table, string key, string json, string msg, params string[] cols)
         {
-            Hashtable ht = Tools.JsonToModel2Single<Hashtable>(json), set = CgHas(ht, cols);
+            Hashtable ht = Tools.JsonToModel2Single<Hashtable>(json), set = PickGiven(ht, cols);
             BathSqlModel b = _CDAL.CommonUpdate_ReturnBathSql(table, set, new Hashtable { { key, ht[key] } }, "");
             if (set.Count == 0 || _CDAL.Execute(b.Sql, b.Pars) == 0) Fail(md, msg);
         }
@@ -51,7 +51,7 @@ namespace BLL
         private BathSqlModel StoreInsertSql(string storeNo, object clientNo, object name, object address, object area) =>
             _CDAL.CommonInsert_ReturnBathSql("ClientStore", new Hashtable { { "StoreNo", storeNo }, { "ClientNo", clientNo }, { "StoreName", name }, { "Address", address }, { "Area", area }, { "AuditState", "已通过" } }, "");
 
-        private string TrueNameC(string userid) => DataHelper.ToStringNew(_CDAL.Query("select max(TrueName) from SysUser where UserID=@U", new Hashtable { { "U", userid } }).Rows[0][0]);
+        private string TrueNameOf(string userid) => DataHelper.ToStringNew(_CDAL.Query("select max(TrueName) from SysUser where UserID=@U", new Hashtable { { "U", userid } }).Rows[0][0]);
 
         public string Get_ClientInfo_list(string username, string password, string userid) =>
             Answer(username, password, md => ClientRows(md, SalesClients, new Hashtable { { "UserID", userid } }));
@@ -69,13 +69,13 @@ namespace BLL
         /// <summary>销售新增商家，首个账号为商家电话，密码123456；答ClientNo</summary>
         public string Post_ClientInfo_Insert(string username, string password, string jsonData, string userid) => Answer(username, password, md =>
         {
-            Hashtable ht = CgHas(Tools.JsonToModel2Single<Hashtable>(jsonData), ClientCols);
-            if (LoginTakenC(_CDAL, ht["TelNo"])) { Fail(md, "电话为空或已是登录账号"); return; }
+            Hashtable ht = PickGiven(Tools.JsonToModel2Single<Hashtable>(jsonData), ClientCols);
+            if (LoginEmptyOrTaken(_CDAL, ht["TelNo"])) { Fail(md, "电话为空或已是登录账号"); return; }
             string clientNo = NewTicketCode("KH");
             ht["ClientNo"] = clientNo;
             ht["CustomerCode"] = _CustomerCode;
             ht["XsUserID"] = userid;
-            ht["XsUserTrueName"] = TrueNameC(userid);
+            ht["XsUserTrueName"] = TrueNameOf(userid);
             if (Tran(md, new List<BathSqlModel> { _CDAL.CommonInsert_ReturnBathSql("ClientInfo", ht, ""), AccountInsertSql(ht["TelNo"], clientNo, "", "主账号", "123456", "", "") }, "商家保存失败"))
                 md.result = Tools.ModelToJson(clientNo);
         });
@@ -171,11 +171,11 @@ namespace BLL
             string clientNo = "";
             if (CheckState == "已通过")
             {
-                if (LoginTakenC(_CDAL, r["TelNo"])) { Fail(md, "该电话已是登录账号"); return; }
+                if (LoginEmptyOrTaken(_CDAL, r["TelNo"])) { Fail(md, "该电话已是登录账号"); return; }
                 clientNo = NewTicketCode("KH");
                 string storeNo = NewTicketCode("MD");
                 list.Add(_CDAL.CommonInsert_ReturnBathSql("ClientInfo", new Hashtable { { "ClientNo", clientNo }, { "ClientName", r["ClientName"] }, { "Area", r["Area"] }, { "CustomerCode", r["CustomerCode"] },
-                    { "TelNo", r["TelNo"] }, { "Address", r["Address"] }, { "XsUserID", userid }, { "XsUserTrueName", TrueNameC(userid) } }, ""));
+                    { "TelNo", r["TelNo"] }, { "Address", r["Address"] }, { "XsUserID", userid }, { "XsUserTrueName", TrueNameOf(userid) } }, ""));
                 list.Add(StoreInsertSql(storeNo, clientNo, r["ClientName"], r["Address"], r["Area"]));
                 list.Add(AccountInsertSql(r["TelNo"], clientNo, storeNo, "主账号", "123456", r["openid"], r["unionid"]));
             }

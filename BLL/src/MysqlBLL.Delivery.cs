@@ -24,7 +24,7 @@ namespace BLL
             return string.Concat(cols.Select(c =>
             {
                 string k = c.Substring(c.IndexOf('.') + 1);
-                return OrderCond(p, c + "=@" + k, k, DataHelper.ToStringNew(q[k]));
+                return AndIf(p, c + "=@" + k, k, DataHelper.ToStringNew(q[k]));
             }));
         }
 
@@ -228,7 +228,7 @@ namespace BLL
         }
 
         /// <summary>
-        /// 订单处理：codes为空时全部已审核订单，否则只处理列出的；repair时给已处理却没有配送单的订单补配送单。
+        /// 订单处理：codes为null时全部已审核订单，否则只处理列出的；repair时给已处理却没有配送单的订单补配送单。
         /// 答做成的配送单和当天的采购明细
         /// </summary>
         private void HandleOrders(ReturnModel md, string UserID, string TrueName, bool repair, string codes)

@@ -54,7 +54,7 @@ namespace BLL
         public string Get_AllGoodsAndSubsidiaryInfo(string username, string password)
         {
             return Reply(username, password, () => _CDAL.Query(
-                "select g.*,c.CagegoryID,c.CategoryName,t.ThirdCategoryName,p.Area,p.Price from Goods g" + Cats + " left join GoodsPrice p on p.SignID=g.SignID order by g.GoodsCode,g.SignID,p.Area", null));
+                "select g.*,c.CagegoryID,c.CategoryName,t.ThirdCategoryName,p.Area,p.Price from Goods g" + CategoryJoins + " left join GoodsPrice p on p.SignID=g.SignID order by g.GoodsCode,g.SignID,p.Area", null));
         }
 
         public string Get_AllBaseGoods(string username, string password, string GoodsCode)
@@ -246,7 +246,7 @@ namespace BLL
             });
         }
 
-        const string Cats = " left join ThirdGoodsCategory t on t.ThirdCagegoryID=g.ThirdCagegoryID left join GoodsCategory c on c.CagegoryID=t.CagegoryID";
+        const string CategoryJoins = " left join ThirdGoodsCategory t on t.ThirdCagegoryID=g.ThirdCagegoryID left join GoodsCategory c on c.CagegoryID=t.CagegoryID";
 
         /// <summary>片区：给定的，否则商家账号的，否则员工的第一个片区</summary>
         internal string GoodsArea(string area, string userid)
@@ -269,7 +269,7 @@ namespace BLL
         {
             pars["Area"] = area;
             return _CDAL.Query("select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,g.ImgUrl,p.Price,p.Area" + cols + " from Goods g join GoodsPrice p on p.SignID=g.SignID"
-                + Cats + " where p.Area=@Area and g.IsEnable='是' and " + where + " order by g.GoodsCode,g.SignID", pars);
+                + CategoryJoins + " where p.Area=@Area and g.IsEnable='是' and " + where + " order by g.GoodsCode,g.SignID", pars);
         }
 
         /// <summary>按一级类名（空为全部）和名称或编码里的词查片区商品</summary>

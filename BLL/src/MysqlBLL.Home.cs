@@ -18,20 +18,20 @@ namespace BLL
 
         public string Get_UserLikeTable(string username, string password, string UserType, string Userid, string LikeType)
         {
-            return Answer(username, password, md => md.result = HomeList("select ID,UserType,Userid,UseridName,LikeType,UserLike,UpdateDate from UserLikeTable"
+            return Answer(username, password, md => md.result = CompanyRowsJson("select ID,UserType,Userid,UseridName,LikeType,UserLike,UpdateDate from UserLikeTable"
                 + " where UserType=@UserType and Userid=@Userid and (@LikeType='' or LikeType=@LikeType) order by LikeType",
                 new Hashtable { { "UserType", UserType }, { "Userid", Userid }, { "LikeType", LikeType } }));
         }
 
         public string Get_PhoneHomeBanner(string username, string password, string userid)
         {
-            return Answer(username, password, md => md.result = HomeList("select ID,ImgUrl,LinkUrl,Sort from PhoneHomeBanner where CustomerCode=@CustomerCode order by Sort,ID", new Hashtable()));
+            return Answer(username, password, md => md.result = CompanyRowsJson("select ID,ImgUrl,LinkUrl,Sort from PhoneHomeBanner where CustomerCode=@CustomerCode order by Sort,ID", new Hashtable()));
         }
 
         /// <summary>未作废订单按规格汇总；days为正数时取最近days天，否则日期之间；area空时取员工的片区</summary>
         public string Get_GoodsSale_Statistics(string username, string password, string Userid, string BeginDate, string EndDate, string days, string CategoryName, string area)
         {
-            return Answer(username, password, md => md.result = HomeList("select d.SignID,d.GoodsCode,d.GoodsName,d.DictContent,c.CategoryName,sum(d.Quantity) as Quantity,sum(d.Money) as Money"
+            return Answer(username, password, md => md.result = CompanyRowsJson("select d.SignID,d.GoodsCode,d.GoodsName,d.DictContent,c.CategoryName,sum(d.Quantity) as Quantity,sum(d.Money) as Money"
                 + " from WareHouseOrderTicket o join WareHouseOrderTicketDetail d on d.TicketCode=o.TicketCode left join Goods g on g.SignID=d.SignID"
                 + " left join ThirdGoodsCategory t on t.ThirdCagegoryID=g.ThirdCagegoryID left join GoodsCategory c on c.CagegoryID=t.CagegoryID"
                 + " where o.State<>'作废' and (o.Area=@Area or @Area='' and o.Area in (select Area from UserArea where UserID=@UserID))"
@@ -51,7 +51,7 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable ht = Co(Pick(Tools.JsonToModel2Single<Hashtable>(JsonModel), "ClientNo", "Type", "UserID", "Content", "Address", "PicUrl"));
+                Hashtable ht = WithCustomerCode(Pick(Tools.JsonToModel2Single<Hashtable>(JsonModel), "ClientNo", "Type", "UserID", "Content", "Address", "PicUrl"));
                 Changed(md, _CDAL.Execute("insert into ClientVisit (CustomerCode,ClientNo,ClientName,Type,UserID,TrueName,Content,Address,PicUrl)"
                     + " select @CustomerCode,c.ClientNo,c.ClientName,@Type,u.UserID,u.TrueName,@Content,@Address,@PicUrl from ClientInfo c join SysUser u on u.UserID=@UserID where c.ClientNo=@ClientNo", ht), "商家或销售员不存在");
             });
@@ -59,20 +59,20 @@ namespace BLL
 
         public string Get_ClientInfo_Visit(string username, string password, string ClientNo, string Type)
         {
-            return Answer(username, password, md => md.result = HomeList(VisitSql + "ClientNo=@ClientNo and (@Type='' or Type=@Type)" + VisitOrder,
+            return Answer(username, password, md => md.result = CompanyRowsJson(VisitSql + "ClientNo=@ClientNo and (@Type='' or Type=@Type)" + VisitOrder,
                 new Hashtable { { "ClientNo", ClientNo }, { "Type", Type } }));
         }
 
         /// <summary>每个销售员的拜访次数与商家数；userid空为全部</summary>
         public string Get_SalesReturnVisitStatisticsPro(string username, string password, string userid, string BeginDate, string EndDate)
         {
-            return Answer(username, password, md => md.result = HomeList("select UserID,TrueName,count(*) as VisitCount,count(distinct ClientNo) as ClientCount from ClientVisit where CustomerCode=@CustomerCode and "
+            return Answer(username, password, md => md.result = CompanyRowsJson("select UserID,TrueName,count(*) as VisitCount,count(distinct ClientNo) as ClientCount from ClientVisit where CustomerCode=@CustomerCode and "
                 + VisitWhere + " group by UserID,TrueName order by UserID", new Hashtable { { "UserID", userid }, { "BeginDate", BeginDate }, { "EndDate", EndDate } }));
         }
 
         public string Get_VisistRecord_Detail(string username, string password, string userid, string BeginDate, string EndDate)
         {
-            return Answer(username, password, md => md.result = HomeList(VisitSql + VisitWhere + VisitOrder, new Hashtable { { "UserID", userid }, { "BeginDate", BeginDate }, { "EndDate", EndDate } }));
+            return Answer(username, password, md => md.result = CompanyRowsJson(VisitSql + VisitWhere + VisitOrder, new Hashtable { { "UserID", userid }, { "BeginDate", BeginDate }, { "EndDate", EndDate } }));
         }
 
         /// <summary>有位置的商家；QueryJson的键同Get_Client_IsActive</summary>
@@ -101,7 +101,7 @@ namespace BLL
 
         public string Get_GoodsCompetitor_Query(string username, string password, string CustomerCode, string GoodsCode)
         {
-            return Answer(username, password, md => md.result = HomeList("select ID,GoodsCode,GoodsName,Competitor,Price,UserID,AddDate from GoodsCompetitor"
+            return Answer(username, password, md => md.result = CompanyRowsJson("select ID,GoodsCode,GoodsName,Competitor,Price,UserID,AddDate from GoodsCompetitor"
                 + " where CustomerCode=@CustomerCode and (@GoodsCode='' or GoodsCode=@GoodsCode) order by AddDate desc,ID desc",
                 new Hashtable { { "CustomerCode", CustomerCode }, { "GoodsCode", GoodsCode } }));
         }
@@ -119,7 +119,7 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable ht = Co(Pick(Tools.JsonToModel2Single<Hashtable>(JsonData), "CustomerCode", "Userid", "GoodsName", "DictContent", "Price", "Des"));
+                Hashtable ht = WithCustomerCode(Pick(Tools.JsonToModel2Single<Hashtable>(JsonData), "CustomerCode", "Userid", "GoodsName", "DictContent", "Price", "Des"));
                 One(md, _CDAL.Query("insert into NewGoodsApply (CustomerCode,Userid,GoodsName,DictContent,Price,Des) values (@CustomerCode,@Userid,@GoodsName,@DictContent,@Price,@Des);"
                     + " select last_insert_id() as ID", ht), "新品保存失败");
             });
@@ -136,9 +136,9 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable pars = Co(new Hashtable { { "CustomerCode", CustomerCode }, { "Userid", Userid }, { "State", type }, { "ID", ID } });
+                Hashtable pars = WithCustomerCode(new Hashtable { { "CustomerCode", CustomerCode }, { "Userid", Userid }, { "State", type }, { "ID", ID } });
                 string sql = "select a.ID,a.Userid,u.TrueName,a.GoodsName,a.DictContent,a.Price,a.Des,a.State,a.AddDate from NewGoodsApply a left join SysUser u on u.UserID=a.Userid where a.CustomerCode=@CustomerCode and ";
-                if (string.IsNullOrEmpty(ID)) { md.result = HomeList(sql + "(@Userid='' or a.Userid=@Userid) and (@State='' or a.State=@State) order by a.ID desc", pars); return; }
+                if (string.IsNullOrEmpty(ID)) { md.result = CompanyRowsJson(sql + "(@Userid='' or a.Userid=@Userid) and (@State='' or a.State=@State) order by a.ID desc", pars); return; }
                 DataTable dt = _CDAL.Query(sql + "a.ID=@ID", pars);
                 if (dt.Rows.Count == 0) { Fail(md, "没有该新品"); return; }
                 Dictionary<string, object> one = Row(dt.Rows[0]);
@@ -170,7 +170,7 @@ namespace BLL
         /// <summary>连同最新的处理意见Reply</summary>
         internal string ClientApplies(string where, Hashtable pars)
         {
-            return HomeList("select a.ID,a.ClientNo,a.ClientName,a.Userid,a.Type,a.GoodsName,a.Content,a.PicUrl,a.State,a.AddDate,"
+            return CompanyRowsJson("select a.ID,a.ClientNo,a.ClientName,a.Userid,a.Type,a.GoodsName,a.Content,a.PicUrl,a.State,a.AddDate,"
                 + "(select d.Content from ClientNewGoodsApplyDetail d where d.ApplyID=a.ID order by d.ID desc limit 1) as Reply from ClientNewGoodsApply a where a.CustomerCode=@CustomerCode and " + where + " order by a.ID desc", pars);
         }
 
@@ -178,20 +178,20 @@ namespace BLL
         private void InsertJsonRows(ReturnModel md, string json, string sql, string msg, params string[] cols)
         {
             List<Hashtable> rows = json.TrimStart().StartsWith("[") ? Tools.JsonToModel2<Hashtable>(json) : new List<Hashtable> { Tools.JsonToModel2Single<Hashtable>(json) };
-            List<BathSqlModel> list = rows.Select(r => new BathSqlModel { Sql = sql, Pars = Co(Pick(r, cols)) }).ToList();
+            List<BathSqlModel> list = rows.Select(r => new BathSqlModel { Sql = sql, Pars = WithCustomerCode(Pick(r, cols)) }).ToList();
             if (list.Count == 0) Fail(md, msg); else Tran(md, list, msg);
         }
 
         /// <summary>CustomerCode为空时用本公司</summary>
-        private Hashtable Co(Hashtable p)
+        private Hashtable WithCustomerCode(Hashtable p)
         {
             if (DataHelper.ToStringNew(p["CustomerCode"]) == "") p["CustomerCode"] = _CustomerCode;
             return p;
         }
 
-        private string HomeList(string sql, Hashtable p)
+        private string CompanyRowsJson(string sql, Hashtable p)
         {
-            return Tools.ModelToJson(_CDAL.Query(sql, Co(p)));
+            return Tools.ModelToJson(_CDAL.Query(sql, WithCustomerCode(p)));
         }
     }
 }

@@ -30,8 +30,8 @@ namespace BLL
             {
                 Hashtable p = new Hashtable { { "CC", _CustomerCode } };
                 string w = "CouponAnnounceGrant g join CouponAnnounce a on a.CouponID=g.CouponID join ClientInfo c on c.ClientNo=g.ClientNo where c.CustomerCode=@CC"
-                    + OrderCond(p, "g.ClientNo=@ClientNo", "ClientNo", clientNo) + OrderCond(p, "g.UseState=@Type", "Type", Type) + OrderDates(p, "g.GrantDate", BeginDate, EndDate)
-                    + OrderCond(p, "c.Area=@Area", "Area", area) + OrderCond(p, "c.XsUserID=@Lead", "Lead", leadUserID);
+                    + AndIf(p, "g.ClientNo=@ClientNo", "ClientNo", clientNo) + AndIf(p, "g.UseState=@Type", "Type", Type) + AndDates(p, "g.GrantDate", BeginDate, EndDate)
+                    + AndIf(p, "c.Area=@Area", "Area", area) + AndIf(p, "c.XsUserID=@Lead", "Lead", leadUserID);
                 md.result = OrderPaged("g.*,a.CouponName,a.CouponMoney,a.MinOrderMoney,a.BeginDate,a.EndDate,c.ClientName,c.Area", w, "g.ID desc", p, PageRows, PageSize);
             });
         }
@@ -46,7 +46,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable p = new Hashtable { { "UserID", userid } };
-                string w = OrderCond(p, "(o.TicketCode like @Word or o.ClientNo like @Word or o.ClientName like @Word)", "Word", TCid) + OrderDates(p, "o.AddDate", TCBegindate, TCEndDate);
+                string w = AndIf(p, "(o.TicketCode like @Word or o.ClientNo like @Word or o.ClientName like @Word)", "Word", TCid) + AndDates(p, "o.AddDate", TCBegindate, TCEndDate);
                 md.result = Tools.ModelToJson(_CDAL.Query("select o.* from WareHouseOrderTicket o where o.Area in (select Area from UserArea where UserID=@UserID)"
                     + w + " order by o.AddDate " + (TCpx == "asc" ? "asc" : "desc") + ",o.TicketCode", p));
             });
@@ -85,7 +85,7 @@ namespace BLL
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson);
                 Hashtable p = new Hashtable { { "T", q["TicketCode"] } };
                 md.result = Tools.ModelToJson(_CDAL.Query("select d.*,g.ImgUrl from WareHouseOrderTicketDetail d left join Goods g on g.SignID=d.SignID where d.TicketCode=@T"
-                    + OrderCond(p, "d.GoodsName like @GoodsName", "GoodsName", q["GoodsName"]) + " order by d.ID", p));
+                    + AndIf(p, "d.GoodsName like @GoodsName", "GoodsName", q["GoodsName"]) + " order by d.ID", p));
             });
         }
 
@@ -107,7 +107,7 @@ namespace BLL
         const string ServiceRulesSql = "select s.* from ServiceStandardInf s join ClientInfo c on c.Area=s.Area where c.ClientNo=@ClientNo";
 
         /// <summary>值不为空时加条件 and sql（like 两边加%）</summary>
-        internal static string OrderCond(Hashtable p, string sql, string name, object value)
+        internal static string AndIf(Hashtable p, string sql, string name, object value)
         {
             if (DataHelper.ToStringNew(value) == "") return "";
             p[name] = sql.Contains(" like ") ? "%" + value + "%" : value;
@@ -115,10 +115,10 @@ namespace BLL
         }
 
         /// <summary>日期列在[begin, end]之内（空不限）</summary>
-        internal static string OrderDates(Hashtable p, string col, object begin, object end) => OrderCond(p, col + ">=@BeginDate", "BeginDate", begin) + OrderCond(p, col + "<@EndDate+interval 1 day", "EndDate", end);
+        internal static string AndDates(Hashtable p, string col, object begin, object end) => AndIf(p, col + ">=@BeginDate", "BeginDate", begin) + AndIf(p, col + "<@EndDate+interval 1 day", "EndDate", end);
 
         /// <summary>第page页（从1起），size为0不分页</summary>
-        internal static string OrderLimit(Hashtable p, int page, int size)
+        internal static string PageLimit(Hashtable p, int page, int size)
         {
             p["skip"] = (Math.Max(page, 1) - 1) * size;
             p["size"] = size;
@@ -129,7 +129,7 @@ namespace BLL
         internal string OrderPaged(string cols, string fromWhere, string order, Hashtable p, int page, int size)
         {
             object total = _CDAL.Query("select count(*) from " + fromWhere, p).Rows[0][0];
-            return Tools.ModelToJson(new { total, rows = _CDAL.Query("select " + cols + " from " + fromWhere + " order by " + order + OrderLimit(p, page, size), p) });
+            return Tools.ModelToJson(new { total, rows = _CDAL.Query("select " + cols + " from " + fromWhere + " order by " + order + PageLimit(p, page, size), p) });
         }
 
         /// <summary>订货单分页列表；q的键为列名及BeginDate EndDate GoodsName</summary>
@@ -137,10 +137,10 @@ namespace BLL
         {
             Hashtable p = new Hashtable { { "CC", _CustomerCode } };
             string w = "WareHouseOrderTicket o join ClientInfo c on c.ClientNo=o.ClientNo where o.CustomerCode=@CC";
-            foreach (string k in new[] { "ClientNo", "AccountNo", "StoreNo", "Area", "State", "PayState" }) w += OrderCond(p, "o." + k + "=@" + k, k, q[k]);
-            w += OrderCond(p, "c.XsUserTrueName=@XsUserTrueName", "XsUserTrueName", q["XsUserTrueName"])
-                + OrderDates(p, "o.AddDate", q["BeginDate"], q["EndDate"])
-                + OrderCond(p, "exists (select 1 from WareHouseOrderTicketDetail d where d.TicketCode=o.TicketCode and d.GoodsName like @GoodsName)", "GoodsName", q["GoodsName"]);
+            foreach (string k in new[] { "ClientNo", "AccountNo", "StoreNo", "Area", "State", "PayState" }) w += AndIf(p, "o." + k + "=@" + k, k, q[k]);
+            w += AndIf(p, "c.XsUserTrueName=@XsUserTrueName", "XsUserTrueName", q["XsUserTrueName"])
+                + AndDates(p, "o.AddDate", q["BeginDate"], q["EndDate"])
+                + AndIf(p, "exists (select 1 from WareHouseOrderTicketDetail d where d.TicketCode=o.TicketCode and d.GoodsName like @GoodsName)", "GoodsName", q["GoodsName"]);
             return OrderPaged("o.*,c.XsUserTrueName", w, "o.AddDate desc,o.TicketCode desc", p, page, size);
         }
 
@@ -179,11 +179,11 @@ namespace BLL
         internal void PlaceOrder(ReturnModel md, string clientNo, string storeNo, string ticketCode, string accountNo, string address, string des, string userid, string json, string serviceCharge, string yeMoney, string zkjIDList)
         {
             bool isNew = string.IsNullOrEmpty(ticketCode);
-            Hashtable k = new Hashtable { { "C", clientNo }, { "S", storeNo }, { "U", accountNo }, { "T", ticketCode } };
+            Hashtable pars = new Hashtable { { "C", clientNo }, { "S", storeNo }, { "U", accountNo }, { "T", ticketCode } };
             DataTable dt = _CDAL.Query(isNew
                 ? "select c.ClientNo,c.ClientName,ifnull(s.Address,c.Address) as Address,ifnull(s.StoreNo,'') as StoreNo," + AccountArea + " as Area,0 as YeMoney,'' as Coupons from ClientInfo c"
                     + " left join ClientStore s on s.ClientNo=c.ClientNo and s.StoreNo=if(@S='',(select StoreNo from ClientAccountNo where AccountNo=@U),@S) where c.ClientNo=@C"
-                : "select ClientNo,Area,YeMoney,ifnull((select group_concat(ID) from CouponAnnounceGrant g where g.TicketCode=o.TicketCode and g.UseState='已使用'),'') as Coupons from WareHouseOrderTicket o where TicketCode=@T", k);
+                : "select ClientNo,Area,YeMoney,ifnull((select group_concat(ID) from CouponAnnounceGrant g where g.TicketCode=o.TicketCode and g.UseState='已使用'),'') as Coupons from WareHouseOrderTicket o where TicketCode=@T", pars);
             if (dt.Rows.Count == 0) { Fail(md, isNew ? "商家不存在" : "订单不存在"); return; }
             DataRow o = dt.Rows[0];
             string state = isNew ? "未审核" : OrderState(ticketCode);
@@ -193,13 +193,13 @@ namespace BLL
             decimal total = 0;
             foreach (var line in Tools.JsonToModel2<Hashtable>(json))
             {
-                decimal q = Num(line["Quantity"]);
-                if (q <= 0) continue;
+                decimal qty = Num(line["Quantity"]);
+                if (qty <= 0) continue;
                 DataTable g = _CDAL.Query("select g.SignID,g.GoodsCode,g.GoodsName,g.DictContent,p.Price from Goods g join GoodsPrice p on p.SignID=g.SignID and p.Area=@Area where g.SignID=@SignID and g.IsEnable='是'",
                     new Hashtable { { "SignID", line["SignID"] }, { "Area", o["Area"] } });
                 if (g.Rows.Count == 0) { Fail(md, "商品" + line["SignID"] + "在该片区没有价格"); return; }
-                Hashtable d = new Hashtable(Row(g.Rows[0])) { { "Quantity", q } };
-                d["Money"] = Math.Round((decimal)d["Price"] * q, 2);
+                Hashtable d = new Hashtable(Row(g.Rows[0])) { { "Quantity", qty } };
+                d["Money"] = Math.Round((decimal)d["Price"] * qty, 2);
                 total += (decimal)d["Money"];
                 lines.Add(d);
             }
@@ -218,18 +218,18 @@ namespace BLL
 
             string code = isNew ? NewTicketCode("DD") : ticketCode;
             var list = isNew ? new List<BathSqlModel>() : OrderRevoke(code, "改单退回");
-            Hashtable h = new Hashtable { { "des", des ?? "" }, { "TotalMoney", total }, { "TotalServiceCharge", Num(serviceCharge) }, { "YeMoney", ye }, { "CouponMoney", couponMoney } };
+            Hashtable head = new Hashtable { { "des", des ?? "" }, { "TotalMoney", total }, { "TotalServiceCharge", Num(serviceCharge) }, { "YeMoney", ye }, { "CouponMoney", couponMoney } };
             if (isNew)
             {
-                foreach (string c in new[] { "ClientNo", "ClientName", "StoreNo", "Area" }) h[c] = o[c];
-                h["TicketCode"] = code; h["AccountNo"] = accountNo; h["Address"] = string.IsNullOrEmpty(address) ? o["Address"] : address;
-                h["AddUser"] = userid; h["CustomerCode"] = _CustomerCode; h["State"] = "未审核";
-                list.Add(_CDAL.CommonInsert_ReturnBathSql("WareHouseOrderTicket", h, ""));
+                foreach (string c in new[] { "ClientNo", "ClientName", "StoreNo", "Area" }) head[c] = o[c];
+                head["TicketCode"] = code; head["AccountNo"] = accountNo; head["Address"] = string.IsNullOrEmpty(address) ? o["Address"] : address;
+                head["AddUser"] = userid; head["CustomerCode"] = _CustomerCode; head["State"] = "未审核";
+                list.Add(_CDAL.CommonInsert_ReturnBathSql("WareHouseOrderTicket", head, ""));
             }
             else
             {
-                list.Add(new BathSqlModel { Sql = "delete from WareHouseOrderTicketDetail where TicketCode=@T", Pars = k });
-                list.Add(_CDAL.CommonUpdate_ReturnBathSql("WareHouseOrderTicket", h, new Hashtable { { "TicketCode", code } }, ""));
+                list.Add(new BathSqlModel { Sql = "delete from WareHouseOrderTicketDetail where TicketCode=@T", Pars = pars });
+                list.Add(_CDAL.CommonUpdate_ReturnBathSql("WareHouseOrderTicket", head, new Hashtable { { "TicketCode", code } }, ""));
             }
             foreach (Hashtable d in lines) { d["TicketCode"] = code; list.Add(_CDAL.CommonInsert_ReturnBathSql("WareHouseOrderTicketDetail", d, "")); }
             if (ye > 0) list.Add(_CDAL.CommonInsert_ReturnBathSql("ClientCapital", new Hashtable { { "ClientNo", clientNo }, { "TicketCode", code }, { "Money", -ye }, { "Note", "订单抵用" } }, ""));

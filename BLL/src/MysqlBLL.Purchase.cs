@@ -74,7 +74,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable ht = Tools.JsonToModel2Single<Hashtable>(jsondata);
-                Hashtable row = CgHas(ht, "SignID", "GoodsCode", "GoodsName", "DictContent", "Quantity", "BuyerUserID", "BuyerName", "SupplierCode", "SupplierName", "GoodsAddress", "Price", "BuyQuantity");
+                Hashtable row = PickGiven(ht, "SignID", "GoodsCode", "GoodsName", "DictContent", "Quantity", "BuyerUserID", "BuyerName", "SupplierCode", "SupplierName", "GoodsAddress", "Price", "BuyQuantity");
                 string id = CgStr(ht, "ID");
                 bool isNew = id == "" || id == "0";
                 var dt = _CDAL.Query("select TicketCode from " + (isNew ? "PurchaseTicket where TicketCode=@TicketCode" : "PurchaseDetail where ID=@ID"),
@@ -159,7 +159,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable ht = Tools.JsonToModel2Single<Hashtable>(JsonData);
-                Hashtable key = Pick(ht, "CustomerCode", "SupplierCode"), row = CgHas(ht, "SupplierName", "Contacts", "TelNo", "AddUser");
+                Hashtable key = Pick(ht, "CustomerCode", "SupplierCode"), row = PickGiven(ht, "SupplierName", "Contacts", "TelNo", "AddUser");
                 if (CgStr(ht, "CustomerCode") == "") key["CustomerCode"] = _CustomerCode;
                 if (CgStr(ht, "SupplierCode") == "" || CgStr(ht, "SupplierName") == "") { Fail(md, "供应商编号和名称不能为空"); return; }
                 var list = new List<BathSqlModel> { _CDAL.CommonSingleTableList("Supplier", key, new[] { "ID" }).Rows.Count > 0 ? _CDAL.CommonUpdate_ReturnBathSql("Supplier", row, key, "")
@@ -232,7 +232,7 @@ namespace BLL
             return Answer(username, password, md =>
             {
                 Hashtable total = Tools.JsonToModel2Single<Hashtable>(TotalJson);
-                Hashtable row = CgHas(total, "ApplyUserID", "ApplyUserName", "Note");
+                Hashtable row = PickGiven(total, "ApplyUserID", "ApplyUserName", "Note");
                 string code = CgStr(total, "TicketCode");
                 List<BathSqlModel> list = new List<BathSqlModel>();
                 if (code == "")
@@ -263,8 +263,7 @@ namespace BLL
         {
             return Answer(username, password, md =>
             {
-                Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson);
-                Hashtable p = Pick(q, "ApplyUserID", "State", "BeginDate", "EndDate");
+                Hashtable p = Pick(Tools.JsonToModel2Single<Hashtable>(QueryJson), "ApplyUserID", "State", "BeginDate", "EndDate");
                 p["CustomerCode"] = _CustomerCode;
                 md.result = Tools.ModelToJson(_CDAL.Query("select * from PurchaseApply where CustomerCode=@CustomerCode and (@ApplyUserID='' or ApplyUserID=@ApplyUserID) and (@State='' or State=@State)"
                     + " and (@BeginDate='' or AddDate>=@BeginDate) and (@EndDate='' or AddDate<date_add(@EndDate, interval 1 day)) order by AddDate desc, TicketCode desc", p));
@@ -332,7 +331,7 @@ namespace BLL
         }
 
         /// <summary>只取JSON中有的允许列，其它列不动</summary>
-        private static Hashtable CgHas(Hashtable src, params string[] cols)
+        private static Hashtable PickGiven(Hashtable src, params string[] cols)
         {
             return Pick(src, cols.Where(c => src?.ContainsKey(c) == true).ToArray());
         }

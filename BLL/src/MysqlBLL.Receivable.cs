@@ -36,7 +36,7 @@ namespace BLL
 
         private static string ChargeWhere(Hashtable p, string clientNo, string Type, string BeginDate, string EndDate, string area, string lead, string cwqrState)
         {
-            return Eq(p, "c.ClientNo", clientNo) + Eq(p, "c.Area", area) + Eq(p, "c.XsUserID", lead) + Eq(p, "c.CwqrState", cwqrState) + OrderDates(p, "c.AddDate", BeginDate, EndDate)
+            return Eq(p, "c.ClientNo", clientNo) + Eq(p, "c.Area", area) + Eq(p, "c.XsUserID", lead) + Eq(p, "c.CwqrState", cwqrState) + AndDates(p, "c.AddDate", BeginDate, EndDate)
                 + (Type == "已还款" ? " and c.PaidMoney>=c.Money" : Type == "未还款" ? " and c.PaidMoney<c.Money" : "");
         }
 
@@ -44,7 +44,7 @@ namespace BLL
         private static string Eq(Hashtable p, string col, object val)
         {
             string v = Convert.ToString(val);
-            return v == "全部" ? "" : OrderCond(p, col + "=@" + col.Replace(".", "_"), col.Replace(".", "_"), v);
+            return v == "全部" ? "" : AndIf(p, col + "=@" + col.Replace(".", "_"), col.Replace(".", "_"), v);
         }
 
         /// <summary>应收款及其还款记录</summary>
@@ -122,7 +122,7 @@ namespace BLL
         {
             Hashtable p = new Hashtable { { "CustomerCode", string.IsNullOrEmpty(CustomerCode) ? _CustomerCode : CustomerCode } };
             return AnswerRows(username, password, "select c.XsUserID,ifnull((select TrueName from SysUser where UserID=c.XsUserID),'') as TrueName,sum(c.Money) as Money,sum(c.PaidMoney) as PaidMoney,sum(c.Money-c.PaidMoney) as OweMoney"
-                + ChargeFrom + OrderDates(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID order by c.XsUserID", p);
+                + ChargeFrom + AndDates(p, "c.AddDate", BeginDate, EndDate) + " group by c.XsUserID order by c.XsUserID", p);
         }
 
         /// <summary>用户收到的钱，按账户类型（现金等）</summary>
@@ -167,7 +167,7 @@ namespace BLL
             {
                 Hashtable q = Tools.JsonToModel2Single<Hashtable>(QueryJson ?? "{}") ?? new Hashtable(), p = new Hashtable();
                 md.result = Tools.ModelToJson(_CDAL.Query(sql + string.Concat(cols.Select(c => Eq(p, "t." + c, q[c])))
-                    + OrderDates(p, "t." + date, q["BeginDate"], q["EndDate"]) + " order by t." + date + " desc" + order, p));
+                    + AndDates(p, "t." + date, q["BeginDate"], q["EndDate"]) + " order by t." + date + " desc" + order, p));
             });
         }
 

@@ -224,8 +224,8 @@ namespace BLL
 
         private string AccessToken()
         {
-            DataRow x = XcxInfo();
-            JObject r = WxJson("/cgi-bin/token?grant_type=client_credential&appid=" + Uri.EscapeDataString(x["AppID"].ToString()) + "&secret=" + Uri.EscapeDataString(x["AppSecret"].ToString()), null);
+            DataRow app = XcxInfo();
+            JObject r = WxJson("/cgi-bin/token?grant_type=client_credential&appid=" + Uri.EscapeDataString(app["AppID"].ToString()) + "&secret=" + Uri.EscapeDataString(app["AppSecret"].ToString()), null);
             if (r["access_token"] == null) throw new Exception("获取access_token失败：" + r["errmsg"]);
             return r["access_token"].ToString();
         }
@@ -235,8 +235,8 @@ namespace BLL
         /// </summary>
         private void Session(ReturnModel md, string path)
         {
-            DataRow x = XcxInfo();
-            JObject r = WxJson(path + "&appid=" + Uri.EscapeDataString(x["AppID"].ToString()) + "&secret=" + Uri.EscapeDataString(x["AppSecret"].ToString()), null);
+            DataRow app = XcxInfo();
+            JObject r = WxJson(path + "&appid=" + Uri.EscapeDataString(app["AppID"].ToString()) + "&secret=" + Uri.EscapeDataString(app["AppSecret"].ToString()), null);
             if (r["openid"] == null)
             {
                 Fail(md, "获取openid失败：" + r["errmsg"]);
