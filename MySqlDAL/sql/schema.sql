@@ -326,7 +326,7 @@ create table ClientCharge (
   CustomerCode varchar(50) not null default ''
 );
 
--- ==== A 账号与设置 ====
+-- ==== 账号与设置 ====
 -- 系统参数：ParaType 参数类型，一个类型可有多个值
 create table SystemParameter (
   ID int auto_increment primary key,
@@ -426,7 +426,7 @@ create table CompanyWxPushMsgUser (
   UserID varchar(50) not null
 );
 
--- ==== C 商家与门店 ====
+-- ==== 商家与门店 ====
 -- 商家门头照片
 create table ClientPicture (
   ID int auto_increment primary key,
@@ -470,7 +470,7 @@ create table ClientFqApply (
   AddDate datetime not null default current_timestamp
 );
 
--- ==== B 商品 ====
+-- ==== 商品 ====
 -- 商品图片：IsCover 是/否，每个商品编码只一张封面
 create table GoodsPicture (
   ID int auto_increment primary key,
@@ -516,9 +516,7 @@ create table GoodsBanRecord (
   HandDate datetime null
 );
 
--- 商品图片数量
-
--- ==== D 订单 ====
+-- ==== 订单 ====
 -- 商家余额流水：Money 正为充值/退回，负为订单抵用
 create table ClientCapital (
   ID int auto_increment primary key,
@@ -585,7 +583,7 @@ create table ClientMoneyRecord (
   AddDate datetime not null default current_timestamp
 );
 
--- ==== G 订单处理与配送 ====
+-- ==== 订单处理与配送 ====
 -- 过滤日期（不处理订单的日期）：State 正常/作废
 create table FilDateInfo (
   ID int auto_increment primary key,
@@ -639,9 +637,7 @@ create table PsPrintOrder (
   AddDate datetime not null default current_timestamp
 );
 
--- 核对、装车、装包、打印
-
--- ==== E 采购 ====
+-- ==== 采购 ====
 create table Supplier (
   ID int auto_increment primary key,
   CustomerCode varchar(50) not null,
@@ -699,9 +695,7 @@ create table DeliveryLineArea (
   Area varchar(50) not null
 );
 
--- 提货确认人
-
--- ==== H 库房 ====
+-- ==== 库房 ====
 -- 入库单：State 未审核/已审核/作废；SourceTicketCode 生成它的采购单
 create table WarehouseInTrueTicket (
   TicketCode varchar(50) primary key,
@@ -814,7 +808,7 @@ create table ClientStockTicketDetail (
   key (SysTicketCode)
 );
 
--- ==== R 应收与退货 ====
+-- ==== 应收与退货 ====
 -- 还款记录：State 正常/作废；作废后应收款的PaidMoney减回
 create table ChargeRecord (
   ID int auto_increment primary key,
@@ -896,7 +890,7 @@ create table ClientPurchasingCycleRecord (
   unique key (RecordDate, ClientNo)
 );
 
--- ==== I 首页与统计 ====
+-- ==== 首页与统计 ====
 -- 首页轮播图、公告及阅读登记
 create table PhoneHomeBanner (
   ID int auto_increment primary key,
@@ -1020,7 +1014,7 @@ create table NewGoodsApplyPicture (
   PicUrl varchar(500) not null
 );
 
--- ==== W 微信与支付 ====
+-- ==== 微信与支付 ====
 -- 公司的消息模板
 create table WxMould (
   ID int auto_increment primary key,

@@ -17,7 +17,7 @@ var media = new Dictionary<string, byte[]>();
 var payments = new Dictionary<string, JsonObject>();
 
 string Hash(string s) => Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(s))).ToLowerInvariant();
-JsonObject Error(int code, string msg) => new() { ["errcode"] = code, ["errmsg"] = msg };
+JsonObject Status(int code, string msg) => new() { ["errcode"] = code, ["errmsg"] = msg };
 
 while (true)
 {
@@ -37,19 +37,19 @@ while (true)
             {
                 "/cgi-bin/token" => Token(q["appid"], q["secret"]),
                 "/sns/jscode2session" or "/sns/oauth2/access_token" => Session(q["appid"], q["js_code"] ?? q["code"]),
-                "/cgi-bin/ticket/getticket" => TokenOk() ? new JsonObject { ["errcode"] = 0, ["ticket"] = "TK" + Hash(q["access_token"]), ["expires_in"] = 7200 } : Error(40001, "invalid credential"),
+                "/cgi-bin/ticket/getticket" => TokenOk() ? new JsonObject { ["errcode"] = 0, ["ticket"] = "TK" + Hash(q["access_token"]), ["expires_in"] = 7200 } : Status(40001, "invalid credential"),
                 "/cgi-bin/message/subscribe/send" or "/cgi-bin/message/template/send" => Send(),
                 "/sent" => sent,
-                "/wxa/getwxacodeunlimit" => TokenOk() ? QrCode(Json()) : Error(40001, "invalid credential"),
-                "/cgi-bin/media/upload" => TokenOk() ? Upload() : Error(40001, "invalid credential"),
-                "/cgi-bin/media/get" => !TokenOk() ? Error(40001, "invalid credential") : media.TryGetValue(q["media_id"] ?? "", out var m) ? m : Error(40007, "invalid media_id"),
+                "/wxa/getwxacodeunlimit" => TokenOk() ? QrCode(Json()) : Status(40001, "invalid credential"),
+                "/cgi-bin/media/upload" => TokenOk() ? Upload() : Status(40001, "invalid credential"),
+                "/cgi-bin/media/get" => !TokenOk() ? Status(40001, "invalid credential") : media.TryGetValue(q["media_id"] ?? "", out var m) ? m : Status(40007, "invalid media_id"),
                 "/hfpay/v2/trade/payment/jspay" => StartPay(Json()),
                 "/hfpay/v2/trade/payment/scanpay/query" => QueryPay(Json()),
                 "/hfpay/test/paid" => MarkPaid(Json()),
-                _ => Error(404, "unknown call")
+                _ => Status(404, "unknown call")
             };
         }
-        catch (Exception ex) { answer = Error(-1, ex.Message); }
+        catch (Exception ex) { answer = Status(-1, ex.Message); }
     }
     var bytes = answer as byte[] ?? Encoding.UTF8.GetBytes(((JsonNode)answer).ToJsonString());
     ctx.Response.ContentType = answer is byte[] ? "image/png" : "application/json; charset=utf-8";
@@ -58,7 +58,7 @@ while (true)
 
     JsonObject Token(string appid, string secret)
     {
-        if (string.IsNullOrEmpty(appid) || string.IsNullOrEmpty(secret)) return Error(40013, "invalid appid");
+        if (string.IsNullOrEmpty(appid) || string.IsNullOrEmpty(secret)) return Status(40013, "invalid appid");
         var token = "AT" + Hash(appid + "|" + secret);
         tokens.Add(token);
         return new JsonObject { ["access_token"] = token, ["expires_in"] = 7200 };
@@ -66,7 +66,7 @@ while (true)
 
     JsonObject Session(string appid, string code)
     {
-        if (string.IsNullOrEmpty(appid) || string.IsNullOrEmpty(code)) return Error(40029, "invalid code");
+        if (string.IsNullOrEmpty(appid) || string.IsNullOrEmpty(code)) return Status(40029, "invalid code");
         return new JsonObject
         {
             ["openid"] = "o" + Hash(appid + "|" + code)[..27],
@@ -78,11 +78,11 @@ while (true)
 
     JsonObject Send()
     {
-        if (!TokenOk()) return Error(40001, "invalid credential");
+        if (!TokenOk()) return Status(40001, "invalid credential");
         var msg = Json();
-        if (string.IsNullOrEmpty(msg["touser"]?.GetValue<string>())) return Error(40003, "invalid openid");
+        if (string.IsNullOrEmpty(msg["touser"]?.GetValue<string>())) return Status(40003, "invalid openid");
         sent.Add(msg);
-        return Error(0, "ok");
+        return Status(0, "ok");
     }
 
     byte[] QrCode(JsonObject p)

@@ -47,21 +47,21 @@ public class AccountTests
     [Fact]
     public void A4_WeChatBindingAndAutoLogin()
     {
-        string o = "o" + Guid.NewGuid().ToString("N"), u = "u" + o;
-        Ok(Staff + "Post_SysUser_BindOpenid", "openid", o, "userid", "AU02");
-        Assert.Equal("AU02", Get(Result(Staff + "Get_SysUser_byOpenid", "openid", o), "UserID"));
-        Ok(Staff + "UpdateUnionidByOpenid", "openid", o, "UnionID", u);
-        Ok(Staff + "UpdateOpenidByUnionid", "openid", o + "2", "UnionID", u);
-        Assert.Equal("AU02", Get(Result(Staff + "LoginVisAll_ByOpenid", "openid", o + "2"), "UserID"));
-        Assert.Equal("AU02", Get(Result(Staff + "UNI_LoginVisAll_ByUnionid", "openid", "", "UnionID", u, "type", "员工"), "UserID"));
-        Ok(Staff + "Post_UserBindUnionID", "Unionid", u + "c", "userid", "UA03", "openid", o + "c");
-        Assert.Equal("UA03", Get(Result(Staff + "LoginVisAll_ByUnionid", "openid", "", "UnionID", u + "c", "type", "商家"), "UserID"));
+        string openid = "o" + Guid.NewGuid().ToString("N"), unionid = "u" + openid;
+        Ok(Staff + "Post_SysUser_BindOpenid", "openid", openid, "userid", "AU02");
+        Assert.Equal("AU02", Get(Result(Staff + "Get_SysUser_byOpenid", "openid", openid), "UserID"));
+        Ok(Staff + "UpdateUnionidByOpenid", "openid", openid, "UnionID", unionid);
+        Ok(Staff + "UpdateOpenidByUnionid", "openid", openid + "2", "UnionID", unionid);
+        Assert.Equal("AU02", Get(Result(Staff + "LoginVisAll_ByOpenid", "openid", openid + "2"), "UserID"));
+        Assert.Equal("AU02", Get(Result(Staff + "UNI_LoginVisAll_ByUnionid", "openid", "", "UnionID", unionid, "type", "员工"), "UserID"));
+        Ok(Staff + "Post_UserBindUnionID", "Unionid", unionid + "c", "userid", "UA03", "openid", openid + "c");
+        Assert.Equal("UA03", Get(Result(Staff + "LoginVisAll_ByUnionid", "openid", "", "UnionID", unionid + "c", "type", "商家"), "UserID"));
 
-        Assert.Equal("UA03", Get(Result(Customer + "Get_SysUser_byOpenid", "openid", o + "c"), "UserID"));
+        Assert.Equal("UA03", Get(Result(Customer + "Get_SysUser_byOpenid", "openid", openid + "c"), "UserID"));
         Assert.Equal("fail", Fail(Answer(Customer + "RelieveWxOpenid", "UserID", "UA03", "LoginPassword", "bad")).Item1);
         Ok(Customer + "RelieveWxOpenid", "UserID", "UA03", "LoginPassword", "123456");
-        Ok(Customer + "Post_SysUser_BindOpenid", "openid", o + "d", "userid", "UA03", "DominName", "");
-        Assert.Equal("UA03", Get(Result(Staff + "LoginVisAll_ByOpenid", "openid", o + "d"), "UserID"));
+        Ok(Customer + "Post_SysUser_BindOpenid", "openid", openid + "d", "userid", "UA03", "DominName", "");
+        Assert.Equal("UA03", Get(Result(Staff + "LoginVisAll_ByOpenid", "openid", openid + "d"), "UserID"));
 
         Ok(Customer + "PostOrGet_UserWxInfo", "type", "修改", "userid", "UA03", "data", """{"NickName":"小A","AvatarUrl":"a.png"}""");
         Assert.Equal("小A", Get(Result(Customer + "PostOrGet_UserWxInfo", "type", "查询", "userid", "UA03", "data", ""), "NickName"));

@@ -27,9 +27,9 @@ public class DeliveryTests
     /// <summary>A staff method called as kg01; params it lacks are ignored.</summary>
     static JsonElement S(string m, params string[] p) => Result("/seldeRel.asmx/" + m, ["userid", "kg01", .. p]);
     static JsonElement C(string m, params string[] p) => Result("/CustomerWebservice.asmx/" + m, p);
-    static void Ok(string m, params string[] p) => Assert.Equal("ok:", Fail(m, p));
-    static string Fail(string m, params string[] p) { var md = Answer("/seldeRel.asmx/" + m, ["userid", "kg01", .. p]); return P(md, "isok") + ":" + P(md, "msg"); }
-    static string Pc(string orders) => Fail("Auto_HandleOrder_Pc", "TrueName", "库管", "TicketCodeList", orders);
+    static void Ok(string m, params string[] p) => Assert.Equal("ok:", Outcome(m, p));
+    static string Outcome(string m, params string[] p) { var md = Answer("/seldeRel.asmx/" + m, ["userid", "kg01", .. p]); return P(md, "isok") + ":" + P(md, "msg"); }
+    static string Pc(string orders) => Outcome("Auto_HandleOrder_Pc", "TrueName", "库管", "TicketCodeList", orders);
 
     [Fact]
     public void G1_OrderHandling()
@@ -56,7 +56,7 @@ public class DeliveryTests
     public void G2_SkipDate()
     {
         string id = S("Post_FilDataInsert", "FilDate", Today, "AddUser", "kg01").ToString();
-        try { One(S("Get_FilData_List"), "ID", id); Assert.Equal("fail:今天是过滤日期，不处理订单", Fail("Auto_HandleOrder", "TrueName", "系统")); }
+        try { One(S("Get_FilData_List"), "ID", id); Assert.Equal("fail:今天是过滤日期，不处理订单", Outcome("Auto_HandleOrder", "TrueName", "系统")); }
         finally { Ok("Post_FilData_Cancel", "ID", id, "AddName", "kg01"); }
         Assert.DoesNotContain(id, Ids(S("Get_FilData_List")));
     }
@@ -122,7 +122,7 @@ public class DeliveryTests
         string code = Code("DDG006"), line = P(One(Lines(code), "SignID", "SG01"), "ID");
         string[] confirm = ["ticketcode", code, "note", "放门口", "jsondata", "[{\"ID\":" + line + ",\"TrueQuantity\":3.8}]", "useridname", "司机甲", "ServerCharge", "4"];
         Assert.Equal(23.5m, Dec(S("Post_PeiSongQueRen_upload", confirm)[0], "Money"));
-        Assert.Equal("fail:该配送单已确认送达", Fail("Post_PeiSongQueRen_upload", confirm));
+        Assert.Equal("fail:该配送单已确认送达", Outcome("Post_PeiSongQueRen_upload", confirm));
         // paid online: no receivable
         confirm[1] = Code("DDG007");
         Assert.Equal(0, S("Post_PeiSongQueRen_upload", confirm).GetArrayLength());
@@ -147,7 +147,7 @@ public class DeliveryTests
         Assert.Contains(code, Codes(S("GetNeedPrintGoods", "ClientNo", "KG01")));
         Assert.Equal("鲜达配送", P(S("Print_GetCustomerInfo", "ClientNo", "KG01", "TicketCode", code), "CustomerName"));
         Ok("Post_PsPrintOrder_Insert_Single", "ticketCode", code);
-        Assert.Equal("fail:该单已在打印列表或不存在", Fail("Post_PsPrintOrder_Insert_Single", "ticketCode", code));
+        Assert.Equal("fail:该单已在打印列表或不存在", Outcome("Post_PsPrintOrder_Insert_Single", "ticketCode", code));
         Assert.Equal(0, S("Post_PsPrintOrder_Insert", "ticketCodeList", code).GetInt32());
         Ok("UserConnectPrint_Insert", "serviceId", "BT-G01", "name", "打印机G", "clientNo", "KG01", "TicketCode", code);
         Assert.Equal("BT-G01", P(S("UserConnectPrint_Return"), "ServiceId"));

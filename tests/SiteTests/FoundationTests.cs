@@ -16,7 +16,7 @@ public class FoundationTests
         Assert.Equal("当季", second[0].GetProperty("Labs")[0].GetProperty("LabName").GetString());
         Assert.Equal(["T01"], Values(Result(Customer + "V2GetGoodsThirdCategoryByArea", "userid", "U001", "CagegoryID", "C01"), "ThirdCagegoryID"));
 
-        // sales: the code's number clamped to 200..500, plus the delivered quantity of that spec
+        // sales: the code's number capped at 500, or 200 added below 200, plus the delivered quantity of that spec
         var goods = Result(Customer + "V2GetGoodsListByCategoryName", "CategoryName", "叶菜", "userid", "U001");
         Assert.Equal(["S01", "S02"], Values(goods, "SignID"));
         Assert.Equal([515, 500], goods.EnumerateArray().Select(x => x.GetProperty("SaleNumber").GetInt32()));

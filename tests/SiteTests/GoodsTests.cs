@@ -79,9 +79,9 @@ public class GoodsTests
     {
         Ok(S + "Post_UpdateBaseGoodsInfo", "OpUserName", "xs01",
             "Json", "{\"GoodsCode\":\"GB05\",\"GoodsName\":\"改名菜B2\",\"ThirdCagegoryID\":\"T03\",\"IsEnable\":\"是\",\"Introduce\":\"\"}");
-        var code = Result(S + "Get_AllBaseGoods", "GoodsCode", "GB05");
-        Assert.Equal(("改名菜B2", "水果"), (F(code[0], "GoodsName"), F(code[0], "ParentCagegoryName")));
-        Assert.Equal(code.ToString(), Result(S + "Get_AllBaseGoods_xcx", "type", "1", "name", "改名菜B2").ToString());
+        var rows = Result(S + "Get_AllBaseGoods", "GoodsCode", "GB05");
+        Assert.Equal(("改名菜B2", "水果"), (F(rows[0], "GoodsName"), F(rows[0], "ParentCagegoryName")));
+        Assert.Equal(rows.ToString(), Result(S + "Get_AllBaseGoods_xcx", "type", "1", "name", "改名菜B2").ToString());
         Assert.Equal("苹果类", F(Row(Result(S + "Get_AllGoodsAndSubsidiaryInfo"), "SignID", "SB05"), "CategoryName"));
         Assert.Equal(["山东", "云南"], Col(Result(S + "Get_Goods_DictContent", "userid", "xs01"), "DictContent"));
         Assert.Contains("规格", Col(Result(S + "Get_Dictconent", "userid", "xs01"), "DictType"));

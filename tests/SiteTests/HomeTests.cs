@@ -12,7 +12,7 @@ public class HomeTests
     static string Get(JsonElement x, string f) => x.GetProperty(f).ToString();
     static string New() => "I" + Guid.NewGuid().ToString("N")[..9];
     static void Ok(string path, params string[] p) => Assert.Equal("ok", Get(Answer(path, p), "isok"));
-    static string[] Ids(JsonElement list, string f) => list.EnumerateArray().Select(x => Get(x, f)).ToArray();
+    static string[] Column(JsonElement list, string f) => list.EnumerateArray().Select(x => Get(x, f)).ToArray();
     static string Read(string user) => Get(Result(C + "Get_HomeNotice", "Userid", user)[0], "IsRead");
 
     [Fact]
@@ -24,7 +24,7 @@ public class HomeTests
         Ok(C + "PhomeMainEditHtmlReadlyTable_insert", "Userid", user, "MainEditID", "901");
         Ok(C + "PhomeMainEditHtmlReadlyTable_insert", "Userid", user, "MainEditID", "901");
         Assert.Equal("是", Read(user));
-        Assert.Equal(["8.00", "3.50"], Ids(Result(C + "Get_PhoneHome_List", "userid", "UI01", "ActivityTheme", "I特价", "Number", "2"), "Price"));
+        Assert.Equal(["8.00", "3.50"], Column(Result(C + "Get_PhoneHome_List", "userid", "UI01", "ActivityTheme", "I特价", "Number", "2"), "Price"));
         var theme = Result(C + "Get_Phome_List_Batch", "userid", "UI01").EnumerateArray().Single(t => Get(t, "ActivityTheme") == "I特价");
         Assert.Equal(["S04", "S01", "S06"], Values(theme.GetProperty("Goods"), "SignID"));
     }
@@ -42,7 +42,7 @@ public class HomeTests
     [Fact]
     public void I3_Sales_DatesAsked_InactiveAfterDays()
     {
-        string[] Sold(string from, string days, string cat, string area) => Ids(Result(S + "Get_GoodsSale_Statistics", "Userid", "IU01", "BeginDate", from, "EndDate", Today,
+        string[] Sold(string from, string days, string cat, string area) => Column(Result(S + "Get_GoodsSale_Statistics", "Userid", "IU01", "BeginDate", from, "EndDate", Today,
             "days", days, "CategoryName", cat, "area", area), "Quantity");
         Assert.Equal(["1.00", "2.00"], Sold(DateTime.Now.AddDays(-5).ToString("yyyy-MM-dd"), "", "", "AI"));
         Assert.Equal(["6.00"], Sold("", "15", "叶菜", ""));
@@ -54,7 +54,7 @@ public class HomeTests
     [Fact]
     public void I4_Visits_CountedPerSalesperson()
     {
-        string[] Visits(string m, string f) => Ids(Result(S + m, "userid", "IU01", "BeginDate", Today, "EndDate", Today), f);
+        string[] Visits(string m, string f) => Column(Result(S + m, "userid", "IU01", "BeginDate", Today, "EndDate", Today), f);
         Ok(S + "Post_ClientVisitBySalesPerson_Insert", "JsonModel", """{"ClientNo":"KI03","Type":"拜访","UserID":"IU01","Content":"I4"}""");
         Ok(S + "Post_ClientVisitBySalesPerson_Insert", "JsonModel", """{"ClientNo":"KI03","Type":"回访","UserID":"IU01"}""");
         Assert.Equal(["2"], Visits("Get_SalesReturnVisitStatisticsPro", "VisitCount"));
@@ -96,7 +96,7 @@ public class HomeTests
     {
         string id = Get(Result(S + "Post_NewGoodsAdd_Insert", "JsonData", """{"Userid":"IU01","GoodsName":"I紫甘蓝","Price":4.5}"""), "ID");
         Ok(S + "Post_NewGoodsAdd_Picture_Insert", "JsonData", $$"""[{"ApplyID":{{id}},"PicUrl":"a.png"},{"ApplyID":{{id}},"PicUrl":"b.png"}]""");
-        Assert.Contains(id, Ids(Result(S + "Get_NewGoodsApply_List", "CustomerCode", "", "Userid", "IU01", "type", "待审核", "ID", ""), "ID"));
+        Assert.Contains(id, Column(Result(S + "Get_NewGoodsApply_List", "CustomerCode", "", "Userid", "IU01", "type", "待审核", "ID", ""), "ID"));
         Assert.Equal(["a.png", "b.png"], Values(Result(S + "Get_NewGoodsApply_List", "CustomerCode", "", "Userid", "", "type", "", "ID", id).GetProperty("Pictures"), "PicUrl"));
     }
 }

@@ -38,20 +38,20 @@ public class PurchaseTests
 
     static string BuyCE1()
     {
-        string a = Get("CE1", "SE1"), b = Get("CE1", "SE2");
-        Take("cgE1", a, b);
-        Buy(a, "2.5");
-        Ok("PostPurchaseBathUploadV2", $"userid=cgE1&useridname=&json=[{{ID:{b},Price:30,BuyQuantity:5}}]");
-        return a;
+        string se1 = Get("CE1", "SE1"), se2 = Get("CE1", "SE2");
+        Take("cgE1", se1, se2);
+        Buy(se1, "2.5");
+        Ok("PostPurchaseBathUploadV2", $"userid=cgE1&useridname=&json=[{{ID:{se2},Price:30,BuyQuantity:5}}]");
+        return se1;
     }
 
     [Fact]
     public void E1_BuyerTasks()
     {
-        string a = BuyCE1();
+        string se1 = BuyCE1();
         Is("SE1:2.50,SE2:30.00", "SignID:Price", "Get_Purchase_List_NotConfirm", "userid=cgE1&type=已采购&suppliername=");
         Assert.Equal("{\"Done\":2,\"Total\":2}", Ok("Get_PurchaseWorker_Speed", "userid=cgE1"));
-        Is("KE1:6.00,KE2:4.00", "ClientNo:Quantity", "GetPeiSong_ByPuchase", "ID=" + a);
+        Is("KE1:6.00,KE2:4.00", "ClientNo:Quantity", "GetPeiSong_ByPuchase", "ID=" + se1);
         Is("SE1:3.00,SE2:5.00", "SignID:BuyQuantity", "Get_PurchasePreview", "userid=cgE1&type=个人");
         Assert.Contains("cgE1", Of("UserID", "Get_Purchaseer", "Userid="));
     }
@@ -126,15 +126,15 @@ public class PurchaseTests
     [Fact]
     public void BatchAllOrNothing_HandBackClears_OnlyBuyerHandsOn()
     {
-        string a = Get("CE2", "SE1"), b = Get("CE2", "SE3");
-        Take("cg01", a, b);
-        Buy(a, "1", "cg01");
-        Call("fail", "PostPurchaseBathUploadV2", $"userid=cg01&useridname=&json=[{{ID:{a},Price:9,BuyQuantity:3}},{{ID:{b},Price:'x',BuyQuantity:1}}]");
+        string se1 = Get("CE2", "SE1"), se3 = Get("CE2", "SE3");
+        Take("cg01", se1, se3);
+        Buy(se1, "1", "cg01");
+        Call("fail", "PostPurchaseBathUploadV2", $"userid=cg01&useridname=&json=[{{ID:{se1},Price:9,BuyQuantity:3}},{{ID:{se3},Price:'x',BuyQuantity:1}}]");
         Assert.Equal("1.00", Get("CE2", "SE1", "Price"));
-        Assert.Equal("只能退回自己的采购任务", Call("fail", "Post_ReturnWork", $"ID={a}&userid=cgE1&useridname="));
-        Ok("Post_ReturnWork", $"ID={a}&userid=cg01&useridname=");
+        Assert.Equal("只能退回自己的采购任务", Call("fail", "Post_ReturnWork", $"ID={se1}&userid=cgE1&useridname="));
+        Ok("Post_ReturnWork", $"ID={se1}&userid=cg01&useridname=");
         Assert.Equal("::", Get("CE2", "SE1", "BuyerUserID:SupplierName:Price"));
-        string q = $"ID={b}&OlduserName=&NewUserid=cgE3&NewUserName=&OldUserid=";
+        string q = $"ID={se3}&OlduserName=&NewUserid=cgE3&NewUserName=&OldUserid=";
         Assert.Equal("只有当前采购员才能转交该采购任务", Call("fail", "Post_UpdtePurchaseer", q + "cgE1"));
         Ok("Post_UpdtePurchaseer", q + "cg01");
         Assert.Equal("cgE3", Get("CE2", "SE3", "BuyerUserID"));

@@ -9,14 +9,14 @@ public class ReceivableTests
     const string S = "/seldeRel.asmx/";
 
     static JsonElement R(string method, params string[] p) => Result(S + method, p);
-    static string Ok(string method, params string[] p) => Answer(S + method, p).GetProperty("isok").GetString();
+    static string IsOk(string method, params string[] p) => Answer(S + method, p).GetProperty("isok").GetString();
     static decimal D(JsonElement x, string f) => x.GetProperty(f).GetDecimal();
     static decimal[] Ds(JsonElement list, string f) => list.EnumerateArray().Select(x => D(x, f)).ToArray();
     static JsonElement Charge(string t) => R("Get_charge_total_detail", "TicketCode", t);
     static decimal Owe(string t) => D(Charge(t), "OweMoney");
     static JsonElement Can() => R("Get_CanReurntGoodsInfo", "psTicketCode", "PSR003")[0];
 
-    static string Pay(decimal money) => Ok("Post_charge_insert", "TicketCode", "PSR002", "TrueMoney", $"{money}", "description", "", "Accounttype", "",
+    static string Pay(decimal money) => IsOk("Post_charge_insert", "TicketCode", "PSR002", "TrueMoney", $"{money}", "description", "", "Accounttype", "",
         "ClientNO", "", "UserID", "Rcw2", "yhUserName", "");
 
     static JsonElement File(decimal q) => Answer(S + "Post_XS_InsertReturnGoods", "TotalJson", "{\"PsTicketCode\":\"PSR003\",\"XsUserID\":\"Rxs2\"}",
@@ -26,7 +26,7 @@ public class ReceivableTests
     {
         var id = R("Get_ReturnGoodsTicketDetail", "TicketCode", th)[0].GetProperty("ID");
         string[] p = ["TotalJson", $"{{\"TicketCode\":\"{th}\",\"UserID\":\"Rxs2\"}}", "DetailJson", $"[{{\"ID\":{id},\"{column}\":1}}]"];
-        return Ok($"Post_{who}_InsertReturnGoods", who is "Ps" or "Kg" ? [.. p, "DetailPic", "r.jpg"] : p);
+        return IsOk($"Post_{who}_InsertReturnGoods", who is "Ps" or "Kg" ? [.. p, "DetailPic", "r.jpg"] : p);
     }
 
     [Fact]
@@ -50,12 +50,12 @@ public class ReceivableTests
     {
         decimal owe = Owe("PSR002");
         Assert.Equal(("fail", "ok"), (Pay(owe + 1), Pay(10)));
-        Assert.Equal("ok", Ok("Post_charge_insertNew", "TicketCode", "PSR002", "description", "", "ClientNO", "", "UserID", "Rcw2", "yhUserName", "",
+        Assert.Equal("ok", IsOk("Post_charge_insertNew", "TicketCode", "PSR002", "description", "", "ClientNO", "", "UserID", "Rcw2", "yhUserName", "",
             "DetailJson", "[{\"TrueMoney\":5},{\"TrueMoney\":2.5}]"));
         Assert.Equal(owe - 17.5m, Owe("PSR002"));
         var ids = Charge("PSR002").GetProperty("Records").EnumerateArray().Select(x => x.GetProperty("ID").ToString()).ToArray();
-        Assert.All(ids, id => Assert.Equal("ok", Ok("Post_charge_Discard", "ID", id, "userid", "")));
-        Assert.Equal((owe, "fail"), (Owe("PSR002"), Ok("Post_charge_Discard", "ID", ids[0], "userid", "")));
+        Assert.All(ids, id => Assert.Equal("ok", IsOk("Post_charge_Discard", "ID", id, "userid", "")));
+        Assert.Equal((owe, "fail"), (Owe("PSR002"), IsOk("Post_charge_Discard", "ID", ids[0], "userid", "")));
     }
 
     [Fact]
@@ -84,7 +84,7 @@ public class ReceivableTests
         decimal can = D(Can(), "CanReturnQuantity");
         Assert.Equal("fail", File(can + 1).GetProperty("isok").GetString());
         string th = File(1).GetProperty("result").GetString(), json = $"{{\"TicketCode\":\"{th}\"}}";
-        Assert.Equal(("fail", "ok", "fail"), (Step("Ps", th, "PsQuantity"), Ok("Post_XS_ReturnGoodsTovoid", "TotalJson", json), Ok("Post_XS_ReturnGoodsTovoid", "TotalJson", json)));
+        Assert.Equal(("fail", "ok", "fail"), (Step("Ps", th, "PsQuantity"), IsOk("Post_XS_ReturnGoodsTovoid", "TotalJson", json), IsOk("Post_XS_ReturnGoodsTovoid", "TotalJson", json)));
         Assert.Equal(can, D(Can(), "CanReturnQuantity"));
     }
 

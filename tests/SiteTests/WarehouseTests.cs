@@ -33,7 +33,7 @@ public class WarehouseTests
     static string Auto(string isok, string m, string list) => Is(isok, m, "UserID", "kg01", "TrueName", "库管甲", "TikcetList", list);
 
     // an in- or out-ticket from template to audit
-    static string Tickets(string k, string sign)
+    static string AuditedTicket(string k, string sign)
     {
         Row(R($"Get_{k}TrueTicketDetail", "userid", "kg01"), sign);
         string code = New(k, sign, 5), today = $"{DateTime.Now:yyyy-MM-dd}";
@@ -51,7 +51,7 @@ public class WarehouseTests
     [Fact]
     public void H1_InTickets_AuditedOneCannotBeEdited()
     {
-        Assert.Equal(12m, Num(R("Get_WarehouseInTrueTicket_ByTicketCode", "ticketcode", Tickets("In", "SH02")), "TotalMoney"));
+        Assert.Equal(12m, Num(R("Get_WarehouseInTrueTicket_ByTicketCode", "ticketcode", AuditedTicket("In", "SH02")), "TotalMoney"));
         string rk = JsonSerializer.Deserialize<string[]>(Auto("ok", "PurchaseTicketAutoHandleToInTicket", "CGH1"))[0];
         Assert.Equal("单据CGH1已生成过库房单据", Auto("fail", "PurchaseTicketAutoHandleToInTicket", "CGH1"));
         var line = R("Get_WarehouseInTrueTicketDetail_ByTicketCode", "ticketcode", rk).EnumerateArray().Single();
@@ -61,7 +61,7 @@ public class WarehouseTests
     [Fact]
     public void H2_OutTickets()
     {
-        var head = R("Get_WarehouseOutTrueTicket_ByTicketCode", "ticketcode", Tickets("Out", "SH03"));
+        var head = R("Get_WarehouseOutTrueTicket_ByTicketCode", "ticketcode", AuditedTicket("Out", "SH03"));
         Assert.Equal(("KH01", 12m), (Str(head, "ClientNo"), Num(head, "TotalMoney")));
     }
 
